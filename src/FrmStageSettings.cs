@@ -1,0 +1,238 @@
+using GenIA.GFormControls;
+using GenIA.Helpers;
+using GenIA.Icons;
+using GenIA.Localization;
+using Results = System.Windows.Forms.DialogResult;
+
+namespace GenIA;
+
+public partial class FrmStageSettings : Form
+{
+    private GraphicsHelper.GraphicsQuailties _graphicsQuality;
+    private int _fps;
+
+    private readonly Stage _invokerStage;
+
+    public FrmStageSettings(Stage stage)
+    {
+        InitializeComponent();
+        Text = LabelStrings.FrmStageSettings_Text;
+        _invokerStage = stage;
+    }
+
+    private void FrmStageSettings_Load(object sender, EventArgs e)
+    {
+        // Localize before DoResize because the radio buttons auto-size, so their Right edges and
+        // the measured group titles must already hold the translated text.
+        LocalizationHelper.Localize(typeof(FrmStageSettings).Name, this);
+        DoResize();
+
+        // The designer pre-checks Medium and 30 fps. A stored value equal to those raises no
+        // CheckedChanged, so the Load methods assign the fields themselves before checking a
+        // button.
+        LoadGraphicsQuality();
+        LoadFps();
+    }
+
+    private void BtnCancel_MouseClick(object sender, MouseEventArgs e)
+    {
+        // The button's own DialogResult (Cancel) has already been applied when MouseClick runs;
+        // resetting the form's result to None keeps the dialog open.
+        if (SettingsChanged() && FrmGenie.Show(MessageStrings.Dialog_DiscardChangesQuestion, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Exclamation) == Results.No)
+        {
+            DialogResult = Results.None;
+        }
+    }
+
+    private void BtnOK_MouseClick(object sender, MouseEventArgs e)
+    {
+        // With nothing changed the dialog closes as OK without asking and without writing.
+        if (!SettingsChanged()) return;
+
+        if (FrmGenie.Show(MessageStrings.Dialog_ConfirmChangesQuestion, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Exclamation) == Results.Yes)
+        {
+            SettingsHelper.Stage_Fps = _fps;
+            SettingsHelper.Stage_GraphicsQuality = _graphicsQuality;
+        }
+        else
+        {
+            DialogResult = Results.None;
+        }
+    }
+
+    /// <summary>
+    /// Raised for both the button losing and the one gaining the check, so it reads the whole group
+    /// instead of the sender. -1 stands for Unlimited.
+    /// </summary>
+    private void RdbFps_CheckedChanged(object sender, EventArgs e)
+    {
+        if (RdbFps15.Checked)
+        {
+            _fps = 15;
+        }
+        else if (RdbFps30.Checked)
+        {
+            _fps = 30;
+        }
+        else if (RdbFps60.Checked)
+        {
+            _fps = 60;
+        }
+        else
+        {
+            _fps = -1;
+        }
+    }
+
+    private void RdbGraphicsQuality_CheckedChanged(object sender, EventArgs e)
+    {
+        if (RdbGraphicsQualityLow.Checked)
+        {
+            _graphicsQuality = GraphicsHelper.GraphicsQuailties.Low;
+        }
+        else if (RdbGraphicsQualityMedium.Checked)
+        {
+            _graphicsQuality = GraphicsHelper.GraphicsQuailties.Medium;
+        }
+        else if (RdbGraphicsQualityHigh.Checked)
+        {
+            _graphicsQuality = GraphicsHelper.GraphicsQuailties.High;
+        }
+        else
+        {
+            _graphicsQuality = GraphicsHelper.GraphicsQuailties.Ultra;
+        }
+    }
+
+    /// <summary>
+    /// Each group's width is max(title width + 16, rightmost radio Right) + 4, e.g. a 100 px title
+    /// and radios ending at 80 give 120.
+    /// </summary>
+    private void DoResize()
+    {
+        int right = TextRenderer.MeasureText(GrpGraphicsQuality.Text, GrpGraphicsQuality.Font).Width + 16;
+        if (RdbGraphicsQualityLow.Right > right)
+        {
+            right = RdbGraphicsQualityLow.Right;
+        }
+        if (RdbGraphicsQualityMedium.Right > right)
+        {
+            right = RdbGraphicsQualityMedium.Right;
+        }
+        if (RdbGraphicsQualityHigh.Right > right)
+        {
+            right = RdbGraphicsQualityHigh.Right;
+        }
+        if (RdbGraphicsQualityUltra.Right > right)
+        {
+            right = RdbGraphicsQualityUltra.Right;
+        }
+
+        GrpGraphicsQuality.Width = right + 4;
+
+
+        right = GrpGraphicsQuality.Right;
+        GrpFps.Left = right + 8;
+
+
+        right = TextRenderer.MeasureText(GrpFps.Text, GrpFps.Font).Width + 16;
+        if (RdbFps15.Right > right)
+        {
+            right = RdbFps15.Right;
+        }
+        if (RdbFps30.Right > right)
+        {
+            right = RdbFps30.Right;
+        }
+        if (RdbFps60.Right > right)
+        {
+            right = RdbFps60.Right;
+        }
+        if (RdbFpsUnlimited.Right > right)
+        {
+            right = RdbFpsUnlimited.Right;
+        }
+
+        GrpFps.Width = right + 4;
+
+
+        // positioning
+        right = GrpFps.Right;
+
+        int bottom = GrpGraphicsQuality.Bottom;
+        // Both groups share top and height, so the quality group's bottom serves for both. OK
+        // lines up with the FPS group's right edge, and Cancel sits one OK width plus 4 px to its
+        // left.
+        BtnCancel.Top = BtnOK.Top = bottom + 4;
+        BtnOK.Left = right - BtnOK.Width;
+        BtnCancel.Left = BtnOK.Left - BtnOK.Width - 4;
+
+
+        // form size adjust
+        bottom = BtnOK.Bottom;
+        ClientSize = new(right + 8, bottom + 8);
+    }
+
+    private void LoadFps()
+    {
+        _fps = SettingsHelper.Stage_Fps;
+        switch (_fps)
+        {
+            case 15:
+                RdbFps15.Checked = true;
+                break;
+
+            case 30:
+                RdbFps30.Checked = true;
+                break;
+
+            case 60:
+                RdbFps60.Checked = true;
+                break;
+
+            // Any stored value other than 15, 30 or 60 shows as Unlimited, and the handler then
+            // sets _fps to -1, so it already counts as a change.
+            default:
+                RdbFpsUnlimited.Checked = true;
+                break;
+        }
+    }
+
+    private void LoadGraphicsQuality()
+    {
+        _graphicsQuality = SettingsHelper.Stage_GraphicsQuality;
+        switch (_graphicsQuality)
+        {
+            case GraphicsHelper.GraphicsQuailties.Low:
+                RdbGraphicsQualityLow.Checked = true;
+                break;
+
+            case GraphicsHelper.GraphicsQuailties.Medium:
+                RdbGraphicsQualityMedium.Checked = true;
+                break;
+
+            case GraphicsHelper.GraphicsQuailties.High:
+                RdbGraphicsQualityHigh.Checked = true;
+                break;
+
+            case GraphicsHelper.GraphicsQuailties.Ultra:
+                RdbGraphicsQualityUltra.Checked = true;
+                break;
+        }
+    }
+
+    private bool SettingsChanged()
+    {
+        if (_fps != SettingsHelper.Stage_Fps)
+        {
+            return true;
+        }
+
+        if (_graphicsQuality != SettingsHelper.Stage_GraphicsQuality)
+        {
+            return true;
+        }
+
+        return false;
+    }
+}

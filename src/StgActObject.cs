@@ -1,0 +1,16 @@
+using GenLib;
+using System.ComponentModel.DataAnnotations;
+using System.Numerics;
+
+namespace GenIA
+{
+    public class StgActObject : StageActor
+    {
+        /// <summary>
+        /// Adds nothing to StageActor; the base constructor receives the source and stage.
+        /// </summary>
+        public StgActObject(SrcActObject srcActObject, Stage stage)
+          : base(srcActObject, stage)
+        { }
+    }
+}
