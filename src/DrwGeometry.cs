@@ -57,7 +57,7 @@ namespace GenIA
             }
             else if (drwGeometry is DrwRectangle geometryRectangle)
             {
-                graphics.DrawRectangle(currentPen, new RectangleF(geometryRectangle.Location, geometryRectangle.Size));
+                graphics.DrawRectangle(currentPen, geometryRectangle.Location.X, geometryRectangle.Location.Y, geometryRectangle.Size.Width, geometryRectangle.Size.Height);
             }
             else if (drwGeometry is DrwEllipse geometryEllipse)
             {

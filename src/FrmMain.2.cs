@@ -14,16 +14,6 @@ using System.Windows.Forms;
 
 namespace GenIA {
     public partial class FrmMain : Form {
-        #region Constants
-
-        private enum SideSplitPositions {
-            Left,
-            Middle,
-            Right
-        };
-
-        #endregion Constants
-
         #region Methods
 
         /// <summary>
@@ -190,7 +180,7 @@ namespace GenIA {
             // unsaved label.
             if (Program.TheFrmMain.CurrentProject == null) {
                 switch (Project.CurrentStatus) {
-                    case Project.Status.Null:
+                    case Project.Status.None:
                     case Project.Status.Closed:
                         projectTitle = string.Empty;
                         break;

@@ -9,13 +9,6 @@ namespace GenIA
 {
     public partial class FrmMain : Form
     {
-        private enum SideSplitPositions
-        {
-            Left,
-            Middle,
-            Right
-        }
-
         private IContainer components;
         private TabControl TabCommands;
         private TabPage TabSeqLogic;

@@ -47,8 +47,6 @@ namespace GenIA
 
             StartTime = DateTime.Now;
 
-            // This also has to be set before the first window is created.
-            Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 

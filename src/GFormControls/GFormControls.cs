@@ -66,7 +66,7 @@ public class GButton : Button
         _scaleFactor = scaleFactor;
         // For example, a 40x40 unscaled size at factor 1.5 gives 60x60, and the 10pt font becomes
         // 15pt.
-        SizeF scaledSize = _unscaledSize * scaleFactor;
+        SizeF scaledSize = new(_unscaledSize.Width * scaleFactor, _unscaledSize.Height * scaleFactor);
         // Text buttons redraw their text at the new size instead of stretching a bitmap, so the
         // text stays sharp.
         if (_imageText == null) {
