@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using GenIA.Helpers;
-using GenIA.Icons.GenieDialog;
 using GenIA.Localization;
 using GenIA.ML;
 

@@ -1,12 +1,6 @@
-using GenIA.EnvironmentMode;
-using GenIA.FlowchartMode;
 using GenIA.GFormControls;
 using GenIA.Helpers;
 using GenIA.Localization;
-using GenIA.StageMode;
-using GenIA.Playback;
-using GenIA.SettingsMode;
-using GenIA.Splash;
 using System;
 using System.Drawing;
 using System.Media;

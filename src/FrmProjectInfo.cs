@@ -1,5 +1,4 @@
 using GenIA.Helpers;
-using GenIA.Interfaces;
 using GenIA.Localization;
 using GenIA.Serials;
 using System.Globalization;

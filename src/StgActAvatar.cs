@@ -1,6 +1,4 @@
 using GenLib;
-using System.ComponentModel.DataAnnotations;
-using System.Numerics;
 
 namespace GenIA
 {

@@ -1,0 +1,6 @@
+// SHELL: to be replaced
+namespace GenIA;
+partial class FrmMain
+{
+    private void InitializeComponent() => throw new NotImplementedException();
+}

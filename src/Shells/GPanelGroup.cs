@@ -1,0 +1,13 @@
+// SHELL: generated from GAPS.md, to be replaced
+using GenIA;
+using GenIA.GFormControls;
+using GenIA.Helpers;
+using GenIA.Serials;
+using static ProgControl;
+
+namespace GenIA.GFormControls;
+
+public class GPanelGroup : GPanel
+{
+
+}

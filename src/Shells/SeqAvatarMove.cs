@@ -1,0 +1,15 @@
+// SHELL: generated from GAPS.md, to be replaced
+using GenIA;
+using GenIA.GFormControls;
+using GenIA.Helpers;
+using GenIA.Serials;
+using static ProgControl;
+
+namespace GenIA;
+
+public class SeqAvatarMove : FlwSequential
+{
+    public SeqAvatarMove() { }
+    public SeqAvatarMove(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, bool expanded, string destinationMark, FlowControl nextFlowControl, SeqAvatarMove.Directions direction) : base(name, scaleFactor, location, parent, editMode, isTemporary, expanded, destinationMark, nextFlowControl) => throw new NotImplementedException();
+    public enum Directions { Forward }
+}

@@ -1,0 +1,14 @@
+// SHELL: generated from GAPS.md, to be replaced
+using GenIA;
+using GenIA.GFormControls;
+using GenIA.Helpers;
+using GenIA.Serials;
+using static ProgControl;
+
+namespace GenIA;
+
+public class SeqStart : FlwSequential
+{
+    public SeqStart() { }
+    public SeqStart(string name, float scaleFactor, Point location, Control parent, EditModes editMode, FlowControl flowControl) : base(name, scaleFactor, location, parent, editMode, false, true, null, null) => throw new NotImplementedException();
+}

@@ -1,0 +1,14 @@
+// SHELL: generated from GAPS.md, to be replaced
+using GenIA;
+using GenIA.GFormControls;
+using GenIA.Helpers;
+using GenIA.Serials;
+using static ProgControl;
+
+namespace GenIA.Serials;
+
+public class SrlCostume
+{
+    public SrlCostume(Costume costume) => throw new NotImplementedException();
+    public string ToJson() => throw new NotImplementedException();
+}

@@ -1,0 +1,13 @@
+// SHELL: generated from GAPS.md, to be replaced
+using GenIA;
+using GenIA.GFormControls;
+using GenIA.Helpers;
+using GenIA.Serials;
+using static ProgControl;
+
+namespace GenLib;
+
+public class StageActor
+{
+    public StageActor(SrcActor srcActor, Stage stage) => throw new NotImplementedException();
+}
