@@ -352,7 +352,7 @@ namespace GenIA
             if (NextFlowControl == bypassFlowControl)
             {
                 NextFlowControl = bypassTarget;
-                bypassTarget?.AddSourceFlowControl(NextFlowControl);
+                bypassTarget?.AddSourceFlowControl(this);
             }
 
             if(this is SeqLogicRepeat re)
@@ -360,7 +360,7 @@ namespace GenIA
                 if(re.RepeatFlowControl == bypassFlowControl)
                 {
                     re.RepeatFlowControl = bypassTarget;
-                    bypassTarget?.AddSourceFlowControl(re.RepeatFlowControl);
+                    bypassTarget?.AddSourceFlowControl(this);
                 }
             }
 
@@ -434,11 +434,13 @@ namespace GenIA
 
         /// <summary>
         /// Margins scale with the zoom. At scale 1.5 they are 15 px and 7 px, since the cast
-        /// truncates 7.5.
+        /// truncates 7.5. The delete button stands right of the picture; its width is counted
+        /// from the picture, not from where it stands, since it is placed from the block's width
+        /// (ProgControl.PositionDeleteAlertButtons) and the block would widen at every layout.
         /// </summary>
         protected override Size GetCollapsedMaximumSize()
         {
-            int x = BtnDelete.Right + (int)(10 * _scaleFactor);
+            int x = PicControl.Right + Spc + BtnDelete.Width + (int)(10 * _scaleFactor);
             int y = BtnNextFlow.Bottom + (int)(5 * _scaleFactor);
 
             return new Size(x, y);

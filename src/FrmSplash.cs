@@ -61,7 +61,7 @@ namespace GenIA
         {
             if (e.KeyCode == Keys.R)
             {
-                DialogResult result = MessageBox.Show(LabelStrings.Application_Reset, MessageStrings.Application_ResetQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult result = MessageBox.Show(MessageStrings.Application_ResetQuestion, LabelStrings.Application_Reset, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (result == DialogResult.Yes)
                 {
                     // Existing forms are disposed and settings reset before ContinueLoad builds

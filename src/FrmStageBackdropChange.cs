@@ -35,6 +35,9 @@ namespace GenIA
 
         private void FrmStageBackdropChange_Shown(object sender, EventArgs e)
         {
+            if (!Visible)
+                return;
+
             // Moves the dialog up when its bottom passes the screen height; e.g. height 1080 and
             // dialog height 127 give Top 953.
             var isVerticalBoundaryOutside = Screen.FromControl(Program.TheFrmMain).Bounds.Height < Bottom;
@@ -122,7 +125,9 @@ namespace GenIA
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "FrmStageBackdropChange";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmStageBackdropChange_FormClosing);
-            this.Shown += new System.EventHandler(this.FrmStageBackdropChange_Shown);
+            // Shown is raised only the first time a form is shown; the dialog is hidden and shown
+            // again, and must take the block back each time.
+            this.VisibleChanged += new System.EventHandler(this.FrmStageBackdropChange_Shown);
             this.ResumeLayout(false);
         }
     }

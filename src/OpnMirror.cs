@@ -16,6 +16,8 @@ public class OpnMirror : Operand
 
     public SourceControl Source { get; protected set; }
 
+    private bool _isDeletingFromSource;
+
     public OpnMirror()
     {
     }
@@ -65,9 +67,9 @@ public class OpnMirror : Operand
     }
 
     /// <summary>
-    /// Shows the source's current friendly name.
+    /// Shows the source's current friendly name. Each mirror adds what else it shows of its source.
     /// </summary>
-    public void UpdateFromSource()
+    public virtual void UpdateFromSource()
     {
         if (Source != null)
             TooltipHelper.SetToolTip(PicControl, Source.FriendlyName);
@@ -79,15 +81,21 @@ public class OpnMirror : Operand
     /// </summary>
     public int Delete(bool fromSource)
     {
-        if (!fromSource)
-            Source?.RemoveMirror(this);
+        _isDeletingFromSource = fromSource;
 
         return Delete();
     }
 
+    /// <summary>
+    /// A mirror deleted on its own (its delete button, the block that holds it going) leaves its
+    /// source's list here; one that its source deletes is taken off that list by the source, which
+    /// is walking it.
+    /// </summary>
     public override int Delete()
     {
         Mirrors.Remove(this);
+        if (!_isDeletingFromSource)
+            Source?.RemoveMirror(this);
 
         return base.Delete();
     }

@@ -267,6 +267,12 @@ public class ProgControl : UserControl
 
             if (dragging.NewProgControl == null)
                 return;
+
+            // The flowchart puts the new block's picture where the mouse left the toolbox's
+            // picture; near the panel's top or left edge that would put the block's corner out of
+            // the panel, where it could not be scrolled to.
+            var newControl = dragging.NewProgControl;
+            newControl.Location = new Point(Math.Max(newControl.Left, newControl.PicControl.Left), Math.Max(newControl.Top, newControl.PicControl.Top));
         }
         else
         {
@@ -577,7 +583,9 @@ public class ProgControl : UserControl
 
     private void BtnDelete_MouseClick(object sender, MouseEventArgs e)
     {
-        if (FrmGenie.Show(MessageStrings.ProgControl_DeleteControl, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Question) != DialogResult.Yes)
+        // A source that blocks still use asks about its mirrors, which go with it.
+        string question = this is SourceControl source && source.HasMirrors() ? MessageStrings.SourceControl_DeleteMirrorsQuestion : MessageStrings.ProgControl_DeleteControl;
+        if (FrmGenie.Show(question, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Question) != DialogResult.Yes)
             return;
 
         Project.SaveStateForUndo();

@@ -207,8 +207,12 @@ public class GPanelFlowchart : GPanelContainer
         _currentDragging = (Dragging)e.Data!.GetData(typeof(Dragging))!;
         // The real control is hidden while the drag is over the panel.
         // PlaceDraggingControlInFlowchart shows it again on drop, and DragLeave shows it again for
-        // non-temporary flow blocks.
-        _currentDragging.DrgProgControl.Hide();
+        // non-temporary flow blocks. Only flow blocks are hidden: a source or an operand dragged
+        // across the flowchart towards a block's input stays where it is.
+        if (_currentDragging.DrgProgControl is FlowControl)
+        {
+            _currentDragging.DrgProgControl.Hide();
+        }
     }
 
     /// <summary> Flowchart panel drag leave. </summary>
@@ -342,6 +346,15 @@ public class GPanelFlowchart : GPanelContainer
     /// <param name="e"> Mouse event information. </param>
     private void PanelFlowchart_MouseDown(object? sender, MouseEventArgs e)
     {
+        // A click on empty space while a link is drawn leaves the link going nowhere (unlinks it).
+        if (e.Button == MouseButtons.Left && IsEditingLink && _currentFlowLinking.SourceControl != null)
+        {
+            UnlinkControlFromTarget(_currentFlowLinking.SourceControl);
+            Project.SetEditing();
+            UpdateFlowchartViewPort();
+            return;
+        }
+
         switch (e.Button)
         {
             case MouseButtons.Left:
@@ -678,7 +691,7 @@ public class GPanelFlowchart : GPanelContainer
         // The undo snapshot is taken before anything is removed.
         Project.SaveStateForUndo();
 
-        var (_, containsStartEnd) = DeleteChildren();
+        var (_, containsStartEnd) = DeleteChildren(true);
         UpdateFlowchartViewPort();
 
         // Terminators are not removed by DeleteChildren. The warning only follows a selection that

@@ -1,0 +1,39 @@
+using GenIA.Serials;
+
+namespace GenIA;
+
+/// <summary>
+/// "a ≤ b": numbers by value, texts alphabetically.
+/// </summary>
+public class OprRelationalLessEqual : OprBinary
+{
+    public static OprRelationalLessEqual Placeholder { get; set; } = new OprRelationalLessEqual();
+
+    protected override string Symbol => "≤";
+
+    public OprRelationalLessEqual()
+    {
+    }
+
+    public OprRelationalLessEqual(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary)
+        : base(name, scaleFactor, location, parent, editMode, isTemporary)
+    {
+        DoComplement();
+    }
+
+    /// <summary>
+    /// From a project file; the parent is bound later (BindToParent), the operands bind to this
+    /// operator by themselves.
+    /// </summary>
+    public OprRelationalLessEqual(string name, float scaleFactor, GPoint unscaledLocation, GContainer srlParent, EditModes editMode)
+        : base(name, scaleFactor, unscaledLocation, srlParent, editMode)
+    {
+        DoComplement();
+    }
+
+    public static OprRelationalLessEqual FromJson(string jsonString) => FromJson<OprRelationalLessEqual>(jsonString);
+
+    public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
+
+    protected override object Compute(object left, object right) => CompareValues(left, right) <= 0;
+}

@@ -1,6 +1,0 @@
-// SHELL: to be replaced
-namespace GenIA;
-partial class FrmMain
-{
-    private void InitializeComponent() => throw new NotImplementedException();
-}
