@@ -314,7 +314,7 @@ public class FlowControl : ProgControl
         _controlsEdge = Point.Empty;
         foreach (Control control in Controls)
         {
-            if (control.Visible && control != BtnDelete && control != BtnAlert)
+            if (GeneralHelper.IsSetVisible(control) && control != BtnDelete && control != BtnAlert)
             {
                 _controlsEdge.X = Math.Max(_controlsEdge.X, control.Right);
                 _controlsEdge.Y = Math.Max(_controlsEdge.Y, control.Bottom);

@@ -128,7 +128,6 @@ namespace GenIA
 			// 
 			this.BtnCancel.BackgroundImage = global::GenIA.Icons.SmallIcons.DialogCancel;
 			this.BtnCancel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-			this.BtnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.BtnCancel.FlatAppearance.MouseOverBackColor = System.Drawing.SystemColors.ControlLight;
 			this.BtnCancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.BtnCancel.ForeColor = System.Drawing.SystemColors.ButtonFace;
@@ -143,7 +142,6 @@ namespace GenIA
 			// 
 			this.BtnOK.BackgroundImage = global::GenIA.Icons.SmallIcons.DialogOK;
 			this.BtnOK.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-			this.BtnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.BtnOK.FlatAppearance.MouseOverBackColor = System.Drawing.SystemColors.ControlLight;
 			this.BtnOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.BtnOK.ForeColor = System.Drawing.SystemColors.ButtonFace;

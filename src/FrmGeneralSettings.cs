@@ -39,9 +39,14 @@ namespace GenIA
 																						 FrmGenie.DialogButtons.YesNo,
 																						 FrmGenie.DialogIcons.Exclamation) == DialogResult.No)
 			{
-				// The designer gives BtnCancel a Cancel result that closes the dialog. Setting
-				// None keeps it open when the user refuses to discard changes.
+				// The buttons carry no DialogResult (Mono closes a modal form as soon as one is
+				// applied, before this handler runs). None keeps it open when the user refuses to
+				// discard changes.
 				DialogResult = DialogResult.None;
+			}
+			else
+			{
+				DialogResult = DialogResult.Cancel;
 			}
 		}
 
@@ -56,6 +61,7 @@ namespace GenIA
 					SettingsHelper.General_GraphicsQuality = _graphicsQuality;
 					SettingsHelper.General_TextToSpeech = _textToSpeech;
 					SettingsHelper.General_AutoSave = ChkAutoSave.Checked;
+					DialogResult = DialogResult.OK;
 				}
 				else
 				{
@@ -63,6 +69,10 @@ namespace GenIA
 					// nothing is saved.
 					DialogResult = DialogResult.None;
 				}
+			}
+			else
+			{
+				DialogResult = DialogResult.OK;
 			}
 		}
 

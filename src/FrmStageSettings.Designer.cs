@@ -111,7 +111,6 @@ partial class FrmStageSettings
         // 
         BtnCancel.BackgroundImage = SmallIcons.DialogCancel;
         BtnCancel.BackgroundImageLayout = ImageLayout.Center;
-        BtnCancel.DialogResult = DialogResult.Cancel;
         BtnCancel.FlatAppearance.MouseOverBackColor = SystemColors.ControlLight;
         BtnCancel.FlatStyle = FlatStyle.Flat;
         BtnCancel.ForeColor = SystemColors.ButtonFace;
@@ -126,7 +125,6 @@ partial class FrmStageSettings
         // 
         BtnOK.BackgroundImage = SmallIcons.DialogOK;
         BtnOK.BackgroundImageLayout = ImageLayout.Center;
-        BtnOK.DialogResult = DialogResult.OK;
         BtnOK.FlatAppearance.MouseOverBackColor = SystemColors.ControlLight;
         BtnOK.FlatStyle = FlatStyle.Flat;
         BtnOK.ForeColor = SystemColors.ButtonFace;

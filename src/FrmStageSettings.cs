@@ -36,23 +36,32 @@ public partial class FrmStageSettings : Form
 
     private void BtnCancel_MouseClick(object sender, MouseEventArgs e)
     {
-        // The button's own DialogResult (Cancel) has already been applied when MouseClick runs;
-        // resetting the form's result to None keeps the dialog open.
+        // The buttons carry no DialogResult (Mono closes a modal form as soon as one is applied,
+        // before this handler runs), so the result is set here; None keeps the dialog open.
         if (SettingsChanged() && FrmGenie.Show(MessageStrings.Dialog_DiscardChangesQuestion, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Exclamation) == Results.No)
         {
             DialogResult = Results.None;
+        }
+        else
+        {
+            DialogResult = Results.Cancel;
         }
     }
 
     private void BtnOK_MouseClick(object sender, MouseEventArgs e)
     {
         // With nothing changed the dialog closes as OK without asking and without writing.
-        if (!SettingsChanged()) return;
+        if (!SettingsChanged())
+        {
+            DialogResult = Results.OK;
+            return;
+        }
 
         if (FrmGenie.Show(MessageStrings.Dialog_ConfirmChangesQuestion, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Exclamation) == Results.Yes)
         {
             SettingsHelper.Stage_Fps = _fps;
             SettingsHelper.Stage_GraphicsQuality = _graphicsQuality;
+            DialogResult = Results.OK;
         }
         else
         {

@@ -462,7 +462,7 @@ public class ProgControl : UserControl
         var edge = Point.Empty;
         foreach (Control control in Controls)
         {
-            if (!control.Visible || control == BtnDelete || control == BtnAlert)
+            if (!GeneralHelper.IsSetVisible(control) || control == BtnDelete || control == BtnAlert)
                 continue;
             edge.X = Math.Max(edge.X, control.Right);
             edge.Y = Math.Max(edge.Y, control.Bottom);
@@ -505,7 +505,7 @@ public class ProgControl : UserControl
         int width = 0, height = 0;
         foreach (Control control in Controls)
         {
-            if (!control.Visible || control == BtnDelete || control == BtnAlert)
+            if (!GeneralHelper.IsSetVisible(control) || control == BtnDelete || control == BtnAlert)
                 continue;
             width = Math.Max(width, control.Right);
             height = Math.Max(height, control.Bottom);
