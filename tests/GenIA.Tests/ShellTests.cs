@@ -283,3 +283,36 @@ public class ShellTests
         });
     }
 }
+
+public class SplashTests
+{
+    [Fact]
+    public void KeyRAsksAndResetsTheSettingsThenStartsAgain()
+    {
+        Ui.Run(() =>
+        {
+            var oldMain = Ui.Main;
+            SettingsHelper.General_AutoSave = false;
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                // The message box's first button is Yes.
+                var yes = Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible)
+                    .SelectMany(f => f.Controls.OfType<Button>()).OrderBy(b => b.Left).FirstOrDefault();
+                if (yes == null)
+                    return;
+                timer.Stop();
+                yes.PerformClick();
+            };
+            timer.Start();
+
+            typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(Program.TheFrmSplash, [new KeyEventArgs(Keys.R)]);
+            Ui.PumpUntil(() => Program.TheFrmMain != oldMain && Program.TheFrmMain.Visible && Program.TheFrmMain.CurrentProject != null);
+
+            Assert.True(SettingsHelper.General_AutoSave);
+            Assert.True(oldMain.IsDisposed);
+            Assert.Single(Program.TheFrmMain.CtnSrcFlowcharts.CurrentFlowchart.PnlControls.Controls.OfType<SeqStart>());
+        });
+    }
+}
