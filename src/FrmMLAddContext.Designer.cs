@@ -38,7 +38,6 @@ namespace GenIA
          // 
          BtnCancel.BackgroundImage = Icons.SmallIcons.DialogCancel;
          BtnCancel.BackgroundImageLayout = ImageLayout.Center;
-         BtnCancel.DialogResult = DialogResult.Cancel;
          BtnCancel.FlatAppearance.MouseOverBackColor = SystemColors.ControlLight;
          BtnCancel.FlatStyle = FlatStyle.Flat;
          BtnCancel.ForeColor = SystemColors.ButtonFace;
@@ -53,7 +52,6 @@ namespace GenIA
          // 
          BtnOK.BackgroundImage = Icons.SmallIcons.DialogOK;
          BtnOK.BackgroundImageLayout = ImageLayout.Center;
-         BtnOK.DialogResult = DialogResult.OK;
          BtnOK.FlatAppearance.MouseOverBackColor = SystemColors.ControlLight;
          BtnOK.FlatStyle = FlatStyle.Flat;
          BtnOK.ForeColor = SystemColors.ButtonFace;

@@ -55,8 +55,8 @@ namespace GenIA
          {
             GeneralHelper.AlertMessage(MessageStrings.MLContext_FriendlyName_Duplicate);
 
-            // Setting None overrides the OK result from the designer and keeps the dialog open so
-            // the name can be corrected.
+            // None keeps the dialog open so the name can be corrected (the buttons carry no
+            // DialogResult: Mono closes a modal form as soon as one is applied).
             DialogResult = DialogResult.None;
 
             return;
@@ -75,6 +75,7 @@ namespace GenIA
          // Reached only after both checks pass; on any failure NewFriendlyName stays null because
          // it was reset at the start.
          NewFriendlyName = TxtFriendlyName.Text;
+         DialogResult = DialogResult.OK;
       }
 
       /**
@@ -87,9 +88,12 @@ namespace GenIA
                            FrmGenie.DialogButtons.YesNo,
                            FrmGenie.DialogIcons.Exclamation) == DialogResult.No)
          {
-            // Answering No keeps the dialog open; Yes leaves the Cancel result from the designer,
-            // which closes it.
+            // Answering No keeps the dialog open; Yes closes it.
             DialogResult = DialogResult.None;
+         }
+         else
+         {
+            DialogResult = DialogResult.Cancel;
          }
       }
 

@@ -219,7 +219,6 @@ namespace GenIA
             // 
             this.BtnCancel.BackgroundImage = SmallIcons.DialogCancel;
             this.BtnCancel.BackgroundImageLayout = ImageLayout.Center;
-            this.BtnCancel.DialogResult = DialogResult.Cancel;
             this.BtnCancel.FlatAppearance.MouseOverBackColor = SystemColors.ControlLight;
             this.BtnCancel.FlatStyle = FlatStyle.Flat;
             this.BtnCancel.ForeColor = SystemColors.ButtonFace;
@@ -234,7 +233,6 @@ namespace GenIA
             // 
             this.BtnOK.BackgroundImage = SmallIcons.DialogOK;
             this.BtnOK.BackgroundImageLayout = ImageLayout.Center;
-            this.BtnOK.DialogResult = DialogResult.OK;
             this.BtnOK.FlatAppearance.MouseOverBackColor = SystemColors.ControlLight;
             this.BtnOK.FlatStyle = FlatStyle.Flat;
             this.BtnOK.ForeColor = SystemColors.ButtonFace;

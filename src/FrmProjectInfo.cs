@@ -56,20 +56,24 @@ namespace GenIA
 
         private void BtnCancel_MouseClick(object sender, MouseEventArgs e)
         {
-            // BtnCancel carries DialogResult.Cancel, so the form closes unless this handler resets
-            // DialogResult to None.
+            // The buttons carry no DialogResult (Mono closes a modal form as soon as one is applied,
+            // before this handler runs), so the result is set here; None keeps the dialog open.
             if (InfoChanged())
             {
                 DialogResult result = FrmGenie.Show(MessageStrings.Dialog_DiscardChangesQuestion, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Exclamation);
                 if (result == DialogResult.No)
                     DialogResult = DialogResult.None;
+                else
+                    DialogResult = DialogResult.Cancel;
             }
+            else
+                DialogResult = DialogResult.Cancel;
         }
 
         private void BtnOK_MouseClick(object sender, MouseEventArgs e)
         {
             // Validation runs before the confirmation prompt, so an invalid size never reaches the
-            // question. None keeps the dialog open, overriding BtnOK's DialogResult.OK.
+            // question. None keeps the dialog open.
             if (!ValidateCanvasSize(out GSize canvasSize))
             {
                 DialogResult = DialogResult.None;
@@ -94,10 +98,13 @@ namespace GenIA
                     // up the edited dimensions.
                     Project.UpdateProjectInfoInTempFolder(p);
                     Program.TheFrmMain.MainStage.DoResize();
+                    DialogResult = DialogResult.OK;
                 }
                 else
                     DialogResult = DialogResult.None;
             }
+            else
+                DialogResult = DialogResult.OK;
         }
 
         /// <summary>
