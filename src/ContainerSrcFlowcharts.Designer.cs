@@ -3,86 +3,74 @@ namespace GenIA;
 partial class ContainerSrcFlowcharts
 {
     /// <summary>
-    /// Clean up any resources being used.
-    /// </summary>
-    protected override void Dispose(bool disposing)
-    {
-        if (disposing && (components != null))
-        {
-            components.Dispose();
-        }
-        base.Dispose(disposing);
-    }
-
-    /// <summary>
     /// Required method for Designer support.
     /// </summary>
     private void InitializeComponent()
     {
         components = new System.ComponentModel.Container();
-        StpFlowcharts = new System.Windows.Forms.ToolStrip();
-        StpBtnAddFlowchart = new System.Windows.Forms.ToolStripButton();
-        StpBtnDeleteFlowchart = new System.Windows.Forms.ToolStripButton();
-        StpSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-        StpLblFlowchart = new System.Windows.Forms.ToolStripLabel();
-        TxtFlowchartFriendlyName = new System.Windows.Forms.TextBox();
-        StpBtnEditFlowchartFriendlyName = new System.Windows.Forms.ToolStripButton();
-        StpBtnMainSelect = new System.Windows.Forms.ToolStripButton();
-        StpBtnMainCheck = new System.Windows.Forms.ToolStripButton();
-        StpSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-        StpBtnRunFlowchart = new System.Windows.Forms.ToolStripButton();
-        StpBtnRunMainFlowchart = new System.Windows.Forms.ToolStripButton();
-        StpBtnStepFlowchart = new System.Windows.Forms.ToolStripButton();
-        StpBtnDebugFlowchart = new System.Windows.Forms.ToolStripButton();
-        StpBtnStopFlowchart = new System.Windows.Forms.ToolStripButton();
-        StpSeparator3 = new System.Windows.Forms.ToolStripSeparator();
-        StpBtnZoomFlowchart = new System.Windows.Forms.ToolStripDropDownButton();
-        StpBtnFlowchartEdits = new System.Windows.Forms.ToolStripDropDownButton();
-        StpBtnAlignFlowchartLeft = new System.Windows.Forms.ToolStripMenuItem();
-        StpBtnAlignFlowchartCenter = new System.Windows.Forms.ToolStripMenuItem();
-        StpBtnAutoAlignFlowControls = new System.Windows.Forms.ToolStripMenuItem();
-        StpSeparatorEdits1 = new System.Windows.Forms.ToolStripSeparator();
-        StpBtnCollapseFlowControls = new System.Windows.Forms.ToolStripMenuItem();
-        StpBtnExpandFlowControls = new System.Windows.Forms.ToolStripMenuItem();
-        StpSeparatorEdits2 = new System.Windows.Forms.ToolStripSeparator();
-        StpBtnTransportFlowControls = new System.Windows.Forms.ToolStripMenuItem();
-        StpSeparator4 = new System.Windows.Forms.ToolStripSeparator();
-        StpBtnMLAddContext = new System.Windows.Forms.ToolStripButton();
-        TabFlowcharts = new System.Windows.Forms.TabControl();
-        ImgFlowchartTabs = new System.Windows.Forms.ImageList(components);
+        StpFlowcharts = new ToolStrip();
+        StpBtnAddFlowchart = new ToolStripButton();
+        StpBtnDeleteFlowchart = new ToolStripButton();
+        StpSeparator1 = new ToolStripSeparator();
+        StpLblFlowchart = new ToolStripLabel();
+        TxtFlowchartFriendlyName = new TextBox();
+        StpBtnEditFlowchartFriendlyName = new ToolStripButton();
+        StpBtnMainSelect = new ToolStripButton();
+        StpBtnMainCheck = new ToolStripButton();
+        StpSeparator2 = new ToolStripSeparator();
+        StpBtnRunFlowchart = new ToolStripButton();
+        StpBtnRunMainFlowchart = new ToolStripButton();
+        StpBtnStepFlowchart = new ToolStripButton();
+        StpBtnDebugFlowchart = new ToolStripButton();
+        StpBtnStopFlowchart = new ToolStripButton();
+        StpSeparator3 = new ToolStripSeparator();
+        StpBtnZoomFlowchart = new ToolStripDropDownButton();
+        StpBtnFlowchartEdits = new ToolStripDropDownButton();
+        StpBtnAlignFlowchartLeft = new ToolStripMenuItem();
+        StpBtnAlignFlowchartCenter = new ToolStripMenuItem();
+        StpBtnAutoAlignFlowControls = new ToolStripMenuItem();
+        StpSeparatorEdits1 = new ToolStripSeparator();
+        StpBtnCollapseFlowControls = new ToolStripMenuItem();
+        StpBtnExpandFlowControls = new ToolStripMenuItem();
+        StpSeparatorEdits2 = new ToolStripSeparator();
+        StpBtnTransportFlowControls = new ToolStripMenuItem();
+        StpSeparator4 = new ToolStripSeparator();
+        StpBtnMLAddContext = new ToolStripButton();
+        TabFlowcharts = new TabControl();
+        ImgFlowchartTabs = new ImageList(components);
         StpFlowcharts.SuspendLayout();
         SuspendLayout();
         // 
         // StpFlowcharts
         // 
-        StpFlowcharts.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-        StpFlowcharts.ImageScalingSize = new System.Drawing.Size(16, 16);
+        StpFlowcharts.GripStyle = ToolStripGripStyle.Hidden;
+        StpFlowcharts.ImageScalingSize = new Size(16, 16);
         // A narrow flowcharts area wraps the buttons onto a second row instead of hiding them.
-        StpFlowcharts.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.Flow;
-        StpFlowcharts.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+        StpFlowcharts.LayoutStyle = ToolStripLayoutStyle.Flow;
+        StpFlowcharts.Items.AddRange(new ToolStripItem[] {
             StpBtnAddFlowchart, StpBtnDeleteFlowchart, StpSeparator1, StpLblFlowchart,
             StpBtnEditFlowchartFriendlyName, StpBtnMainSelect, StpBtnMainCheck, StpSeparator2, StpBtnRunFlowchart,
             StpBtnRunMainFlowchart, StpBtnStepFlowchart, StpBtnDebugFlowchart, StpBtnStopFlowchart, StpSeparator3,
             StpBtnZoomFlowchart, StpBtnFlowchartEdits, StpSeparator4, StpBtnMLAddContext });
-        StpFlowcharts.Location = new System.Drawing.Point(0, 0);
+        StpFlowcharts.Location = new Point(0, 0);
         StpFlowcharts.Name = "StpFlowcharts";
-        StpFlowcharts.Size = new System.Drawing.Size(600, 25);
+        StpFlowcharts.Size = new Size(600, 25);
         StpFlowcharts.TabIndex = 0;
         // 
         // StpBtnAddFlowchart
         // 
-        StpBtnAddFlowchart.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        StpBtnAddFlowchart.Image = GenIA.Icons.SmallIcons.Add;
+        StpBtnAddFlowchart.DisplayStyle = ToolStripItemDisplayStyle.Image;
+        StpBtnAddFlowchart.Image = Icons.SmallIcons.Add;
         StpBtnAddFlowchart.Name = "StpBtnAddFlowchart";
-        StpBtnAddFlowchart.Size = new System.Drawing.Size(23, 22);
+        StpBtnAddFlowchart.Size = new Size(23, 22);
         StpBtnAddFlowchart.Click += StpBtnAddFlowchart_Click;
         // 
         // StpBtnDeleteFlowchart
         // 
-        StpBtnDeleteFlowchart.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        StpBtnDeleteFlowchart.Image = GenIA.Icons.SmallIcons.Delete;
+        StpBtnDeleteFlowchart.DisplayStyle = ToolStripItemDisplayStyle.Image;
+        StpBtnDeleteFlowchart.Image = Icons.SmallIcons.Delete;
         StpBtnDeleteFlowchart.Name = "StpBtnDeleteFlowchart";
-        StpBtnDeleteFlowchart.Size = new System.Drawing.Size(23, 22);
+        StpBtnDeleteFlowchart.Size = new Size(23, 22);
         StpBtnDeleteFlowchart.Click += StpBtnDeleteFlowchart_Click;
         // 
         // StpSeparator1
@@ -96,9 +84,9 @@ partial class ContainerSrcFlowcharts
         // 
         // TxtFlowchartFriendlyName
         // 
-        TxtFlowchartFriendlyName.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+        TxtFlowchartFriendlyName.BorderStyle = BorderStyle.FixedSingle;
         TxtFlowchartFriendlyName.Name = "TxtFlowchartFriendlyName";
-        TxtFlowchartFriendlyName.Size = new System.Drawing.Size(120, 23);
+        TxtFlowchartFriendlyName.Size = new Size(120, 23);
         TxtFlowchartFriendlyName.TabIndex = 2;
         TxtFlowchartFriendlyName.Visible = false;
         TxtFlowchartFriendlyName.KeyDown += TxtFlowchartFriendlyName_KeyDown;
@@ -106,26 +94,26 @@ partial class ContainerSrcFlowcharts
         // 
         // StpBtnEditFlowchartFriendlyName
         // 
-        StpBtnEditFlowchartFriendlyName.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        StpBtnEditFlowchartFriendlyName.Image = GenIA.Icons.SmallIcons.Edit;
+        StpBtnEditFlowchartFriendlyName.DisplayStyle = ToolStripItemDisplayStyle.Image;
+        StpBtnEditFlowchartFriendlyName.Image = Icons.SmallIcons.Edit;
         StpBtnEditFlowchartFriendlyName.Name = "StpBtnEditFlowchartFriendlyName";
-        StpBtnEditFlowchartFriendlyName.Size = new System.Drawing.Size(23, 22);
+        StpBtnEditFlowchartFriendlyName.Size = new Size(23, 22);
         StpBtnEditFlowchartFriendlyName.Click += StpBtnEditFlowchartFriendlyName_Click;
         // 
         // StpBtnMainSelect
         // 
-        StpBtnMainSelect.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        StpBtnMainSelect.Image = GenIA.Icons.SmallIcons.Main;
+        StpBtnMainSelect.DisplayStyle = ToolStripItemDisplayStyle.Image;
+        StpBtnMainSelect.Image = Icons.SmallIcons.Main;
         StpBtnMainSelect.Name = "StpBtnMainSelect";
-        StpBtnMainSelect.Size = new System.Drawing.Size(23, 22);
+        StpBtnMainSelect.Size = new Size(23, 22);
         StpBtnMainSelect.Click += StpBtnMainSelect_Click;
         // 
         // StpBtnMainCheck
         // 
-        StpBtnMainCheck.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        StpBtnMainCheck.Image = GenIA.Icons.SmallIcons.MainCheck;
+        StpBtnMainCheck.DisplayStyle = ToolStripItemDisplayStyle.Image;
+        StpBtnMainCheck.Image = Icons.SmallIcons.MainCheck;
         StpBtnMainCheck.Name = "StpBtnMainCheck";
-        StpBtnMainCheck.Size = new System.Drawing.Size(23, 22);
+        StpBtnMainCheck.Size = new Size(23, 22);
         StpBtnMainCheck.Click += StpBtnMainCheck_Click;
         // 
         // StpSeparator2
@@ -134,43 +122,43 @@ partial class ContainerSrcFlowcharts
         // 
         // StpBtnRunFlowchart
         // 
-        StpBtnRunFlowchart.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        StpBtnRunFlowchart.Image = GenIA.Icons.SmallIcons.Run;
+        StpBtnRunFlowchart.DisplayStyle = ToolStripItemDisplayStyle.Image;
+        StpBtnRunFlowchart.Image = Icons.SmallIcons.Run;
         StpBtnRunFlowchart.Name = "StpBtnRunFlowchart";
-        StpBtnRunFlowchart.Size = new System.Drawing.Size(23, 22);
+        StpBtnRunFlowchart.Size = new Size(23, 22);
         StpBtnRunFlowchart.Click += StpBtnRunFlowchart_Click;
         // 
         // StpBtnRunMainFlowchart
         // 
-        StpBtnRunMainFlowchart.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        StpBtnRunMainFlowchart.Image = GenIA.Icons.SmallIcons.RunMain;
+        StpBtnRunMainFlowchart.DisplayStyle = ToolStripItemDisplayStyle.Image;
+        StpBtnRunMainFlowchart.Image = Icons.SmallIcons.RunMain;
         StpBtnRunMainFlowchart.Name = "StpBtnRunMainFlowchart";
-        StpBtnRunMainFlowchart.Size = new System.Drawing.Size(23, 22);
+        StpBtnRunMainFlowchart.Size = new Size(23, 22);
         StpBtnRunMainFlowchart.Click += StpBtnRunMainFlowchart_Click;
         // 
         // StpBtnStepFlowchart
         // 
-        StpBtnStepFlowchart.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        StpBtnStepFlowchart.Image = GenIA.Icons.SmallIcons.Step;
+        StpBtnStepFlowchart.DisplayStyle = ToolStripItemDisplayStyle.Image;
+        StpBtnStepFlowchart.Image = Icons.SmallIcons.Step;
         StpBtnStepFlowchart.Name = "StpBtnStepFlowchart";
-        StpBtnStepFlowchart.Size = new System.Drawing.Size(23, 22);
+        StpBtnStepFlowchart.Size = new Size(23, 22);
         StpBtnStepFlowchart.Click += StpBtnStepFlowchart_Click;
         // 
         // StpBtnDebugFlowchart
         // 
-        StpBtnDebugFlowchart.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        StpBtnDebugFlowchart.Image = GenIA.Icons.SmallIcons.Debug;
+        StpBtnDebugFlowchart.DisplayStyle = ToolStripItemDisplayStyle.Image;
+        StpBtnDebugFlowchart.Image = Icons.SmallIcons.Debug;
         StpBtnDebugFlowchart.Name = "StpBtnDebugFlowchart";
-        StpBtnDebugFlowchart.Size = new System.Drawing.Size(23, 22);
+        StpBtnDebugFlowchart.Size = new Size(23, 22);
         StpBtnDebugFlowchart.Click += StpBtnDebugFlowchart_Click;
         // 
         // StpBtnStopFlowchart
         // 
-        StpBtnStopFlowchart.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+        StpBtnStopFlowchart.DisplayStyle = ToolStripItemDisplayStyle.Image;
         StpBtnStopFlowchart.Enabled = false;
-        StpBtnStopFlowchart.Image = GenIA.Icons.SmallIcons.Stop;
+        StpBtnStopFlowchart.Image = Icons.SmallIcons.Stop;
         StpBtnStopFlowchart.Name = "StpBtnStopFlowchart";
-        StpBtnStopFlowchart.Size = new System.Drawing.Size(23, 22);
+        StpBtnStopFlowchart.Size = new Size(23, 22);
         StpBtnStopFlowchart.Click += StpBtnStopFlowchart_Click;
         // 
         // StpSeparator3
@@ -179,40 +167,40 @@ partial class ContainerSrcFlowcharts
         // 
         // StpBtnZoomFlowchart
         // 
-        StpBtnZoomFlowchart.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.ImageAndText;
-        StpBtnZoomFlowchart.Image = GenIA.Icons.SmallIcons.Zoom;
+        StpBtnZoomFlowchart.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
+        StpBtnZoomFlowchart.Image = Icons.SmallIcons.Zoom;
         StpBtnZoomFlowchart.Name = "StpBtnZoomFlowchart";
-        StpBtnZoomFlowchart.Size = new System.Drawing.Size(60, 22);
+        StpBtnZoomFlowchart.Size = new Size(60, 22);
         StpBtnZoomFlowchart.Text = "100%";
         // 
         // StpBtnFlowchartEdits
         // 
-        StpBtnFlowchartEdits.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        StpBtnFlowchartEdits.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+        StpBtnFlowchartEdits.DisplayStyle = ToolStripItemDisplayStyle.Image;
+        StpBtnFlowchartEdits.DropDownItems.AddRange(new ToolStripItem[] {
             StpBtnAlignFlowchartLeft, StpBtnAlignFlowchartCenter, StpBtnAutoAlignFlowControls, StpSeparatorEdits1,
             StpBtnCollapseFlowControls, StpBtnExpandFlowControls, StpSeparatorEdits2, StpBtnTransportFlowControls });
-        StpBtnFlowchartEdits.Image = GenIA.Icons.SmallIcons.Layout;
+        StpBtnFlowchartEdits.Image = Icons.SmallIcons.Layout;
         StpBtnFlowchartEdits.Name = "StpBtnFlowchartEdits";
-        StpBtnFlowchartEdits.Size = new System.Drawing.Size(29, 22);
+        StpBtnFlowchartEdits.Size = new Size(29, 22);
         StpBtnFlowchartEdits.DropDownOpening += StpBtnFlowchartEdits_DropDownOpening;
         // 
         // StpBtnAlignFlowchartLeft
         // 
-        StpBtnAlignFlowchartLeft.Image = GenIA.Icons.SmallIcons.AlignFlowchartLeft;
+        StpBtnAlignFlowchartLeft.Image = Icons.SmallIcons.AlignFlowchartLeft;
         StpBtnAlignFlowchartLeft.Name = "StpBtnAlignFlowchartLeft";
         StpBtnAlignFlowchartLeft.Text = "Align left";
         StpBtnAlignFlowchartLeft.Click += StpBtnAlignFlowchartLeft_Click;
         // 
         // StpBtnAlignFlowchartCenter
         // 
-        StpBtnAlignFlowchartCenter.Image = GenIA.Icons.SmallIcons.AlignFlowchartCenter;
+        StpBtnAlignFlowchartCenter.Image = Icons.SmallIcons.AlignFlowchartCenter;
         StpBtnAlignFlowchartCenter.Name = "StpBtnAlignFlowchartCenter";
         StpBtnAlignFlowchartCenter.Text = "Align center";
         StpBtnAlignFlowchartCenter.Click += StpBtnAlignFlowchartCenter_Click;
         // 
         // StpBtnAutoAlignFlowControls
         // 
-        StpBtnAutoAlignFlowControls.Image = GenIA.Icons.SmallIcons.AutoAlignFlowControls;
+        StpBtnAutoAlignFlowControls.Image = Icons.SmallIcons.AutoAlignFlowControls;
         StpBtnAutoAlignFlowControls.Name = "StpBtnAutoAlignFlowControls";
         StpBtnAutoAlignFlowControls.Text = "Auto-align blocks";
         StpBtnAutoAlignFlowControls.Click += StpBtnAutoAlignFlowControls_Click;
@@ -223,14 +211,14 @@ partial class ContainerSrcFlowcharts
         // 
         // StpBtnCollapseFlowControls
         // 
-        StpBtnCollapseFlowControls.Image = GenIA.Icons.SmallIcons.CollapseFlowControls;
+        StpBtnCollapseFlowControls.Image = Icons.SmallIcons.CollapseFlowControls;
         StpBtnCollapseFlowControls.Name = "StpBtnCollapseFlowControls";
         StpBtnCollapseFlowControls.Text = "Collapse blocks";
         StpBtnCollapseFlowControls.Click += StpBtnCollapseFlowControls_Click;
         // 
         // StpBtnExpandFlowControls
         // 
-        StpBtnExpandFlowControls.Image = GenIA.Icons.SmallIcons.ExpandFlowControls;
+        StpBtnExpandFlowControls.Image = Icons.SmallIcons.ExpandFlowControls;
         StpBtnExpandFlowControls.Name = "StpBtnExpandFlowControls";
         StpBtnExpandFlowControls.Text = "Expand blocks";
         StpBtnExpandFlowControls.Click += StpBtnExpandFlowControls_Click;
@@ -241,7 +229,7 @@ partial class ContainerSrcFlowcharts
         // 
         // StpBtnTransportFlowControls
         // 
-        StpBtnTransportFlowControls.Image = GenIA.Icons.SmallIcons.TransportFlowControls;
+        StpBtnTransportFlowControls.Image = Icons.SmallIcons.TransportFlowControls;
         StpBtnTransportFlowControls.Name = "StpBtnTransportFlowControls";
         StpBtnTransportFlowControls.Text = "Move blocks to flowchart";
         // 
@@ -251,71 +239,71 @@ partial class ContainerSrcFlowcharts
         // 
         // StpBtnMLAddContext
         // 
-        StpBtnMLAddContext.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        StpBtnMLAddContext.Image = GenIA.Icons.SmallIcons.MLContextAdd;
+        StpBtnMLAddContext.DisplayStyle = ToolStripItemDisplayStyle.Image;
+        StpBtnMLAddContext.Image = Icons.SmallIcons.MLContextAdd;
         StpBtnMLAddContext.Name = "StpBtnMLAddContext";
-        StpBtnMLAddContext.Size = new System.Drawing.Size(23, 22);
+        StpBtnMLAddContext.Size = new Size(23, 22);
         StpBtnMLAddContext.Click += StpBtnMLAddContext_Click;
         // 
         // ImgFlowchartTabs
         // 
-        ImgFlowchartTabs.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
-        ImgFlowchartTabs.ImageSize = new System.Drawing.Size(16, 16);
+        ImgFlowchartTabs.ColorDepth = ColorDepth.Depth32Bit;
+        ImgFlowchartTabs.ImageSize = new Size(16, 16);
         // 
         // TabFlowcharts
         // 
-        TabFlowcharts.Dock = System.Windows.Forms.DockStyle.Fill;
+        TabFlowcharts.Dock = DockStyle.Fill;
         TabFlowcharts.ImageList = ImgFlowchartTabs;
-        TabFlowcharts.Location = new System.Drawing.Point(0, 25);
+        TabFlowcharts.Location = new Point(0, 25);
         TabFlowcharts.Name = "TabFlowcharts";
-        TabFlowcharts.Size = new System.Drawing.Size(600, 375);
+        TabFlowcharts.Size = new Size(600, 375);
         TabFlowcharts.TabIndex = 1;
         TabFlowcharts.SelectedIndexChanged += TabFlowcharts_SelectedIndexChanged;
         TabFlowcharts.Deselecting += TabFlowcharts_Deselecting;
         // 
         // ContainerSrcFlowcharts
         // 
-        AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
-        AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+        AutoScaleDimensions = new SizeF(7F, 15F);
+        AutoScaleMode = AutoScaleMode.Font;
         Controls.Add(TxtFlowchartFriendlyName);
         Controls.Add(TabFlowcharts);
         Controls.Add(StpFlowcharts);
         Name = "ContainerSrcFlowcharts";
-        Size = new System.Drawing.Size(600, 400);
+        Size = new Size(600, 400);
         StpFlowcharts.ResumeLayout(false);
         StpFlowcharts.PerformLayout();
         ResumeLayout(false);
         PerformLayout();
     }
 
-    private System.Windows.Forms.ToolStrip StpFlowcharts;
-    private System.Windows.Forms.ToolStripButton StpBtnAddFlowchart;
-    private System.Windows.Forms.ToolStripButton StpBtnDeleteFlowchart;
-    private System.Windows.Forms.ToolStripSeparator StpSeparator1;
-    private System.Windows.Forms.ToolStripLabel StpLblFlowchart;
-    private System.Windows.Forms.TextBox TxtFlowchartFriendlyName;
-    private System.Windows.Forms.ToolStripButton StpBtnEditFlowchartFriendlyName;
-    private System.Windows.Forms.ToolStripButton StpBtnMainSelect;
-    private System.Windows.Forms.ToolStripButton StpBtnMainCheck;
-    private System.Windows.Forms.ToolStripSeparator StpSeparator2;
-    private System.Windows.Forms.ToolStripButton StpBtnRunFlowchart;
-    private System.Windows.Forms.ToolStripButton StpBtnRunMainFlowchart;
-    private System.Windows.Forms.ToolStripButton StpBtnStepFlowchart;
-    private System.Windows.Forms.ToolStripButton StpBtnDebugFlowchart;
-    private System.Windows.Forms.ToolStripButton StpBtnStopFlowchart;
-    private System.Windows.Forms.ToolStripSeparator StpSeparator3;
-    private System.Windows.Forms.ToolStripDropDownButton StpBtnZoomFlowchart;
-    private System.Windows.Forms.ToolStripDropDownButton StpBtnFlowchartEdits;
-    private System.Windows.Forms.ToolStripMenuItem StpBtnAlignFlowchartLeft;
-    private System.Windows.Forms.ToolStripMenuItem StpBtnAlignFlowchartCenter;
-    private System.Windows.Forms.ToolStripMenuItem StpBtnAutoAlignFlowControls;
-    private System.Windows.Forms.ToolStripSeparator StpSeparatorEdits1;
-    private System.Windows.Forms.ToolStripMenuItem StpBtnCollapseFlowControls;
-    private System.Windows.Forms.ToolStripMenuItem StpBtnExpandFlowControls;
-    private System.Windows.Forms.ToolStripSeparator StpSeparatorEdits2;
-    private System.Windows.Forms.ToolStripMenuItem StpBtnTransportFlowControls;
-    private System.Windows.Forms.ToolStripSeparator StpSeparator4;
-    private System.Windows.Forms.ToolStripButton StpBtnMLAddContext;
-    private System.Windows.Forms.TabControl TabFlowcharts;
-    private System.Windows.Forms.ImageList ImgFlowchartTabs;
+    private ToolStrip StpFlowcharts;
+    private ToolStripButton StpBtnAddFlowchart;
+    private ToolStripButton StpBtnDeleteFlowchart;
+    private ToolStripSeparator StpSeparator1;
+    private ToolStripLabel StpLblFlowchart;
+    private TextBox TxtFlowchartFriendlyName;
+    private ToolStripButton StpBtnEditFlowchartFriendlyName;
+    private ToolStripButton StpBtnMainSelect;
+    private ToolStripButton StpBtnMainCheck;
+    private ToolStripSeparator StpSeparator2;
+    private ToolStripButton StpBtnRunFlowchart;
+    private ToolStripButton StpBtnRunMainFlowchart;
+    private ToolStripButton StpBtnStepFlowchart;
+    private ToolStripButton StpBtnDebugFlowchart;
+    private ToolStripButton StpBtnStopFlowchart;
+    private ToolStripSeparator StpSeparator3;
+    private ToolStripDropDownButton StpBtnZoomFlowchart;
+    private ToolStripDropDownButton StpBtnFlowchartEdits;
+    private ToolStripMenuItem StpBtnAlignFlowchartLeft;
+    private ToolStripMenuItem StpBtnAlignFlowchartCenter;
+    private ToolStripMenuItem StpBtnAutoAlignFlowControls;
+    private ToolStripSeparator StpSeparatorEdits1;
+    private ToolStripMenuItem StpBtnCollapseFlowControls;
+    private ToolStripMenuItem StpBtnExpandFlowControls;
+    private ToolStripSeparator StpSeparatorEdits2;
+    private ToolStripMenuItem StpBtnTransportFlowControls;
+    private ToolStripSeparator StpSeparator4;
+    private ToolStripButton StpBtnMLAddContext;
+    private TabControl TabFlowcharts;
+    private ImageList ImgFlowchartTabs;
 }

@@ -372,12 +372,7 @@ public partial class ContainerSrcFlowcharts : ContainerSourceControls
     {
         CommitFriendlyName();
         Project.SaveStateForUndo();
-
-        var form = LayoutHelper.SuspendDrawing(this);
-        AddSrcFlowchart();
-        if (form != null)
-            LayoutHelper.ResumeDrawing(this);
-
+        WhileNotDrawn(this, false, AddSrcFlowchart);
         Project.SetEditing();
     }
 
@@ -400,21 +395,17 @@ public partial class ContainerSrcFlowcharts : ContainerSourceControls
             return;
 
         Project.SaveStateForUndo();
-        CursorsHelper.SetWait(true, this);
-        var form = LayoutHelper.SuspendDrawing(this);
-
-        var tabPage = srcFlowchart.Parent as TabPage;
-        srcFlowchart.Delete();
-        srcFlowchart.DeletePost();
-        if (tabPage != null)
+        WhileNotDrawn(this, true, () =>
         {
-            TabFlowcharts.TabPages.Remove(tabPage);
-            tabPage.Dispose();
-        }
-
-        if (form != null)
-            LayoutHelper.ResumeDrawing(this);
-        CursorsHelper.SetWait(false, this);
+            var tabPage = srcFlowchart.Parent as TabPage;
+            srcFlowchart.Delete();
+            srcFlowchart.DeletePost();
+            if (tabPage != null)
+            {
+                TabFlowcharts.TabPages.Remove(tabPage);
+                tabPage.Dispose();
+            }
+        });
 
         UpdateToolStrip();
         Project.SetEditing();
@@ -523,10 +514,31 @@ public partial class ContainerSrcFlowcharts : ContainerSourceControls
 
     private void StpBtnMLAddContext_Click(object sender, EventArgs e)
     {
-        new FrmMLAddContext().ShowDialog();
+        // The dialog checks the name; the context is made and kept on disk once it is accepted.
+        using var frmMLAddContext = new FrmMLAddContext();
+        if (frmMLAddContext.ShowDialog() == DialogResult.OK)
+            ML.LearningObjectContext.Create(frmMLAddContext.NewFriendlyName);
     }
 
     #endregion
+
+    /// <summary>
+    /// Makes a change while drawing of the control it changes is suspended, so it is drawn once,
+    /// changed; with showWait the wait cursor is on meanwhile.
+    /// </summary>
+    private void WhileNotDrawn(Control changed, bool showWait, Action change)
+    {
+        if (showWait)
+            CursorsHelper.SetWait(true, this);
+        var form = LayoutHelper.SuspendDrawing(changed);
+
+        change();
+
+        if (form != null)
+            LayoutHelper.ResumeDrawing(changed);
+        if (showWait)
+            CursorsHelper.SetWait(false, this);
+    }
 
     #region Zoom and layout
 
@@ -536,13 +548,8 @@ public partial class ContainerSrcFlowcharts : ContainerSourceControls
         if (srcFlowchart == null || ((ToolStripItem)sender).Tag is not float zoomLevel)
             return;
 
-        CursorsHelper.SetWait(true, this);
-        var form = LayoutHelper.SuspendDrawing(srcFlowchart);
         // The flowchart's zoom scales its canvas, and the canvas every block on it.
-        srcFlowchart.ScaleFactor = zoomLevel;
-        if (form != null)
-            LayoutHelper.ResumeDrawing(srcFlowchart);
-        CursorsHelper.SetWait(false, this);
+        WhileNotDrawn(srcFlowchart, true, () => srcFlowchart.ScaleFactor = zoomLevel);
 
         srcFlowchart.PnlControls.Invalidate();
         UpdateToolStrip();
@@ -600,10 +607,7 @@ public partial class ContainerSrcFlowcharts : ContainerSourceControls
             return;
 
         Project.SaveStateForUndo();
-        var form = LayoutHelper.SuspendDrawing(srcFlowchart);
-        srcFlowchart.PnlControls.PerformAutoAlignFlowControls(seqStart);
-        if (form != null)
-            LayoutHelper.ResumeDrawing(srcFlowchart);
+        WhileNotDrawn(srcFlowchart, false, () => srcFlowchart.PnlControls.PerformAutoAlignFlowControls(seqStart));
         srcFlowchart.PnlControls.Invalidate();
         Project.SetEditing();
     }
@@ -629,16 +633,14 @@ public partial class ContainerSrcFlowcharts : ContainerSourceControls
             return;
 
         Project.SaveStateForUndo();
-        CursorsHelper.SetWait(true, this);
-        var form = LayoutHelper.SuspendDrawing(srcFlowchart);
-        if (collapse)
-            srcFlowchart.PnlControls.CollapseFlowControls();
-        else
-            srcFlowchart.PnlControls.ExpandFlowControls();
-        srcFlowchart.PnlControls.Maximize();
-        if (form != null)
-            LayoutHelper.ResumeDrawing(srcFlowchart);
-        CursorsHelper.SetWait(false, this);
+        WhileNotDrawn(srcFlowchart, true, () =>
+        {
+            if (collapse)
+                srcFlowchart.PnlControls.CollapseFlowControls();
+            else
+                srcFlowchart.PnlControls.ExpandFlowControls();
+            srcFlowchart.PnlControls.Maximize();
+        });
 
         srcFlowchart.PnlControls.Invalidate();
         Project.SetEditing();

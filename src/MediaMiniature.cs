@@ -14,7 +14,6 @@ public class MediaMiniature : UserControl
     private readonly FrmMediaBrowser _frmMediaBrowser;
     private PictureBox PicMiniature;
     private Label LblFriendlyName;
-    private bool _isSelected;
     private Font _regularFont;
     private Font _boldFont;
 
@@ -22,8 +21,6 @@ public class MediaMiniature : UserControl
     /// The media this miniature shows.
     /// </summary>
     public SrcMedia CurrentScrMedia { get; private set; }
-
-    public bool IsSelected => _isSelected;
 
     public MediaMiniature(SrcMedia srcMedia, FrmMediaBrowser frmMediaBrowser)
     {
@@ -62,7 +59,6 @@ public class MediaMiniature : UserControl
     /// </summary>
     public void SelectMiniature(bool selected)
     {
-        _isSelected = selected;
         BackColor = selected ? ProgControl.SelectedControlBackColor : SystemColors.Window;
         _regularFont ??= LblFriendlyName.Font;
         _boldFont ??= new Font(_regularFont, FontStyle.Bold);

@@ -11,7 +11,7 @@ namespace GenIA;
 /// Changes the costume an avatar wears: to its next costume, or to the one chosen by its
 /// number.
 /// </summary>
-public class SeqAvatarCostume : FlwSequential
+public class SeqAvatarCostume : SeqWithInputs
 {
     #region Properties
 
@@ -22,11 +22,6 @@ public class SeqAvatarCostume : FlwSequential
     protected RadioButton RdbIndex;
     protected Panel GrpCostume;
     protected GComboBox CboCostume;
-
-    /// <summary>
-    /// The bottom of the inputs at the last layout, for the next button.
-    /// </summary>
-    private int _inputsBottom;
 
     public static new SeqAvatarCostume Placeholder { get; set; } = new SeqAvatarCostume();
 
@@ -67,14 +62,12 @@ public class SeqAvatarCostume : FlwSequential
 
     public SeqAvatarCostume()
     {
-        InitializeComponent();
     }
 
     public SeqAvatarCostume(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, bool expanded,
         string destinationMark, FlowControl nextFlowControl, CostumeChangeTypes costumeChangeType, int costumeIndex)
         : base(name, scaleFactor, location, parent, editMode, isTemporary, expanded, destinationMark, nextFlowControl)
     {
-        InitializeComponent();
         CostumeChangeType = costumeChangeType;
         CostumeIndex = costumeIndex;
     }
@@ -84,9 +77,25 @@ public class SeqAvatarCostume : FlwSequential
         string destinationMark, string nextFlowControlName, CostumeChangeTypes costumeChangeType, int costumeIndex)
         : base(name, scaleFactor, unscaledLocation, srlParent, editMode, expanded, destinationMark, nextFlowControlName)
     {
-        InitializeComponent();
         CostumeChangeType = costumeChangeType;
         CostumeIndex = costumeIndex;
+    }
+
+    protected override void InitializeInputs()
+    {
+        LblAvatar = FlowControlLayout.CreateLabel("LblAvatar");
+        PnlAvatar = FlowControlLayout.CreateOperandPanel("PnlAvatar");
+        LblCostume = FlowControlLayout.CreateLabel("LblCostume");
+        RdbNext = FlowControlLayout.CreateRadio("RdbNext");
+        RdbIndex = FlowControlLayout.CreateRadio("RdbIndex");
+        GrpCostume = FlowControlLayout.CreateGroup("GrpCostume", RdbNext, RdbIndex);
+        CboCostume = new GComboBox { Name = "CboCostume", DropDownStyle = ComboBoxStyle.DropDownList, UnscaledSize = new Size(60, 0) };
+
+        PnlAvatar.AcceptedTypes = [typeof(MirActAvatar)];
+        CboCostume.DropDown += CboCostume_DropDown;
+        CboCostume.SelectedIndexChanged += CboCostume_SelectedIndexChanged;
+
+        AddInputs(LblAvatar, PnlAvatar, LblCostume, GrpCostume, CboCostume);
     }
 
     #endregion
@@ -98,40 +107,26 @@ public class SeqAvatarCostume : FlwSequential
         return FlowControlJson.Serialize(this, ("CostumeChangeType", CostumeChangeType), ("CostumeIndex", CostumeIndex));
     }
 
-    public static SeqAvatarCostume FromJson(string jsonString)
-    {
-        return FlowControlJson.Deserialize<SeqAvatarCostume>(jsonString);
-    }
+    public static SeqAvatarCostume FromJson(string jsonString) => FlowControlJson.Deserialize<SeqAvatarCostume>(jsonString);
 
-    public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion)
-    {
-        return strJson;
-    }
+    public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
 
     #endregion
 
     #region Events
 
-    private void PnlOperand_ControlAddedOrRemoved(object sender, ControlEventArgs e)
+    /// <summary>
+    /// Another avatar may have other costumes.
+    /// </summary>
+    protected override void OnOperandChanged()
     {
-        if (!_isReadyToUse)
-            return;
-
-        // Another avatar may have other costumes.
         FillCostumeNumbers();
-        HasErrors = CheckHasErrors();
+        base.OnOperandChanged();
     }
 
-    /// <summary>
-    /// A choice made by the user is an edit of the project.
-    /// </summary>
-    private void Option_CheckedChanged(object sender, EventArgs e)
+    protected override void OnOptionChosen()
     {
-        if (!_isReadyToUse || (sender is RadioButton radioButton && !radioButton.Checked))
-            return;
-
         UpdateEnabledInputs();
-        Project.SetEditing();
     }
 
     private void CboCostume_DropDown(object sender, EventArgs e)
@@ -168,14 +163,6 @@ public class SeqAvatarCostume : FlwSequential
         return false;
     }
 
-    /// <summary>
-    /// The operands in the block's inputs go with it.
-    /// </summary>
-    public override int Delete()
-    {
-        return GPanelOperand.DeleteOperandsIn(this) + base.Delete();
-    }
-
     #endregion
 
     #region Visuals
@@ -184,40 +171,12 @@ public class SeqAvatarCostume : FlwSequential
     {
         base.DoEditMode();
 
-        FlowControlLayout.EnableGroups(_editMode, GrpCostume);
         UpdateEnabledInputs();
     }
 
-    public override void DoVisuals(bool silent = false)
+    protected override Control[][] GetInputRows()
     {
-        base.DoVisuals(silent);
-
-        LblAvatar.Setup(_scaleFactor);
-        LblCostume.Setup(_scaleFactor);
-        CboCostume.Setup(_scaleFactor);
-
-        ClientSize = CurrentMinimumSize.ToSize();
-    }
-
-    /// <summary>
-    /// The inputs stand in rows right of the picture.
-    /// </summary>
-    public override void DoResize()
-    {
-        if (!_isReadyToUse)
-            return;
-
-        FlowControlLayout.ArrangeGroup(GrpCostume, _scaleFactor, Spc);
-
-        var origin = new Point(Spc + BtnMark.Width + Spc + PicControl.Width + Spc, Spc);
-        _inputsBottom = FlowControlLayout.PlaceRows(origin, Spc, [LblAvatar, PnlAvatar], [LblCostume, GrpCostume, CboCostume]);
-
-        base.DoResize();
-    }
-
-    public override void PlaceDirectionButton()
-    {
-        FlowControlLayout.PlaceNextButton(BtnNextFlow, PicControl, BtnExpandCollapse.Top, Expanded ? _inputsBottom : 0);
+        return [[LblAvatar, PnlAvatar], [LblCostume, GrpCostume, CboCostume]];
     }
 
     /// <summary>
@@ -253,71 +212,20 @@ public class SeqAvatarCostume : FlwSequential
     /// Dresses the avatar in its next costume (from the last back to the first) or in the one chosen
     /// by number, which it must have.
     /// </summary>
-    public override Task<bool> Run(Stage stage)
+    protected override Task<bool> RunChecked(Stage stage)
     {
-        try
+        var avatar = PnlAvatar.GetSource<SrcActAvatar>();
+        if (CostumeChangeType == CostumeChangeTypes.Next)
         {
-            if (CheckHasErrors(true))
-            {
-                HasErrors = true;
-                return Task.FromResult(false);
-            }
-
-            var avatar = PnlAvatar.GetSource<SrcActAvatar>();
-            if (CostumeChangeType == CostumeChangeTypes.Next)
-            {
-                avatar.NextCostume();
-                return Task.FromResult(true);
-            }
-
-            if (CostumeIndex >= avatar.Costumes.Count)
-                throw new OperandException(MessageStrings.Costume_Missing);
-
-            avatar.CurrentCostumeIndex = CostumeIndex;
+            avatar.NextCostume();
             return Task.FromResult(true);
         }
-        catch (OperationCanceledException)
-        {
-            // The run was stopped: not an error of the block.
-            return Task.FromResult(false);
-        }
-        catch (Exception ex)
-        {
-            HasErrors = true;
-            GeneralHelper.AlertMessage(ex.Message);
-            return Task.FromResult(false);
-        }
-    }
 
-    #endregion
+        if (CostumeIndex >= avatar.Costumes.Count)
+            throw new OperandException(MessageStrings.Costume_Missing);
 
-    #region Designer
-
-    private void InitializeComponent()
-    {
-        LblAvatar = FlowControlLayout.CreateLabel("LblAvatar");
-        PnlAvatar = FlowControlLayout.CreateOperandPanel("PnlAvatar");
-        LblCostume = FlowControlLayout.CreateLabel("LblCostume");
-        RdbNext = FlowControlLayout.CreateRadio("RdbNext");
-        RdbIndex = FlowControlLayout.CreateRadio("RdbIndex");
-        GrpCostume = FlowControlLayout.CreateGroup("GrpCostume", RdbNext, RdbIndex);
-        CboCostume = new GComboBox { Name = "CboCostume", DropDownStyle = ComboBoxStyle.DropDownList, UnscaledSize = new Size(60, 0) };
-        SuspendLayout();
-
-        PnlAvatar.AcceptedTypes = [typeof(MirActAvatar)];
-        PnlAvatar.ControlAdded += PnlOperand_ControlAddedOrRemoved;
-        PnlAvatar.ControlRemoved += PnlOperand_ControlAddedOrRemoved;
-        RdbNext.CheckedChanged += Option_CheckedChanged;
-        RdbIndex.CheckedChanged += Option_CheckedChanged;
-        CboCostume.DropDown += CboCostume_DropDown;
-        CboCostume.SelectedIndexChanged += CboCostume_SelectedIndexChanged;
-
-        Controls.Add(LblAvatar);
-        Controls.Add(PnlAvatar);
-        Controls.Add(LblCostume);
-        Controls.Add(GrpCostume);
-        Controls.Add(CboCostume);
-        ResumeLayout(false);
+        avatar.CurrentCostumeIndex = CostumeIndex;
+        return Task.FromResult(true);
     }
 
     #endregion

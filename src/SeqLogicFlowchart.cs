@@ -1,6 +1,5 @@
 using System.Text.Json.Serialization;
 using GenIA.GFormControls;
-using GenIA.Helpers;
 using GenIA.Localization;
 using GenIA.Serials;
 
@@ -9,17 +8,12 @@ namespace GenIA;
 /// <summary>
 /// Runs another flowchart (a flowchart mirror dropped into PnlFlowchart) and goes on when it ends.
 /// </summary>
-public class SeqLogicFlowchart : FlwSequential
+public class SeqLogicFlowchart : SeqWithInputs
 {
     #region Properties
 
     protected GLabel LblFlowchart;
     protected GPanelOperand PnlFlowchart;
-
-    /// <summary>
-    /// The bottom of the inputs at the last layout, for the next button.
-    /// </summary>
-    private int _inputsBottom;
 
     public static new SeqLogicFlowchart Placeholder { get; set; } = new SeqLogicFlowchart();
 
@@ -29,14 +23,12 @@ public class SeqLogicFlowchart : FlwSequential
 
     public SeqLogicFlowchart()
     {
-        InitializeComponent();
     }
 
     public SeqLogicFlowchart(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, bool expanded,
         string destinationMark, FlowControl nextFlowControl)
         : base(name, scaleFactor, location, parent, editMode, isTemporary, expanded, destinationMark, nextFlowControl)
     {
-        InitializeComponent();
     }
 
     [JsonConstructor]
@@ -44,39 +36,25 @@ public class SeqLogicFlowchart : FlwSequential
         string destinationMark, string nextFlowControlName)
         : base(name, scaleFactor, unscaledLocation, srlParent, editMode, expanded, destinationMark, nextFlowControlName)
     {
-        InitializeComponent();
+    }
+
+    protected override void InitializeInputs()
+    {
+        LblFlowchart = FlowControlLayout.CreateLabel("LblFlowchart");
+        PnlFlowchart = FlowControlLayout.CreateOperandPanel("PnlFlowchart");
+
+        PnlFlowchart.AcceptedTypes = [typeof(MirFlowchart)];
+
+        AddInputs(LblFlowchart, PnlFlowchart);
     }
 
     #endregion
 
     #region Json
 
-    public override string ToJson()
-    {
-        return FlowControlJson.Serialize(this);
-    }
+    public static SeqLogicFlowchart FromJson(string jsonString) => FlowControlJson.Deserialize<SeqLogicFlowchart>(jsonString);
 
-    public static SeqLogicFlowchart FromJson(string jsonString)
-    {
-        return FlowControlJson.Deserialize<SeqLogicFlowchart>(jsonString);
-    }
-
-    public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion)
-    {
-        return strJson;
-    }
-
-    #endregion
-
-    #region Events
-
-    private void PnlOperand_ControlAddedOrRemoved(object sender, ControlEventArgs e)
-    {
-        if (!_isReadyToUse)
-            return;
-
-        HasErrors = CheckHasErrors();
-    }
+    public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
 
     #endregion
 
@@ -88,45 +66,13 @@ public class SeqLogicFlowchart : FlwSequential
             (PnlFlowchart, MessageStrings.FrmFlowchartSelector_FlowchartNotSelected));
     }
 
-    /// <summary>
-    /// The operands in the block's inputs go with it.
-    /// </summary>
-    public override int Delete()
-    {
-        return GPanelOperand.DeleteOperandsIn(this) + base.Delete();
-    }
-
     #endregion
 
     #region Visuals
 
-    public override void DoVisuals(bool silent = false)
+    protected override Control[][] GetInputRows()
     {
-        base.DoVisuals(silent);
-
-        LblFlowchart.Setup(_scaleFactor);
-
-        ClientSize = CurrentMinimumSize.ToSize();
-    }
-
-    /// <summary>
-    /// The inputs stand in rows right of the picture.
-    /// </summary>
-    public override void DoResize()
-    {
-        if (!_isReadyToUse)
-            return;
-
-
-        var origin = new Point(Spc + BtnMark.Width + Spc + PicControl.Width + Spc, Spc);
-        _inputsBottom = FlowControlLayout.PlaceRows(origin, Spc, [LblFlowchart, PnlFlowchart]);
-
-        base.DoResize();
-    }
-
-    public override void PlaceDirectionButton()
-    {
-        FlowControlLayout.PlaceNextButton(BtnNextFlow, PicControl, BtnExpandCollapse.Top, Expanded ? _inputsBottom : 0);
+        return [[LblFlowchart, PnlFlowchart]];
     }
 
     #endregion
@@ -137,48 +83,9 @@ public class SeqLogicFlowchart : FlwSequential
     /// Runs the other flowchart within the current run (same mode, same stop); true once it has
     /// reached its End block.
     /// </summary>
-    public override async Task<bool> Run(Stage stage)
+    protected override Task<bool> RunChecked(Stage stage)
     {
-        try
-        {
-            if (CheckHasErrors(true))
-            {
-                HasErrors = true;
-                return false;
-            }
-
-            return await PnlFlowchart.GetSource<SrcFlowchart>().RunFlow(stage);
-        }
-        catch (OperationCanceledException)
-        {
-            // The run was stopped: not an error of the block.
-            return false;
-        }
-        catch (Exception ex)
-        {
-            HasErrors = true;
-            GeneralHelper.AlertMessage(ex.Message);
-            return false;
-        }
-    }
-
-    #endregion
-
-    #region Designer
-
-    private void InitializeComponent()
-    {
-        LblFlowchart = FlowControlLayout.CreateLabel("LblFlowchart");
-        PnlFlowchart = FlowControlLayout.CreateOperandPanel("PnlFlowchart");
-        SuspendLayout();
-
-        PnlFlowchart.AcceptedTypes = [typeof(MirFlowchart)];
-        PnlFlowchart.ControlAdded += PnlOperand_ControlAddedOrRemoved;
-        PnlFlowchart.ControlRemoved += PnlOperand_ControlAddedOrRemoved;
-
-        Controls.Add(LblFlowchart);
-        Controls.Add(PnlFlowchart);
-        ResumeLayout(false);
+        return PnlFlowchart.GetSource<SrcFlowchart>().RunFlow(stage);
     }
 
     #endregion

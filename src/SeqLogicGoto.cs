@@ -12,18 +12,13 @@ namespace GenIA;
 /// Makes the run go on from the block of this flowchart that carries the chosen destination
 /// mark. It has no next link, so it draws no arrow.
 /// </summary>
-public class SeqLogicGoto : FlwSequential, SrcFlowchart.IFlowRouter
+public class SeqLogicGoto : SeqWithInputs, SrcFlowchart.IFlowRouter
 {
     #region Properties
 
     protected GLabel LblDestinationMark;
     protected GComboBox CboDestinationMark;
     protected GButtonSmall BtnGoto;
-
-    /// <summary>
-    /// The bottom of the inputs at the last layout, for the next button.
-    /// </summary>
-    private int _inputsBottom;
 
     public static new SeqLogicGoto Placeholder { get; set; } = new SeqLogicGoto();
 
@@ -68,14 +63,12 @@ public class SeqLogicGoto : FlwSequential, SrcFlowchart.IFlowRouter
 
     public SeqLogicGoto()
     {
-        InitializeComponent();
     }
 
     public SeqLogicGoto(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, bool expanded,
         string destinationMark, FlowControl nextFlowControl)
         : base(name, scaleFactor, location, parent, editMode, isTemporary, expanded, destinationMark, nextFlowControl)
     {
-        InitializeComponent();
     }
 
     [JsonConstructor]
@@ -83,8 +76,20 @@ public class SeqLogicGoto : FlwSequential, SrcFlowchart.IFlowRouter
         string destinationMark, string nextFlowControlName, string gotoDestinationMark)
         : base(name, scaleFactor, unscaledLocation, srlParent, editMode, expanded, destinationMark, nextFlowControlName)
     {
-        InitializeComponent();
         GotoDestinationMark = gotoDestinationMark;
+    }
+
+    protected override void InitializeInputs()
+    {
+        LblDestinationMark = FlowControlLayout.CreateLabel("LblDestinationMark");
+        CboDestinationMark = new GComboBox { Name = "CboDestinationMark", DropDownStyle = ComboBoxStyle.DropDownList, UnscaledSize = new Size(120, 0) };
+        BtnGoto = new GButtonSmall { Name = "BtnGoto" };
+
+        CboDestinationMark.DropDown += CboDestinationMark_DropDown;
+        CboDestinationMark.SelectedIndexChanged += CboDestinationMark_SelectedIndexChanged;
+        BtnGoto.MouseClick += BtnGoto_MouseClick;
+
+        AddInputs(LblDestinationMark, CboDestinationMark, BtnGoto);
     }
 
     #endregion
@@ -96,15 +101,9 @@ public class SeqLogicGoto : FlwSequential, SrcFlowchart.IFlowRouter
         return FlowControlJson.Serialize(this, ("GotoDestinationMark", GotoDestinationMark));
     }
 
-    public static SeqLogicGoto FromJson(string jsonString)
-    {
-        return FlowControlJson.Deserialize<SeqLogicGoto>(jsonString);
-    }
+    public static SeqLogicGoto FromJson(string jsonString) => FlowControlJson.Deserialize<SeqLogicGoto>(jsonString);
 
-    public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion)
-    {
-        return strJson;
-    }
+    public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
 
     #endregion
 
@@ -185,37 +184,29 @@ public class SeqLogicGoto : FlwSequential, SrcFlowchart.IFlowRouter
         BtnNextFlow.Visible = false;
     }
 
+    /// <summary>
+    /// Setting up the button's icon does not change its size, so the block's size set by the
+    /// base stays right.
+    /// </summary>
     public override void DoVisuals(bool silent = false)
     {
         base.DoVisuals(silent);
 
-        LblDestinationMark.Setup(_scaleFactor);
-        CboDestinationMark.Setup(_scaleFactor);
         BtnGoto.Setup(_scaleFactor, SmallIcons.Goto);
-
-        ClientSize = CurrentMinimumSize.ToSize();
     }
 
-    /// <summary>
-    /// The inputs stand in rows right of the picture.
-    /// </summary>
     public override void DoResize()
     {
-        if (!_isReadyToUse)
-            return;
-
         // A button is not hidden with the other inputs when the block collapses.
-        BtnGoto.Visible = Expanded;
-
-        var origin = new Point(Spc + BtnMark.Width + Spc + PicControl.Width + Spc, Spc);
-        _inputsBottom = FlowControlLayout.PlaceRows(origin, Spc, [LblDestinationMark], [CboDestinationMark, BtnGoto]);
+        if (_isReadyToUse)
+            BtnGoto.Visible = Expanded;
 
         base.DoResize();
     }
 
-    public override void PlaceDirectionButton()
+    protected override Control[][] GetInputRows()
     {
-        FlowControlLayout.PlaceNextButton(BtnNextFlow, PicControl, BtnExpandCollapse.Top, Expanded ? _inputsBottom : 0);
+        return [[LblDestinationMark], [CboDestinationMark, BtnGoto]];
     }
 
     /// <summary>
@@ -249,17 +240,11 @@ public class SeqLogicGoto : FlwSequential, SrcFlowchart.IFlowRouter
     #region Execution
 
     /// <summary>
-    /// Nothing to do but to check that the destination is there; the run then goes on from
-    /// GetFlowControlAfterRun().
+    /// Nothing to do once Run has checked that the destination is there; the run then goes on
+    /// from GetFlowControlAfterRun().
     /// </summary>
-    public override Task<bool> Run(Stage stage)
+    protected override Task<bool> RunChecked(Stage stage)
     {
-        if (CheckHasErrors(true))
-        {
-            HasErrors = true;
-            return Task.FromResult(false);
-        }
-
         return Task.FromResult(true);
     }
 
@@ -277,27 +262,6 @@ public class SeqLogicGoto : FlwSequential, SrcFlowchart.IFlowRouter
     public FlowControl GetNextFlowControl(bool runResult)
     {
         return runResult ? DestinationFlowControl : null;
-    }
-
-    #endregion
-
-    #region Designer
-
-    private void InitializeComponent()
-    {
-        LblDestinationMark = FlowControlLayout.CreateLabel("LblDestinationMark");
-        CboDestinationMark = new GComboBox { Name = "CboDestinationMark", DropDownStyle = ComboBoxStyle.DropDownList, UnscaledSize = new Size(120, 0) };
-        BtnGoto = new GButtonSmall { Name = "BtnGoto" };
-        SuspendLayout();
-
-        CboDestinationMark.DropDown += CboDestinationMark_DropDown;
-        CboDestinationMark.SelectedIndexChanged += CboDestinationMark_SelectedIndexChanged;
-        BtnGoto.MouseClick += BtnGoto_MouseClick;
-
-        Controls.Add(LblDestinationMark);
-        Controls.Add(CboDestinationMark);
-        Controls.Add(BtnGoto);
-        ResumeLayout(false);
     }
 
     #endregion

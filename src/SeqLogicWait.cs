@@ -1,6 +1,5 @@
 using System.Text.Json.Serialization;
 using GenIA.GFormControls;
-using GenIA.Helpers;
 using GenIA.Localization;
 using GenIA.Serials;
 
@@ -9,17 +8,12 @@ namespace GenIA;
 /// <summary>
 /// Pauses the run for the number of seconds in its input.
 /// </summary>
-public class SeqLogicWait : FlwSequential
+public class SeqLogicWait : SeqWithInputs
 {
     #region Properties
 
     protected GLabel LblSeconds;
     protected GPanelOperand PnlSeconds;
-
-    /// <summary>
-    /// The bottom of the inputs at the last layout, for the next button.
-    /// </summary>
-    private int _inputsBottom;
 
     public static new SeqLogicWait Placeholder { get; set; } = new SeqLogicWait();
 
@@ -29,14 +23,12 @@ public class SeqLogicWait : FlwSequential
 
     public SeqLogicWait()
     {
-        InitializeComponent();
     }
 
     public SeqLogicWait(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, bool expanded,
         string destinationMark, FlowControl nextFlowControl)
         : base(name, scaleFactor, location, parent, editMode, isTemporary, expanded, destinationMark, nextFlowControl)
     {
-        InitializeComponent();
     }
 
     [JsonConstructor]
@@ -44,39 +36,23 @@ public class SeqLogicWait : FlwSequential
         string destinationMark, string nextFlowControlName)
         : base(name, scaleFactor, unscaledLocation, srlParent, editMode, expanded, destinationMark, nextFlowControlName)
     {
-        InitializeComponent();
+    }
+
+    protected override void InitializeInputs()
+    {
+        LblSeconds = FlowControlLayout.CreateLabel("LblSeconds");
+        PnlSeconds = FlowControlLayout.CreateOperandPanel("PnlSeconds");
+
+        AddInputs(LblSeconds, PnlSeconds);
     }
 
     #endregion
 
     #region Json
 
-    public override string ToJson()
-    {
-        return FlowControlJson.Serialize(this);
-    }
+    public static SeqLogicWait FromJson(string jsonString) => FlowControlJson.Deserialize<SeqLogicWait>(jsonString);
 
-    public static SeqLogicWait FromJson(string jsonString)
-    {
-        return FlowControlJson.Deserialize<SeqLogicWait>(jsonString);
-    }
-
-    public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion)
-    {
-        return strJson;
-    }
-
-    #endregion
-
-    #region Events
-
-    private void PnlOperand_ControlAddedOrRemoved(object sender, ControlEventArgs e)
-    {
-        if (!_isReadyToUse)
-            return;
-
-        HasErrors = CheckHasErrors();
-    }
+    public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
 
     #endregion
 
@@ -88,45 +64,13 @@ public class SeqLogicWait : FlwSequential
             (PnlSeconds, MessageStrings.SeqLogicWait_PnlSeconds));
     }
 
-    /// <summary>
-    /// The operands in the block's inputs go with it.
-    /// </summary>
-    public override int Delete()
-    {
-        return GPanelOperand.DeleteOperandsIn(this) + base.Delete();
-    }
-
     #endregion
 
     #region Visuals
 
-    public override void DoVisuals(bool silent = false)
+    protected override Control[][] GetInputRows()
     {
-        base.DoVisuals(silent);
-
-        LblSeconds.Setup(_scaleFactor);
-
-        ClientSize = CurrentMinimumSize.ToSize();
-    }
-
-    /// <summary>
-    /// The inputs stand in rows right of the picture.
-    /// </summary>
-    public override void DoResize()
-    {
-        if (!_isReadyToUse)
-            return;
-
-
-        var origin = new Point(Spc + BtnMark.Width + Spc + PicControl.Width + Spc, Spc);
-        _inputsBottom = FlowControlLayout.PlaceRows(origin, Spc, [LblSeconds, PnlSeconds]);
-
-        base.DoResize();
-    }
-
-    public override void PlaceDirectionButton()
-    {
-        FlowControlLayout.PlaceNextButton(BtnNextFlow, PicControl, BtnExpandCollapse.Top, Expanded ? _inputsBottom : 0);
+        return [[LblSeconds, PnlSeconds]];
     }
 
     #endregion
@@ -137,52 +81,14 @@ public class SeqLogicWait : FlwSequential
     /// Waits the seconds in its input; fractions of a second count too. A value that is not a
     /// number of seconds (or is negative) is an error. Stopping the run ends the wait.
     /// </summary>
-    public override async Task<bool> Run(Stage stage)
+    protected override async Task<bool> RunChecked(Stage stage)
     {
-        try
-        {
-            if (CheckHasErrors(true))
-            {
-                HasErrors = true;
-                return false;
-            }
+        object value = OperandValues.GetValue(PnlSeconds);
+        if (!Operand.TryToNumber(value, out double seconds) || double.IsNaN(seconds) || seconds < 0 || seconds > int.MaxValue / 1000.0)
+            throw new InvalidOperationException(MessageStrings.SeqLogicWait_PnlSeconds);
 
-            object value = OperandValues.GetValue(PnlSeconds);
-            if (!Operand.TryToNumber(value, out double seconds) || double.IsNaN(seconds) || seconds < 0 || seconds > int.MaxValue / 1000.0)
-                throw new InvalidOperationException(MessageStrings.SeqLogicWait_PnlSeconds);
-
-            await Task.Delay(TimeSpan.FromSeconds(seconds), SrcFlowchart.RunCancellationToken);
-            return true;
-        }
-        catch (OperationCanceledException)
-        {
-            // The run was stopped: not an error of the block.
-            return false;
-        }
-        catch (Exception ex)
-        {
-            HasErrors = true;
-            GeneralHelper.AlertMessage(ex.Message);
-            return false;
-        }
-    }
-
-    #endregion
-
-    #region Designer
-
-    private void InitializeComponent()
-    {
-        LblSeconds = FlowControlLayout.CreateLabel("LblSeconds");
-        PnlSeconds = FlowControlLayout.CreateOperandPanel("PnlSeconds");
-        SuspendLayout();
-
-        PnlSeconds.ControlAdded += PnlOperand_ControlAddedOrRemoved;
-        PnlSeconds.ControlRemoved += PnlOperand_ControlAddedOrRemoved;
-
-        Controls.Add(LblSeconds);
-        Controls.Add(PnlSeconds);
-        ResumeLayout(false);
+        await Task.Delay(TimeSpan.FromSeconds(seconds), SrcFlowchart.RunCancellationToken);
+        return true;
     }
 
     #endregion

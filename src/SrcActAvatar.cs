@@ -135,7 +135,7 @@ public class SrcActAvatar : SrcActor
     /// </summary>
     public static SrcActAvatar CreateInstance()
     {
-        var newAvatar = new SrcActAvatar(name: GetNewAutoName()
+        var newAvatar = MakeReady(new SrcActAvatar(name: GetNewAutoName()
             , scaleFactor: GetParentScaleFactor(DefaultParent)
             , location: Point.Empty
             , parent: DefaultParent
@@ -146,10 +146,7 @@ public class SrcActAvatar : SrcActor
             , stgPosition: new GPoint(0f, 0f)
             , stgLayer: 0f
             , stgRotationAngle: 0f
-            , stgScaleFactor: 1f);
-
-        newAvatar.DoVisuals();
-        newAvatar.DoVisualsPost();
+            , stgScaleFactor: 1f));
         AdjustExistingActorsLayers(newAvatar);
 
         Project.SetEditing();
@@ -188,21 +185,7 @@ public class SrcActAvatar : SrcActor
         return friendlyName ? SrcActAvatars.Find(x => x.FriendlyName == name) : SrcActAvatars.Find(x => x.Name == name);
     }
 
-    /// <summary>
-    /// One more than the highest number among the names "Avatar_n" (in the current language).
-    /// </summary>
-    public static string GetNewAutoFriendlyName()
-    {
-        string prefix = LabelStrings.SrcActAvatar_FriendlyNamePrefix + "_";
-        int highest = 0;
-        foreach (var avatar in SrcActAvatars)
-        {
-            if (avatar.FriendlyName != null && avatar.FriendlyName.StartsWith(prefix))
-                highest = Math.Max(highest, GetNumericIdFromFriendlyName(avatar.FriendlyName));
-        }
-
-        return prefix + (highest + 1);
-    }
+    public static string GetNewAutoFriendlyName() => GetNewAutoFriendlyName(LabelStrings.SrcActAvatar_FriendlyNamePrefix, SrcActAvatars);
 
     #endregion
 

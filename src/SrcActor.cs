@@ -325,6 +325,20 @@ public class SrcActor : SourceControl
 
     #endregion
 
+    #region Mirrors
+
+    /// <summary>
+    /// Actors keep their mirrors in typed lists of their own (SrcActObject.MirObjects,
+    /// SrcActAvatar.MirAvatars), so SourceControl's Mirrors stays empty: deleting the mirrors
+    /// deletes each one once.
+    /// </summary>
+    public override void AddMirror(OpnMirror opnMirror)
+    {
+        Project.SetEditing();
+    }
+
+    #endregion
+
     #region Json
 
     /// <summary>

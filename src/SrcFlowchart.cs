@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Reflection;
-using System.Text.Json;
 using GenIA.GFormControls;
 using GenIA.Helpers;
 using GenIA.Localization;
@@ -82,9 +81,6 @@ public class SrcFlowchart : SourceControl
     /// </summary>
     public GPanelFlowchart PnlControls { get; private set; }
 
-    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public List<OpnMirror> Mirrors { get; } = [];
-
     /// <summary>
     /// The main flowchart is the one "run main" and "step" start from; there is at most one.
     /// </summary>
@@ -117,8 +113,6 @@ public class SrcFlowchart : SourceControl
     /// cancelled then. Without a run it is never cancelled.
     /// </summary>
     public static CancellationToken RunCancellationToken => _session?.Cancellation.Token ?? CancellationToken.None;
-
-    public static bool StopRequested => _session?.StopRequested == true;
 
     /// <summary>
     /// The flowchart the current run was started from, or null.
@@ -205,22 +199,7 @@ public class SrcFlowchart : SourceControl
 
     public static SrcFlowchart FindMain() => SrcFlowcharts.Find(x => x.IsMain);
 
-    /// <summary>
-    /// Prefix_n with n one more than the highest number in use, e.g. "Flowchart_3" after
-    /// "Flowchart_2".
-    /// </summary>
-    public static string GetNewAutoFriendlyName()
-    {
-        string prefix = LabelStrings.SrcFlowchart_FriendlyNamePrefix;
-        int highest = 0;
-        foreach (var srcFlowchart in SrcFlowcharts)
-        {
-            if (srcFlowchart.FriendlyName != null && srcFlowchart.FriendlyName.StartsWith(prefix + "_"))
-                highest = Math.Max(highest, GetNumericIdFromFriendlyName(srcFlowchart.FriendlyName));
-        }
-
-        return prefix + "_" + (highest + 1);
-    }
+    public static string GetNewAutoFriendlyName() => GetNewAutoFriendlyName(LabelStrings.SrcFlowchart_FriendlyNamePrefix, SrcFlowcharts);
 
     /// <summary>
     /// The Start block of this flowchart, or null.
@@ -245,38 +224,17 @@ public class SrcFlowchart : SourceControl
     /// <summary>
     /// What a flowchart keeps in a project file; its blocks are written by themselves.
     /// </summary>
-    public sealed class Srl
+    public sealed class Srl : SrlSource
     {
-        public string Name { get; set; }
-        public float ScaleFactor { get; set; } = 1f;
-        public GPoint UnscaledLocation { get; set; }
-        public GContainer SrlParent { get; set; }
-        public EditModes EditMode { get; set; } = EditModes.Full;
-        public string FriendlyName { get; set; }
         public bool IsMain { get; set; }
     }
 
-    public override string ToJson()
-    {
-        return JsonSerializer.Serialize(new Srl
-        {
-            Name = Name,
-            ScaleFactor = ScaleFactor,
-            UnscaledLocation = UnscaledLocation,
-            SrlParent = GContainer.FromParent(Parent),
-            EditMode = EditMode,
-            FriendlyName = FriendlyName,
-            IsMain = IsMain
-        });
-    }
+    public override string ToJson() => ToJson(new Srl { IsMain = IsMain });
 
     public static SrcFlowchart FromJson(string jsonString)
     {
-        var srl = JsonSerializer.Deserialize<Srl>(Project.GetControlJsonString(jsonString));
-        if (srl == null)
-            return null;
-
-        return new SrcFlowchart(srl.Name, srl.ScaleFactor <= 0 ? 1f : srl.ScaleFactor, srl.UnscaledLocation, srl.SrlParent, srl.EditMode, srl.FriendlyName, srl.IsMain);
+        var srl = ReadSrl<Srl>(jsonString);
+        return srl == null ? null : new SrcFlowchart(srl.Name, srl.ValidScaleFactor, srl.UnscaledLocation, srl.SrlParent, srl.EditMode, srl.FriendlyName, srl.IsMain);
     }
 
     /// <summary>
@@ -317,48 +275,12 @@ public class SrcFlowchart : SourceControl
 
     #region Mirrors
 
-    public override void AddMirror(OpnMirror opnMirror)
-    {
-        if (!Mirrors.Contains(opnMirror))
-            Mirrors.Add(opnMirror);
-
-        base.AddMirror(opnMirror);
-    }
-
-    public override void RemoveMirror(OpnMirror opnMirror)
-    {
-        Mirrors.Remove(opnMirror);
-
-        base.RemoveMirror(opnMirror);
-    }
-
-    public override int DeleteMirrors()
-    {
-        int deleted = 0;
-        while (Mirrors.Count > 0)
-        {
-            var mirror = Mirrors[Mirrors.Count - 1];
-            Mirrors.RemoveAt(Mirrors.Count - 1);
-            deleted += mirror.Delete(true);
-            mirror.DeletePost();
-        }
-
-        return base.DeleteMirrors() + deleted;
-    }
-
-    public override bool HasMirrors() => Mirrors.Count > 0;
-
     /// <summary>
     /// Runs whenever the friendly name changes: mirrors and the tab show the new name.
     /// </summary>
     public override void UpdateMirrorsVisuals()
     {
-        // Called from the base constructor too, before the lists and the canvas exist.
-        if (Mirrors == null)
-            return;
-
-        foreach (var mirror in Mirrors)
-            mirror.UpdateFromSource();
+        base.UpdateMirrorsVisuals();
 
         GetContainer()?.UpdateFlowchartTab(this);
     }

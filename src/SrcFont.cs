@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Text.Json;
 using GenIA.GFormControls;
 using GenIA.Icons;
 using GenIA.Localization;
@@ -39,9 +38,6 @@ public class SrcFont : SourceControl
     /// Where new fonts go: the fonts container's list.
     /// </summary>
     public static Control DefaultParent { get; set; }
-
-    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public List<OpnMirror> Mirrors { get; } = [];
 
     /// <summary>
     /// The chosen font (not the font this control is drawn with). The font belongs to this source:
@@ -114,21 +110,16 @@ public class SrcFont : SourceControl
     /// </summary>
     public static SrcFont CreateInstance()
     {
-        Project.SaveStateForUndo();
-        using var font = new Font(DEFAULT_FONT_FAMILY, DEFAULT_FONT_SIZE, FontStyle.Regular, GraphicsUnit.Point);
-        var srcFont = CreateInstance(GetNewAutoName(), GetParentScaleFactor(DefaultParent), Point.Empty, DefaultParent, EditModes.Full, false, GetNewAutoFriendlyName(), font);
-        Project.SetEditing();
-
-        return srcFont;
+        return CreateForUser(() =>
+        {
+            using var font = new Font(DEFAULT_FONT_FAMILY, DEFAULT_FONT_SIZE, FontStyle.Regular, GraphicsUnit.Point);
+            return CreateInstance(GetNewAutoName(), GetParentScaleFactor(DefaultParent), Point.Empty, DefaultParent, EditModes.Full, false, GetNewAutoFriendlyName(), font);
+        });
     }
 
     public static SrcFont CreateInstance(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, string friendlyName, Font font)
     {
-        var srcFont = new SrcFont(name, scaleFactor, location, parent, editMode, isTemporary, friendlyName, font);
-        srcFont.DoVisuals();
-        srcFont.DoVisualsPost();
-
-        return srcFont;
+        return MakeReady(new SrcFont(name, scaleFactor, location, parent, editMode, isTemporary, friendlyName, font));
     }
 
     #endregion
@@ -140,30 +131,11 @@ public class SrcFont : SourceControl
         return friendlyName ? SrcFonts.Find(x => x.FriendlyName == name) : SrcFonts.Find(x => x.Name == name);
     }
 
-    public static string GetNewAutoFriendlyName()
-    {
-        string prefix = LabelStrings.SrcFont_FriendlyNamePrefix;
-        int highest = 0;
-        foreach (var srcFont in SrcFonts)
-        {
-            if (srcFont.FriendlyName != null && srcFont.FriendlyName.StartsWith(prefix + "_"))
-                highest = Math.Max(highest, GetNumericIdFromFriendlyName(srcFont.FriendlyName));
-        }
-
-        return prefix + "_" + (highest + 1);
-    }
+    public static string GetNewAutoFriendlyName() => GetNewAutoFriendlyName(LabelStrings.SrcFont_FriendlyNamePrefix, SrcFonts);
 
     #endregion
 
     #region Font
-
-    /// <summary>
-    /// A copy of the font at a zoom (for a zoomed stage); the caller disposes it.
-    /// </summary>
-    public Font GetScaledFont(float scaleFactor)
-    {
-        return new Font(_font.FontFamily, Math.Max(1f, _font.SizeInPoints * scaleFactor), _font.Style, GraphicsUnit.Point);
-    }
 
     private void BtnFont_MouseClick(object sender, MouseEventArgs e)
     {
@@ -206,14 +178,8 @@ public class SrcFont : SourceControl
 
     #region Json
 
-    public sealed class Srl
+    public sealed class Srl : SrlSource
     {
-        public string Name { get; set; }
-        public float ScaleFactor { get; set; } = 1f;
-        public GPoint UnscaledLocation { get; set; }
-        public GContainer SrlParent { get; set; }
-        public EditModes EditMode { get; set; } = EditModes.Full;
-        public string FriendlyName { get; set; }
         public string FontFamily { get; set; } = DEFAULT_FONT_FAMILY;
         public float FontSize { get; set; } = DEFAULT_FONT_SIZE;
         public FontStyle FontStyle { get; set; } = FontStyle.Regular;
@@ -221,14 +187,8 @@ public class SrcFont : SourceControl
 
     public override string ToJson()
     {
-        return JsonSerializer.Serialize(new Srl
+        return ToJson(new Srl
         {
-            Name = Name,
-            ScaleFactor = ScaleFactor,
-            UnscaledLocation = UnscaledLocation,
-            SrlParent = GContainer.FromParent(Parent),
-            EditMode = EditMode,
-            FriendlyName = FriendlyName,
             // The name asked for, not the stand-in this system drew it with, so the project keeps
             // its font on a machine that has it.
             FontFamily = string.IsNullOrEmpty(_font.OriginalFontName) ? _font.FontFamily.Name : _font.OriginalFontName,
@@ -239,13 +199,13 @@ public class SrcFont : SourceControl
 
     public static SrcFont FromJson(string jsonString)
     {
-        var srl = JsonSerializer.Deserialize<Srl>(Project.GetControlJsonString(jsonString));
+        var srl = ReadSrl<Srl>(jsonString);
         if (srl == null)
             return null;
 
         // A family missing on this machine falls back to the default family (GDI+ does it too).
         using var font = new Font(srl.FontFamily ?? DEFAULT_FONT_FAMILY, srl.FontSize > 0 ? srl.FontSize : DEFAULT_FONT_SIZE, srl.FontStyle, GraphicsUnit.Point);
-        return new SrcFont(srl.Name, srl.ScaleFactor <= 0 ? 1f : srl.ScaleFactor, srl.UnscaledLocation, srl.SrlParent, srl.EditMode, srl.FriendlyName, font);
+        return new SrcFont(srl.Name, srl.ValidScaleFactor, srl.UnscaledLocation, srl.SrlParent, srl.EditMode, srl.FriendlyName, font);
     }
 
     /// <summary>
@@ -253,58 +213,7 @@ public class SrcFont : SourceControl
     /// </summary>
     public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
 
-    public override void BindToParent()
-    {
-        base.BindToParent();
-        if (Parent == null)
-            Parent = DefaultParent;
-    }
-
-    #endregion
-
-    #region Mirrors
-
-    public override void AddMirror(OpnMirror opnMirror)
-    {
-        if (!Mirrors.Contains(opnMirror))
-            Mirrors.Add(opnMirror);
-
-        base.AddMirror(opnMirror);
-    }
-
-    public override void RemoveMirror(OpnMirror opnMirror)
-    {
-        Mirrors.Remove(opnMirror);
-
-        base.RemoveMirror(opnMirror);
-    }
-
-    public override int DeleteMirrors()
-    {
-        int deleted = 0;
-        while (Mirrors.Count > 0)
-        {
-            var mirror = Mirrors[Mirrors.Count - 1];
-            Mirrors.RemoveAt(Mirrors.Count - 1);
-            var parent = mirror.Parent;
-            deleted += mirror.Delete(true);
-            mirror.DeletePost();
-            parent?.Invalidate();
-        }
-
-        return base.DeleteMirrors() + deleted;
-    }
-
-    public override bool HasMirrors() => Mirrors.Count > 0;
-
-    public override void UpdateMirrorsVisuals()
-    {
-        if (Mirrors == null)
-            return;
-
-        foreach (var mirror in Mirrors)
-            mirror.UpdateFromSource();
-    }
+    public override void BindToParent() => BindToParent(DefaultParent);
 
     #endregion
 
@@ -317,11 +226,7 @@ public class SrcFont : SourceControl
         return base.Delete();
     }
 
-    public override void Select(bool keepSelection = false)
-    {
-        (Parent as FlowLayoutSource)?.UnselectAll(this);
-        IsSelected = true;
-    }
+    public override void Select(bool keepSelection = false) => SelectInList();
 
     #endregion
 
@@ -342,30 +247,15 @@ public class SrcFont : SourceControl
     /// </summary>
     public override void DoResize()
     {
-        if (!_isReadyToUse)
-            return;
+        DoResizeInList(rowTop =>
+        {
+            int rowHeight = Math.Max(LblFontDescription.Height, BtnFont.Height);
+            LblFont.Location = new Point(Spc, rowTop + (rowHeight - LblFont.Height) / 2);
+            BtnFont.Location = new Point(Math.Max(LblFont.Right, PicControl.Right) + Spc, rowTop + (rowHeight - BtnFont.Height) / 2);
+            LblFontDescription.Location = new Point(BtnFont.Right + Spc, rowTop + (rowHeight - LblFontDescription.Height) / 2);
 
-        var form = SuspendDrawing();
-
-        PicControl.Location = new Point(Spc, Spc);
-        TxtFriendlyName.Width = (int)(110 * _scaleFactor);
-        TxtFriendlyName.Location = new Point(PicControl.Right + Spc, PicControl.Top + (PicControl.Height - TxtFriendlyName.Height) / 2);
-        BtnFriendlyNameEdit.Location = new Point(TxtFriendlyName.Right + Spc / 2, TxtFriendlyName.Top + (TxtFriendlyName.Height - BtnFriendlyNameEdit.Height) / 2);
-
-        int rowTop = Math.Max(PicControl.Bottom, TxtFriendlyName.Bottom) + Spc;
-        int rowHeight = Math.Max(LblFontDescription.Height, BtnFont.Height);
-        LblFont.Location = new Point(Spc, rowTop + (rowHeight - LblFont.Height) / 2);
-        BtnFont.Location = new Point(Math.Max(LblFont.Right, PicControl.Right) + Spc, rowTop + (rowHeight - BtnFont.Height) / 2);
-        LblFontDescription.Location = new Point(BtnFont.Right + Spc, rowTop + (rowHeight - LblFontDescription.Height) / 2);
-
-        LblSample.Location = new Point(Spc, rowTop + rowHeight + Spc);
-
-        base.DoResize();
-        ClientSize = FlowLayoutSource.MeasureSource(this, _scaleFactor, BtnDelete, BtnAlert);
-        PositionDeleteAlertButtons();
-
-        if (form != null)
-            ResumeDrawing();
+            LblSample.Location = new Point(Spc, rowTop + rowHeight + Spc);
+        });
     }
 
     #endregion
@@ -377,11 +267,7 @@ public class SrcFont : SourceControl
         LblFontDescription = new Label();
         LblSample = new Label();
         SuspendLayout();
-        // Sources show a medium picture: ProgControl.DoScale sizes a GPictureBoxMedium as medium.
-        Controls.Remove(PicControl);
-        PicControl.Dispose();
-        PicControl = new GPictureBoxMedium { Name = "PicControl" };
-        Controls.Add(PicControl);
+        UseMediumPicControl();
         // 
         // LblFont
         // 
@@ -419,10 +305,7 @@ public class SrcFont : SourceControl
     protected override void Dispose(bool disposing)
     {
         if (disposing)
-        {
-            components?.Dispose();
             _sampleFont?.Dispose();
-        }
         base.Dispose(disposing);
     }
 }

@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
-using System.Text.Json;
-using GenIA.GFormControls;
 using GenIA.Helpers;
 using GenIA.Icons;
 using GenIA.Localization;
@@ -39,9 +37,7 @@ public class SrcMedImage : SrcMedia
 
     #region Fields and properties
 
-    private GButtonSmall BtnImport;
     private PictureBox PicThumbnail;
-    private GPictureBoxSmall PicLocked;
 
     private Image _image;
     private bool _imageIsLoaded;
@@ -55,9 +51,6 @@ public class SrcMedImage : SrcMedia
     /// Where new images go: the images container's list.
     /// </summary>
     public static Control DefaultParent { get; set; }
-
-    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public List<OpnMirror> Mirrors { get; } = [];
 
     /// <summary>
     /// The picture, read from the media folder the first time it is asked for; null while the
@@ -74,8 +67,6 @@ public class SrcMedImage : SrcMedia
             return _image;
         }
     }
-
-    public bool HasValidImage => Image != null;
 
     #endregion
 
@@ -111,10 +102,7 @@ public class SrcMedImage : SrcMedia
         if (!IsTemporary && !SrcMedImages.Contains(this))
             SrcMedImages.Add(this);
 
-        FlowLayoutSource.EnableDragOut(this);
-        BtnImport.MouseClick += BtnImport_MouseClick;
         PicThumbnail.MouseClick += PicThumbnail_MouseClick;
-        PicLocked.MouseClick += PicLocked_MouseClick;
     }
 
     /// <summary>
@@ -124,23 +112,11 @@ public class SrcMedImage : SrcMedia
     /// </summary>
     public static SrcMedImage CreateInstance(bool mustImport)
     {
-        string fileName = null;
-        if (mustImport)
-        {
-            var path = ChooseImageFile();
-            if (path == null)
-                return null;
+        if (!mustImport)
+            return CreateNew(null);
 
-            fileName = CopyToMediaFolder(path);
-            if (fileName == null)
-                return null;
-        }
-
-        Project.SaveStateForUndo();
-        var srcMedImage = CreateInstance(GetNewAutoName(), GetParentScaleFactor(DefaultParent), Point.Empty, DefaultParent, EditModes.Full, false, GetNewAutoFriendlyName(), fileName, false);
-        Project.SetEditing();
-
-        return srcMedImage;
+        var path = ChooseImageFile();
+        return path == null ? null : CreateInstanceFromFile(path);
     }
 
     public static SrcMedImage CreateInstance(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, string friendlyName, string fileName, bool isInternalMedia)
@@ -148,10 +124,8 @@ public class SrcMedImage : SrcMedia
         var srcMedImage = new SrcMedImage(name, scaleFactor, location, parent, editMode, isTemporary, friendlyName, fileName, isInternalMedia);
         if (isInternalMedia)
             srcMedImage.EnsureInternalFile();
-        srcMedImage.DoVisuals();
-        srcMedImage.DoVisualsPost();
 
-        return srcMedImage;
+        return MakeReady(srcMedImage);
     }
 
     /// <summary>
@@ -161,14 +135,12 @@ public class SrcMedImage : SrcMedia
     public static SrcMedImage CreateInstanceFromFile(string filePath)
     {
         var fileName = CopyToMediaFolder(filePath);
-        if (fileName == null)
-            return null;
+        return fileName == null ? null : CreateNew(fileName);
+    }
 
-        Project.SaveStateForUndo();
-        var srcMedImage = CreateInstance(GetNewAutoName(), GetParentScaleFactor(DefaultParent), Point.Empty, DefaultParent, EditModes.Full, false, GetNewAutoFriendlyName(), fileName, false);
-        Project.SetEditing();
-
-        return srcMedImage;
+    private static SrcMedImage CreateNew(string fileName)
+    {
+        return CreateForUser(() => CreateInstance(GetNewAutoName(), GetParentScaleFactor(DefaultParent), Point.Empty, DefaultParent, EditModes.Full, false, GetNewAutoFriendlyName(), fileName, false));
     }
 
     #endregion
@@ -195,14 +167,7 @@ public class SrcMedImage : SrcMedia
 
     private static SrcMedImage CreateOrRefreshInternal(string name)
     {
-        var existing = SrcMedImages.Find(x => x.Name == name);
-        if (existing != null)
-        {
-            existing.EnsureInternalFile();
-            return existing;
-        }
-
-        return CreateInstance(name, GetParentScaleFactor(DefaultParent), Point.Empty, DefaultParent, EditModes.Full, false, GetInternalFriendlyName(name), name + ".png", true);
+        return CreateOrRefreshInternal(SrcMedImages, name, () => CreateInstance(name, GetParentScaleFactor(DefaultParent), Point.Empty, DefaultParent, EditModes.Full, false, GetInternalFriendlyName(name), name + ".png", true));
     }
 
     public static bool IsInternalName(string name)
@@ -218,34 +183,16 @@ public class SrcMedImage : SrcMedia
         return name == SINGLE_PI_NAME ? LabelStrings.SrcMedImage_SinglePi : LabelStrings.SrcMedImage_PiSequence + " " + name.Substring(PI_SEQUENCE_NAME_PREFIX.Length);
     }
 
+    protected override string InternalFriendlyName => IsInternalName(Name) ? GetInternalFriendlyName(Name) : null;
+
     /// <summary>
-    /// The art of internal images is a blank (transparent) picture, written into the media folder
-    /// when it is not there.
+    /// The art of internal images is a blank (transparent) picture.
     /// </summary>
-    private void EnsureInternalFile()
+    protected override void WriteInternalFile()
     {
-        if (!IsInternalMedia || FilePath == null)
-            return;
-
-        try
-        {
-            if (!File.Exists(FilePath))
-            {
-                Directory.CreateDirectory(Project.MediaPath);
-                using var blank = new Bitmap(BLANK_IMAGE_SIZE, BLANK_IMAGE_SIZE, PixelFormat.Format32bppArgb);
-                using var stream = File.Create(FilePath);
-                blank.Save(stream, ImageFormat.Png);
-            }
-        }
-        catch (IOException)
-        {
-            // Without the file the picture is made in memory (LoadImage).
-        }
-        catch (UnauthorizedAccessException)
-        {
-        }
-
-        _imageIsLoaded = false;
+        using var blank = new Bitmap(BLANK_IMAGE_SIZE, BLANK_IMAGE_SIZE, PixelFormat.Format32bppArgb);
+        using var stream = File.Create(FilePath);
+        blank.Save(stream, ImageFormat.Png);
     }
 
     #endregion
@@ -261,25 +208,10 @@ public class SrcMedImage : SrcMedia
         if (friendlyName)
             return SrcMedImages.Find(x => x.FriendlyName == name);
 
-        var found = SrcMedImages.Find(x => x.Name == name);
-        if (found == null && IsInternalName(name) && DefaultParent != null)
-            found = CreateOrRefreshInternal(name);
-
-        return found;
+        return SrcMedImages.Find(x => x.Name == name) ?? (IsInternalName(name) && DefaultParent != null ? CreateOrRefreshInternal(name) : null);
     }
 
-    public static string GetNewAutoFriendlyName()
-    {
-        string prefix = LabelStrings.SrcMedImage_FriendlyNamePrefix;
-        int highest = 0;
-        foreach (var srcMedImage in SrcMedImages)
-        {
-            if (srcMedImage.FriendlyName != null && srcMedImage.FriendlyName.StartsWith(prefix + "_"))
-                highest = Math.Max(highest, GetNumericIdFromFriendlyName(srcMedImage.FriendlyName));
-        }
-
-        return prefix + "_" + (highest + 1);
-    }
+    public static string GetNewAutoFriendlyName() => GetNewAutoFriendlyName(LabelStrings.SrcMedImage_FriendlyNamePrefix, SrcMedImages);
 
     #endregion
 
@@ -324,23 +256,11 @@ public class SrcMedImage : SrcMedia
         }
     }
 
-    private static string ChooseImageFile()
-    {
-        using var openFileDialog = new OpenFileDialog
-        {
-            Title = LabelStrings.Dialog_OpenImage_Title,
-            Filter = LabelStrings.Dialog_OpenImage_FilterImageFiles + "|" + LabelStrings.Dialog_Open_Filter_AllFiles,
-            InitialDirectory = SettingsHelper.General_LastDialogDirectory,
-            CheckFileExists = true,
-            Multiselect = false
-        };
-        GeneralHelper.ForceCenterDialog();
-        if (openFileDialog.ShowDialog(Program.TheFrmMain) != DialogResult.OK)
-            return null;
+    private static string ChooseImageFile() => ChooseMediaFile(LabelStrings.Dialog_OpenImage_Title, LabelStrings.Dialog_OpenImage_FilterImageFiles);
 
-        SettingsHelper.General_LastDialogDirectory = Path.GetDirectoryName(openFileDialog.FileName);
-        return openFileDialog.FileName;
-    }
+    protected override string ChooseFile() => ChooseImageFile();
+
+    protected override string CopyFileToMediaFolder(string sourcePath) => CopyToMediaFolder(sourcePath);
 
     /// <summary>
     /// Copies a picture into the media folder under a name no other media file has ("cat.png",
@@ -364,58 +284,9 @@ public class SrcMedImage : SrcMedia
         return fileName;
     }
 
-    /// <summary>
-    /// A file name not yet used in the media folder, from the wanted name and extension.
-    /// </summary>
-    public static string GetFreeMediaFileName(string wantedName, string extension)
-    {
-        var invalid = Path.GetInvalidFileNameChars();
-        var baseName = new string((wantedName ?? "media").Select(c => invalid.Contains(c) || c == '\\' || c == '/' ? '_' : c).ToArray());
-        if (string.IsNullOrWhiteSpace(baseName))
-            baseName = "media";
+    protected override void ForgetFileContent() => _imageIsLoaded = false;
 
-        var fileName = baseName + extension;
-        for (int i = 2; File.Exists(Path.Combine(Project.MediaPath, fileName)); i++)
-            fileName = $"{baseName}_{i}{extension}";
-
-        return fileName;
-    }
-
-    /// <summary>
-    /// Brings a picture file into this image (replacing the one it had); false when it is no
-    /// picture. The old file stays, since undo may bring back the source that used it.
-    /// </summary>
-    public bool ImportFile(string sourcePath)
-    {
-        if (IsInternalMedia)
-            return false;
-
-        var fileName = CopyToMediaFolder(sourcePath);
-        if (fileName == null)
-            return false;
-
-        Project.SaveStateForUndo();
-        FileName = fileName;
-        _imageIsLoaded = false;
-        UpdateMedImageMiniature();
-        UpdateMirrorsVisuals();
-        Project.SetEditing();
-
-        return true;
-    }
-
-    private void BtnImport_MouseClick(object sender, MouseEventArgs e)
-    {
-        if (IsInternalMedia)
-        {
-            GeneralHelper.AlertMessage(MessageStrings.SrcMedia_Locked);
-            return;
-        }
-
-        var path = ChooseImageFile();
-        if (path != null)
-            ImportFile(path);
-    }
+    protected override void ShowFileContent() => UpdateMedImageMiniature();
 
     private void PicThumbnail_MouseClick(object sender, MouseEventArgs e)
     {
@@ -424,11 +295,6 @@ public class SrcMedImage : SrcMedia
 
         using var frmZoomImage = new FrmZoomImage(Image);
         frmZoomImage.ShowDialog(FindForm());
-    }
-
-    private void PicLocked_MouseClick(object sender, MouseEventArgs e)
-    {
-        GeneralHelper.AlertMessage(MessageStrings.SrcMedia_Locked);
     }
 
     #endregion
@@ -475,44 +341,10 @@ public class SrcMedImage : SrcMedia
 
     #region Json
 
-    public sealed class Srl
-    {
-        public string Name { get; set; }
-        public float ScaleFactor { get; set; } = 1f;
-        public GPoint UnscaledLocation { get; set; }
-        public GContainer SrlParent { get; set; }
-        public EditModes EditMode { get; set; } = EditModes.Full;
-        public string FriendlyName { get; set; }
-        public string FileName { get; set; }
-    }
-
-    /// <summary>
-    /// Internal images are never written (Project leaves them out too).
-    /// </summary>
-    public override string ToJson()
-    {
-        if (IsInternalMedia)
-            return null;
-
-        return JsonSerializer.Serialize(new Srl
-        {
-            Name = Name,
-            ScaleFactor = ScaleFactor,
-            UnscaledLocation = UnscaledLocation,
-            SrlParent = GContainer.FromParent(Parent),
-            EditMode = EditMode,
-            FriendlyName = FriendlyName,
-            FileName = FileName
-        });
-    }
-
     public static SrcMedImage FromJson(string jsonString)
     {
-        var srl = JsonSerializer.Deserialize<Srl>(Project.GetControlJsonString(jsonString));
-        if (srl == null)
-            return null;
-
-        return new SrcMedImage(srl.Name, srl.ScaleFactor <= 0 ? 1f : srl.ScaleFactor, srl.UnscaledLocation, srl.SrlParent, srl.EditMode, srl.FriendlyName, srl.FileName);
+        var srl = ReadSrl<Srl>(jsonString);
+        return srl == null ? null : new SrcMedImage(srl.Name, srl.ValidScaleFactor, srl.UnscaledLocation, srl.SrlParent, srl.EditMode, srl.FriendlyName, srl.FileName);
     }
 
     /// <summary>
@@ -520,62 +352,11 @@ public class SrcMedImage : SrcMedia
     /// </summary>
     public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
 
-    public override void BindToParent()
-    {
-        base.BindToParent();
-        if (Parent == null)
-            Parent = DefaultParent;
-    }
+    public override void BindToParent() => BindToParent(DefaultParent);
 
     #endregion
 
-    #region Mirrors
-
-    public override void AddMirror(OpnMirror opnMirror)
-    {
-        if (!Mirrors.Contains(opnMirror))
-            Mirrors.Add(opnMirror);
-
-        base.AddMirror(opnMirror);
-    }
-
-    public override void RemoveMirror(OpnMirror opnMirror)
-    {
-        Mirrors.Remove(opnMirror);
-
-        base.RemoveMirror(opnMirror);
-    }
-
-    public override int DeleteMirrors()
-    {
-        int deleted = 0;
-        while (Mirrors.Count > 0)
-        {
-            var mirror = Mirrors[Mirrors.Count - 1];
-            Mirrors.RemoveAt(Mirrors.Count - 1);
-            var parent = mirror.Parent;
-            deleted += mirror.Delete(true);
-            mirror.DeletePost();
-            parent?.Invalidate();
-        }
-
-        return base.DeleteMirrors() + deleted;
-    }
-
-    public override bool HasMirrors() => Mirrors.Count > 0;
-
-    public override void UpdateMirrorsVisuals()
-    {
-        if (Mirrors == null)
-            return;
-
-        foreach (var mirror in Mirrors)
-            mirror.UpdateFromSource();
-    }
-
-    #endregion
-
-    #region State
+    #region State and visuals
 
     public override int Delete()
     {
@@ -584,101 +365,20 @@ public class SrcMedImage : SrcMedia
         return base.Delete();
     }
 
-    public override void Select(bool keepSelection = false)
-    {
-        (Parent as FlowLayoutSource)?.UnselectAll(this);
-        IsSelected = true;
-    }
-
-    #endregion
-
-    #region Visuals
-
-    public override void DoVisuals(bool silent = false)
-    {
-        base.DoVisuals(silent);
-
-        PicControl.BackgroundImage = MediumIcons.MedImage;
-        BtnImport.Setup(_scaleFactor, SmallIcons.Import);
-        PicLocked.Image = SmallIcons.Locked;
-        UpdateMedImageMiniature();
-    }
-
-    /// <summary>
-    /// Internal images cannot be renamed, re-imported or deleted; a lock says so.
-    /// </summary>
-    public override void DoEditMode()
-    {
-        base.DoEditMode();
-
-        BtnImport.Visible = !IsInternalMedia && IsEditable;
-        PicLocked.Visible = IsInternalMedia;
-        if (IsInternalMedia)
-        {
-            BtnDelete.Visible = false;
-            BtnFriendlyNameEdit.Visible = false;
-        }
-    }
-
-    /// <summary>
-    /// Internal images take their names in the current language.
-    /// </summary>
-    public override void Localize(bool bypassDerivedClass = false)
-    {
-        base.Localize(bypassDerivedClass);
-
-        if (IsInternalMedia && IsInternalName(Name))
-            FriendlyName = GetInternalFriendlyName(Name);
-    }
+    protected override Image TypePicture => MediumIcons.MedImage;
 
     /// <summary>
     /// Picture, name and buttons on the first row; the thumbnail below.
     /// </summary>
-    public override void DoResize()
-    {
-        if (!_isReadyToUse)
-            return;
-
-        var form = SuspendDrawing();
-
-        PicControl.Location = new Point(Spc, Spc);
-        TxtFriendlyName.Width = (int)(110 * _scaleFactor);
-        TxtFriendlyName.Location = new Point(PicControl.Right + Spc, PicControl.Top + (PicControl.Height - TxtFriendlyName.Height) / 2);
-        int buttonsTop = TxtFriendlyName.Top + (TxtFriendlyName.Height - BtnFriendlyNameEdit.Height) / 2;
-        BtnFriendlyNameEdit.Location = new Point(TxtFriendlyName.Right + Spc / 2, buttonsTop);
-        BtnImport.Location = new Point(BtnFriendlyNameEdit.Right + Spc / 2, buttonsTop);
-        PicLocked.DoScale(_scaleFactor);
-        PicLocked.Location = BtnFriendlyNameEdit.Location;
-
-        PicThumbnail.Location = new Point(TxtFriendlyName.Left, Math.Max(PicControl.Bottom, TxtFriendlyName.Bottom) + Spc);
-
-        base.DoResize();
-        ClientSize = FlowLayoutSource.MeasureSource(this, _scaleFactor, BtnDelete, BtnAlert);
-        PositionDeleteAlertButtons();
-
-        if (form != null)
-            ResumeDrawing();
-    }
+    public override void DoResize() => DoResizeMedia(rowTop => PicThumbnail.Location = new Point(TxtFriendlyName.Left, rowTop));
 
     #endregion
 
     private void InitializeComponent()
     {
-        BtnImport = new GButtonSmall();
         PicThumbnail = new PictureBox();
-        PicLocked = new GPictureBoxSmall();
         ((ISupportInitialize)PicThumbnail).BeginInit();
-        ((ISupportInitialize)PicLocked).BeginInit();
         SuspendLayout();
-        // Sources show a medium picture: ProgControl.DoScale sizes a GPictureBoxMedium as medium.
-        Controls.Remove(PicControl);
-        PicControl.Dispose();
-        PicControl = new GPictureBoxMedium { Name = "PicControl" };
-        Controls.Add(PicControl);
-        // 
-        // BtnImport
-        // 
-        BtnImport.Name = "BtnImport";
         // 
         // PicThumbnail
         // 
@@ -691,26 +391,11 @@ public class SrcMedImage : SrcMedia
         PicThumbnail.TabStop = false;
         PicThumbnail.Visible = false;
         // 
-        // PicLocked
-        // 
-        PicLocked.Name = "PicLocked";
-        PicLocked.Visible = false;
-        // 
         // SrcMedImage
         // 
-        Controls.Add(BtnImport);
         Controls.Add(PicThumbnail);
-        Controls.Add(PicLocked);
         Name = "SrcMedImage";
         ((ISupportInitialize)PicThumbnail).EndInit();
-        ((ISupportInitialize)PicLocked).EndInit();
         ResumeLayout(false);
-    }
-
-    protected override void Dispose(bool disposing)
-    {
-        if (disposing && components != null)
-            components.Dispose();
-        base.Dispose(disposing);
     }
 }

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
-using System.Text.Json;
 using GenIA.GFormControls;
 using GenIA.Icons;
 using GenIA.Localization;
@@ -38,9 +37,6 @@ public class SrcPencil : SourceControl
     /// Where new pencils go: the pencils container's list.
     /// </summary>
     public static Control DefaultParent { get; set; }
-
-    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public List<OpnMirror> Mirrors { get; } = [];
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public Color TipColor
@@ -120,20 +116,12 @@ public class SrcPencil : SourceControl
     /// </summary>
     public static SrcPencil CreateInstance()
     {
-        Project.SaveStateForUndo();
-        var srcPencil = CreateInstance(GetNewAutoName(), GetParentScaleFactor(DefaultParent), Point.Empty, DefaultParent, EditModes.Full, false, GetNewAutoFriendlyName(), Color.Black, 1f);
-        Project.SetEditing();
-
-        return srcPencil;
+        return CreateForUser(() => CreateInstance(GetNewAutoName(), GetParentScaleFactor(DefaultParent), Point.Empty, DefaultParent, EditModes.Full, false, GetNewAutoFriendlyName(), Color.Black, 1f));
     }
 
     public static SrcPencil CreateInstance(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, string friendlyName, Color tipColor, float tipThickness)
     {
-        var srcPencil = new SrcPencil(name, scaleFactor, location, parent, editMode, isTemporary, friendlyName, tipColor, tipThickness);
-        srcPencil.DoVisuals();
-        srcPencil.DoVisualsPost();
-
-        return srcPencil;
+        return MakeReady(new SrcPencil(name, scaleFactor, location, parent, editMode, isTemporary, friendlyName, tipColor, tipThickness));
     }
 
     #endregion
@@ -145,18 +133,7 @@ public class SrcPencil : SourceControl
         return friendlyName ? SrcPencils.Find(x => x.FriendlyName == name) : SrcPencils.Find(x => x.Name == name);
     }
 
-    public static string GetNewAutoFriendlyName()
-    {
-        string prefix = LabelStrings.SrcPencil_FriendlyNamePrefix;
-        int highest = 0;
-        foreach (var srcPencil in SrcPencils)
-        {
-            if (srcPencil.FriendlyName != null && srcPencil.FriendlyName.StartsWith(prefix + "_"))
-                highest = Math.Max(highest, GetNumericIdFromFriendlyName(srcPencil.FriendlyName));
-        }
-
-        return prefix + "_" + (highest + 1);
-    }
+    public static string GetNewAutoFriendlyName() => GetNewAutoFriendlyName(LabelStrings.SrcPencil_FriendlyNamePrefix, SrcPencils);
 
     #endregion
 
@@ -233,40 +210,18 @@ public class SrcPencil : SourceControl
 
     #region Json
 
-    public sealed class Srl
+    public sealed class Srl : SrlSource
     {
-        public string Name { get; set; }
-        public float ScaleFactor { get; set; } = 1f;
-        public GPoint UnscaledLocation { get; set; }
-        public GContainer SrlParent { get; set; }
-        public EditModes EditMode { get; set; } = EditModes.Full;
-        public string FriendlyName { get; set; }
         public int TipColor { get; set; } = Color.Black.ToArgb();
         public float TipThickness { get; set; } = 1f;
     }
 
-    public override string ToJson()
-    {
-        return JsonSerializer.Serialize(new Srl
-        {
-            Name = Name,
-            ScaleFactor = ScaleFactor,
-            UnscaledLocation = UnscaledLocation,
-            SrlParent = GContainer.FromParent(Parent),
-            EditMode = EditMode,
-            FriendlyName = FriendlyName,
-            TipColor = TipColor.ToArgb(),
-            TipThickness = TipThickness
-        });
-    }
+    public override string ToJson() => ToJson(new Srl { TipColor = TipColor.ToArgb(), TipThickness = TipThickness });
 
     public static SrcPencil FromJson(string jsonString)
     {
-        var srl = JsonSerializer.Deserialize<Srl>(Project.GetControlJsonString(jsonString));
-        if (srl == null)
-            return null;
-
-        return new SrcPencil(srl.Name, srl.ScaleFactor <= 0 ? 1f : srl.ScaleFactor, srl.UnscaledLocation, srl.SrlParent, srl.EditMode, srl.FriendlyName, Color.FromArgb(srl.TipColor), srl.TipThickness);
+        var srl = ReadSrl<Srl>(jsonString);
+        return srl == null ? null : new SrcPencil(srl.Name, srl.ValidScaleFactor, srl.UnscaledLocation, srl.SrlParent, srl.EditMode, srl.FriendlyName, Color.FromArgb(srl.TipColor), srl.TipThickness);
     }
 
     /// <summary>
@@ -274,62 +229,7 @@ public class SrcPencil : SourceControl
     /// </summary>
     public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
 
-    /// <summary>
-    /// A loaded pencil goes back to the pencils list (pencils inside a block keep the parent the
-    /// file names).
-    /// </summary>
-    public override void BindToParent()
-    {
-        base.BindToParent();
-        if (Parent == null)
-            Parent = DefaultParent;
-    }
-
-    #endregion
-
-    #region Mirrors
-
-    public override void AddMirror(OpnMirror opnMirror)
-    {
-        if (!Mirrors.Contains(opnMirror))
-            Mirrors.Add(opnMirror);
-
-        base.AddMirror(opnMirror);
-    }
-
-    public override void RemoveMirror(OpnMirror opnMirror)
-    {
-        Mirrors.Remove(opnMirror);
-
-        base.RemoveMirror(opnMirror);
-    }
-
-    public override int DeleteMirrors()
-    {
-        int deleted = 0;
-        while (Mirrors.Count > 0)
-        {
-            var mirror = Mirrors[Mirrors.Count - 1];
-            Mirrors.RemoveAt(Mirrors.Count - 1);
-            var parent = mirror.Parent;
-            deleted += mirror.Delete(true);
-            mirror.DeletePost();
-            parent?.Invalidate();
-        }
-
-        return base.DeleteMirrors() + deleted;
-    }
-
-    public override bool HasMirrors() => Mirrors.Count > 0;
-
-    public override void UpdateMirrorsVisuals()
-    {
-        if (Mirrors == null)
-            return;
-
-        foreach (var mirror in Mirrors)
-            mirror.UpdateFromSource();
-    }
+    public override void BindToParent() => BindToParent(DefaultParent);
 
     #endregion
 
@@ -342,11 +242,7 @@ public class SrcPencil : SourceControl
         return base.Delete();
     }
 
-    public override void Select(bool keepSelection = false)
-    {
-        (Parent as FlowLayoutSource)?.UnselectAll(this);
-        IsSelected = true;
-    }
+    public override void Select(bool keepSelection = false) => SelectInList();
 
     #endregion
 
@@ -376,37 +272,22 @@ public class SrcPencil : SourceControl
     /// </summary>
     public override void DoResize()
     {
-        if (!_isReadyToUse)
-            return;
+        DoResizeInList(rowTop =>
+        {
+            int inputsLeft = Math.Max(Math.Max(LblTipColor.Right, LblTipThickness.Right) - LblTipColor.Left, PicControl.Width) + 2 * Spc;
+            int rowHeight = NudTipThickness.Height;
 
-        var form = SuspendDrawing();
+            PnlTipColor.Size = new Size((int)(40 * _scaleFactor), rowHeight);
+            PnlTipColor.Location = new Point(inputsLeft, rowTop);
+            LblTipColor.Location = new Point(Spc, rowTop + (rowHeight - LblTipColor.Height) / 2);
 
-        PicControl.Location = new Point(Spc, Spc);
-        TxtFriendlyName.Width = (int)(110 * _scaleFactor);
-        TxtFriendlyName.Location = new Point(PicControl.Right + Spc, PicControl.Top + (PicControl.Height - TxtFriendlyName.Height) / 2);
-        BtnFriendlyNameEdit.Location = new Point(TxtFriendlyName.Right + Spc / 2, TxtFriendlyName.Top + (TxtFriendlyName.Height - BtnFriendlyNameEdit.Height) / 2);
-
-        int inputsLeft = Math.Max(Math.Max(LblTipColor.Right, LblTipThickness.Right) - LblTipColor.Left, PicControl.Width) + 2 * Spc;
-        int rowTop = Math.Max(PicControl.Bottom, TxtFriendlyName.Bottom) + Spc;
-        int rowHeight = NudTipThickness.Height;
-
-        PnlTipColor.Size = new Size((int)(40 * _scaleFactor), rowHeight);
-        PnlTipColor.Location = new Point(inputsLeft, rowTop);
-        LblTipColor.Location = new Point(Spc, rowTop + (rowHeight - LblTipColor.Height) / 2);
-
-        rowTop = PnlTipColor.Bottom + Spc;
-        NudTipThickness.Width = (int)(56 * _scaleFactor);
-        NudTipThickness.Location = new Point(inputsLeft, rowTop);
-        LblTipThickness.Location = new Point(Spc, rowTop + (rowHeight - LblTipThickness.Height) / 2);
-        PnlTipThickness.Location = new Point(NudTipThickness.Right + Spc, rowTop);
-        PnlTipThickness.Size = new Size(Math.Max((int)(40 * _scaleFactor), BtnFriendlyNameEdit.Right - PnlTipThickness.Left), rowHeight);
-
-        base.DoResize();
-        ClientSize = FlowLayoutSource.MeasureSource(this, _scaleFactor, BtnDelete, BtnAlert);
-        PositionDeleteAlertButtons();
-
-        if (form != null)
-            ResumeDrawing();
+            rowTop = PnlTipColor.Bottom + Spc;
+            NudTipThickness.Width = (int)(56 * _scaleFactor);
+            NudTipThickness.Location = new Point(inputsLeft, rowTop);
+            LblTipThickness.Location = new Point(Spc, rowTop + (rowHeight - LblTipThickness.Height) / 2);
+            PnlTipThickness.Location = new Point(NudTipThickness.Right + Spc, rowTop);
+            PnlTipThickness.Size = new Size(Math.Max((int)(40 * _scaleFactor), BtnFriendlyNameEdit.Right - PnlTipThickness.Left), rowHeight);
+        });
     }
 
     #endregion
@@ -420,11 +301,7 @@ public class SrcPencil : SourceControl
         PnlTipThickness = new GPanel();
         ((ISupportInitialize)NudTipThickness).BeginInit();
         SuspendLayout();
-        // Sources show a medium picture: ProgControl.DoScale sizes a GPictureBoxMedium as medium.
-        Controls.Remove(PicControl);
-        PicControl.Dispose();
-        PicControl = new GPictureBoxMedium { Name = "PicControl" };
-        Controls.Add(PicControl);
+        UseMediumPicControl();
         // 
         // LblTipColor
         // 
@@ -469,12 +346,5 @@ public class SrcPencil : SourceControl
         Name = "SrcPencil";
         ((ISupportInitialize)NudTipThickness).EndInit();
         ResumeLayout(false);
-    }
-
-    protected override void Dispose(bool disposing)
-    {
-        if (disposing && components != null)
-            components.Dispose();
-        base.Dispose(disposing);
     }
 }

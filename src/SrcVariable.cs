@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Globalization;
-using System.Text.Json;
 using GenIA.GFormControls;
 using GenIA.Icons;
 using GenIA.Localization;
@@ -31,9 +30,6 @@ public class SrcVariable : SourceControl
     /// Where new variables go: the variables container's list.
     /// </summary>
     public static Control DefaultParent { get; set; }
-
-    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public List<OpnMirror> Mirrors { get; } = [];
 
     /// <summary>
     /// The value typed by the user, as text; a run starts with it (see ResetValue).
@@ -110,20 +106,12 @@ public class SrcVariable : SourceControl
     /// </summary>
     public static SrcVariable CreateInstance()
     {
-        Project.SaveStateForUndo();
-        var srcVariable = CreateInstance(GetNewAutoName(), GetParentScaleFactor(DefaultParent), Point.Empty, DefaultParent, EditModes.Full, false, GetNewAutoFriendlyName(), string.Empty);
-        Project.SetEditing();
-
-        return srcVariable;
+        return CreateForUser(() => CreateInstance(GetNewAutoName(), GetParentScaleFactor(DefaultParent), Point.Empty, DefaultParent, EditModes.Full, false, GetNewAutoFriendlyName(), string.Empty));
     }
 
     public static SrcVariable CreateInstance(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, string friendlyName, string initialValue)
     {
-        var srcVariable = new SrcVariable(name, scaleFactor, location, parent, editMode, isTemporary, friendlyName, initialValue);
-        srcVariable.DoVisuals();
-        srcVariable.DoVisualsPost();
-
-        return srcVariable;
+        return MakeReady(new SrcVariable(name, scaleFactor, location, parent, editMode, isTemporary, friendlyName, initialValue));
     }
 
     #endregion
@@ -135,22 +123,7 @@ public class SrcVariable : SourceControl
         return friendlyName ? SrcVariables.Find(x => x.FriendlyName == name) : SrcVariables.Find(x => x.Name == name);
     }
 
-    /// <summary>
-    /// Prefix_n with n one more than the highest number in use, e.g. "Variable_3" after
-    /// "Variable_2".
-    /// </summary>
-    public static string GetNewAutoFriendlyName()
-    {
-        string prefix = LabelStrings.SrcVariable_FriendlyNamePrefix;
-        int highest = 0;
-        foreach (var srcVariable in SrcVariables)
-        {
-            if (srcVariable.FriendlyName != null && srcVariable.FriendlyName.StartsWith(prefix + "_"))
-                highest = Math.Max(highest, GetNumericIdFromFriendlyName(srcVariable.FriendlyName));
-        }
-
-        return prefix + "_" + (highest + 1);
-    }
+    public static string GetNewAutoFriendlyName() => GetNewAutoFriendlyName(LabelStrings.SrcVariable_FriendlyNamePrefix, SrcVariables);
 
     #endregion
 
@@ -203,38 +176,17 @@ public class SrcVariable : SourceControl
 
     #region Json
 
-    public sealed class Srl
+    public sealed class Srl : SrlSource
     {
-        public string Name { get; set; }
-        public float ScaleFactor { get; set; } = 1f;
-        public GPoint UnscaledLocation { get; set; }
-        public GContainer SrlParent { get; set; }
-        public EditModes EditMode { get; set; } = EditModes.Full;
-        public string FriendlyName { get; set; }
         public string InitialValue { get; set; }
     }
 
-    public override string ToJson()
-    {
-        return JsonSerializer.Serialize(new Srl
-        {
-            Name = Name,
-            ScaleFactor = ScaleFactor,
-            UnscaledLocation = UnscaledLocation,
-            SrlParent = GContainer.FromParent(Parent),
-            EditMode = EditMode,
-            FriendlyName = FriendlyName,
-            InitialValue = InitialValue
-        });
-    }
+    public override string ToJson() => ToJson(new Srl { InitialValue = InitialValue });
 
     public static SrcVariable FromJson(string jsonString)
     {
-        var srl = JsonSerializer.Deserialize<Srl>(Project.GetControlJsonString(jsonString));
-        if (srl == null)
-            return null;
-
-        return new SrcVariable(srl.Name, srl.ScaleFactor <= 0 ? 1f : srl.ScaleFactor, srl.UnscaledLocation, srl.SrlParent, srl.EditMode, srl.FriendlyName, srl.InitialValue);
+        var srl = ReadSrl<Srl>(jsonString);
+        return srl == null ? null : new SrcVariable(srl.Name, srl.ValidScaleFactor, srl.UnscaledLocation, srl.SrlParent, srl.EditMode, srl.FriendlyName, srl.InitialValue);
     }
 
     /// <summary>
@@ -242,60 +194,7 @@ public class SrcVariable : SourceControl
     /// </summary>
     public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
 
-    /// <summary>
-    /// A loaded variable goes back to the variables list.
-    /// </summary>
-    public override void BindToParent()
-    {
-        if (Parent == null)
-            Parent = DefaultParent;
-    }
-
-    #endregion
-
-    #region Mirrors
-
-    public override void AddMirror(OpnMirror opnMirror)
-    {
-        if (!Mirrors.Contains(opnMirror))
-            Mirrors.Add(opnMirror);
-
-        base.AddMirror(opnMirror);
-    }
-
-    public override void RemoveMirror(OpnMirror opnMirror)
-    {
-        Mirrors.Remove(opnMirror);
-
-        base.RemoveMirror(opnMirror);
-    }
-
-    public override int DeleteMirrors()
-    {
-        int deleted = 0;
-        while (Mirrors.Count > 0)
-        {
-            var mirror = Mirrors[Mirrors.Count - 1];
-            Mirrors.RemoveAt(Mirrors.Count - 1);
-            var parent = mirror.Parent;
-            deleted += mirror.Delete(true);
-            mirror.DeletePost();
-            parent?.Invalidate();
-        }
-
-        return base.DeleteMirrors() + deleted;
-    }
-
-    public override bool HasMirrors() => Mirrors.Count > 0;
-
-    public override void UpdateMirrorsVisuals()
-    {
-        if (Mirrors == null)
-            return;
-
-        foreach (var mirror in Mirrors)
-            mirror.UpdateFromSource();
-    }
+    public override void BindToParent() => BindToParent(DefaultParent);
 
     #endregion
 
@@ -308,11 +207,7 @@ public class SrcVariable : SourceControl
         return base.Delete();
     }
 
-    public override void Select(bool keepSelection = false)
-    {
-        (Parent as FlowLayoutSource)?.UnselectAll(this);
-        IsSelected = true;
-    }
+    public override void Select(bool keepSelection = false) => SelectInList();
 
     #endregion
 
@@ -331,27 +226,12 @@ public class SrcVariable : SourceControl
     /// </summary>
     public override void DoResize()
     {
-        if (!_isReadyToUse)
-            return;
-
-        var form = SuspendDrawing();
-
-        PicControl.Location = new Point(Spc, Spc);
-        TxtFriendlyName.Width = (int)(110 * _scaleFactor);
-        TxtFriendlyName.Location = new Point(PicControl.Right + Spc, PicControl.Top + (PicControl.Height - TxtFriendlyName.Height) / 2);
-        BtnFriendlyNameEdit.Location = new Point(TxtFriendlyName.Right + Spc / 2, TxtFriendlyName.Top + (TxtFriendlyName.Height - BtnFriendlyNameEdit.Height) / 2);
-
-        int rowTop = Math.Max(PicControl.Bottom, TxtFriendlyName.Bottom) + Spc;
-        LblValue.Location = new Point(Spc, rowTop + (TxtValue.Height - LblValue.Height) / 2);
-        TxtValue.Location = new Point(Math.Max(LblValue.Right, PicControl.Right) + Spc, rowTop);
-        TxtValue.Width = Math.Max((int)(60 * _scaleFactor), BtnFriendlyNameEdit.Right - TxtValue.Left);
-
-        base.DoResize();
-        ClientSize = FlowLayoutSource.MeasureSource(this, _scaleFactor, BtnDelete, BtnAlert);
-        PositionDeleteAlertButtons();
-
-        if (form != null)
-            ResumeDrawing();
+        DoResizeInList(rowTop =>
+        {
+            LblValue.Location = new Point(Spc, rowTop + (TxtValue.Height - LblValue.Height) / 2);
+            TxtValue.Location = new Point(Math.Max(LblValue.Right, PicControl.Right) + Spc, rowTop);
+            TxtValue.Width = Math.Max((int)(60 * _scaleFactor), BtnFriendlyNameEdit.Right - TxtValue.Left);
+        });
     }
 
     #endregion
@@ -361,11 +241,7 @@ public class SrcVariable : SourceControl
         LblValue = new GLabel();
         TxtValue = new TextBox();
         SuspendLayout();
-        // Sources show a medium picture: ProgControl.DoScale sizes a GPictureBoxMedium as medium.
-        Controls.Remove(PicControl);
-        PicControl.Dispose();
-        PicControl = new GPictureBoxMedium { Name = "PicControl" };
-        Controls.Add(PicControl);
+        UseMediumPicControl();
         // 
         // LblValue
         // 
@@ -384,12 +260,5 @@ public class SrcVariable : SourceControl
         Controls.Add(TxtValue);
         Name = "SrcVariable";
         ResumeLayout(false);
-    }
-
-    protected override void Dispose(bool disposing)
-    {
-        if (disposing && components != null)
-            components.Dispose();
-        base.Dispose(disposing);
     }
 }

@@ -91,11 +91,6 @@ namespace GenIA.ML
         /// </summary>
         public static LearningObjectContext Create(string friendlyName)
         {
-            if (!friendlyName.IsValidString())
-                throw new ArgumentException(Localization.MessageStrings.MLContext_FriendlyName_Invalid, nameof(friendlyName));
-            if (Exists(friendlyName))
-                throw new ArgumentException(Localization.MessageStrings.MLContext_FriendlyName_Duplicate, nameof(friendlyName));
-
             var context = new LearningObjectContext
             {
                 Id = Guid.NewGuid(),
