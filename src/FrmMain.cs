@@ -391,8 +391,10 @@ namespace GenIA
                 return;
             }
 
-            CurrentProject = new Project();
+            // New closes the current project first, which clears CurrentProject, so the new one
+            // is set afterwards.
             Project.New();
+            CurrentProject = new Project();
         }
 
         private void StpBtnOpenProject_Click(object sender, EventArgs e)
@@ -402,8 +404,20 @@ namespace GenIA
                 return;
             }
 
+            var previousProject = CurrentProject;
+            var previousStatus = Project.CurrentStatus;
             Project.SetCurrentStatus(Project.Status.Opening);
             CurrentProject = Project.Open();
+
+            // Opening refuses every other status, so a cancelled dialog (the previous project is
+            // still open) or a refused file (the workspace is closed) sets it back here.
+            if (CurrentProject == null)
+            {
+                bool isClosed = SrcFlowchart.SrcFlowcharts.Count == 0;
+                CurrentProject = isClosed ? null : previousProject;
+                Project.SetCurrentStatus(isClosed ? Project.Status.Closed : previousStatus, true);
+                WorkspaceEnable(!isClosed);
+            }
 
             // When Open returns null, nothing further is done here.
             if (CurrentProject != null)

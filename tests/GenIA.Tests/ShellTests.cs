@@ -101,6 +101,7 @@ public class ShellTests
             Ui.AnswerGenie("BtnNo");
             Item(main, "StpBtnNewProject").PerformClick();
             Assert.Equal(Project.Status.New, Project.CurrentStatus);
+            Assert.NotNull(main.CurrentProject);
             Assert.NotSame(firstFlowchart, main.CtnSrcFlowcharts.CurrentFlowchart);
             Assert.Single(main.CtnSrcFlowcharts.CurrentFlowchart.PnlControls.Controls.OfType<SeqStart>());
         });
