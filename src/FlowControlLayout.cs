@@ -1,4 +1,6 @@
 using GenIA.GFormControls;
+using GenIA.Helpers;
+using GenIA.Icons;
 
 namespace GenIA;
 
@@ -6,6 +8,7 @@ namespace GenIA;
 /// The parts the blocks build their inputs from (labels, operand panels, radio groups) and the
 /// row layout that puts them right of the block's picture. Radio buttons are not G controls, so
 /// ProgControl.DoScale and DoEditMode do not reach them: their groups are scaled and enabled here.
+/// Also what blocks of different kinds share: flow buttons, captioned pictures, checked runs.
 /// </summary>
 internal static class FlowControlLayout
 {
@@ -83,6 +86,15 @@ internal static class FlowControlLayout
     }
 
     /// <summary>
+    /// Where a block's inputs start: right of its column of buttons (the mark's) and of its
+    /// picture.
+    /// </summary>
+    public static Point GetInputsOrigin(int spacing, Control mark, Control picture)
+    {
+        return new Point(spacing + mark.Width + spacing + picture.Width + spacing, spacing);
+    }
+
+    /// <summary>
     /// Places rows of controls from origin downwards, each row left to right and centred on its
     /// tallest control. Rows whose controls are all null are skipped. Returns the lowest bottom.
     /// </summary>
@@ -97,22 +109,37 @@ internal static class FlowControlLayout
             if (controls.Count == 0)
                 continue;
 
-            var sizes = controls.Select(GetLayoutSize).ToList();
-            int height = sizes.Max(x => x.Height);
+            var placed = new (Control, int)[controls.Count];
             int left = origin.X;
             for (int i = 0; i < controls.Count; i++)
             {
-                var bounds = new Rectangle(new Point(left, top + (height - sizes[i].Height) / 2), sizes[i]);
-                if (controls[i].Bounds != bounds)
-                    controls[i].Bounds = bounds;
-                left = bounds.Right + spacing;
+                placed[i] = (controls[i], left);
+                left += GetLayoutSize(controls[i]).Width + spacing;
             }
 
-            bottom = top + height;
+            bottom = PlaceRow(top, placed);
             top = bottom + spacing;
         }
 
         return bottom;
+    }
+
+    /// <summary>
+    /// Places one row of controls, each at its own left, centred on the tallest one; a label made
+    /// by CreateLabel is fitted to its text in the same step. Returns the row's bottom.
+    /// </summary>
+    public static int PlaceRow(int top, params (Control Control, int Left)[] row)
+    {
+        var sizes = row.Select(x => GetLayoutSize(x.Control)).ToList();
+        int height = sizes.Max(x => x.Height);
+        for (int i = 0; i < row.Length; i++)
+        {
+            var bounds = new Rectangle(new Point(row[i].Left, top + (height - sizes[i].Height) / 2), sizes[i]);
+            if (row[i].Control.Bounds != bounds)
+                row[i].Control.Bounds = bounds;
+        }
+
+        return top + height;
     }
 
     /// <summary>
@@ -191,6 +218,90 @@ internal static class FlowControlLayout
     }
 
     /// <summary>
+    /// The place, among the radio buttons of one choice, of the last one checked; 0 (the first)
+    /// when none is.
+    /// </summary>
+    public static int GetChoice(params RadioButton[] buttons)
+    {
+        return Math.Max(Array.FindLastIndex(buttons, x => x.Checked), 0);
+    }
+
+    /// <summary>
+    /// Checks the radio button at the place among those of one choice, and unchecks the others.
+    /// </summary>
+    public static void SetChoice(int index, params RadioButton[] buttons)
+    {
+        for (int i = 0; i < buttons.Length; i++)
+            buttons[i].Checked = i == index;
+    }
+
+    /// <summary>
+    /// Gives the block's labels, check boxes and lists its zoom; ProgControl.DoScale then
+    /// scales them.
+    /// </summary>
+    public static void SetupInputs(Control block, float scaleFactor)
+    {
+        foreach (Control control in block.Controls)
+        {
+            switch (control)
+            {
+                case GLabel label: label.Setup(scaleFactor); break;
+                case GCheckBox checkBox: checkBox.Setup(scaleFactor); break;
+                case GComboBox comboBox: comboBox.Setup(scaleFactor); break;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A button that starts linking the block, in its direction, to the block picked next.
+    /// </summary>
+    public static GButtonSmall CreateFlowButton(string name, FlowControl block, FlowControl.FlowDirections flowDirection)
+    {
+        var button = new GButtonSmall { Name = name };
+        button.MouseClick += (sender, e) => block.LinkToTarget(flowDirection);
+        return button;
+    }
+
+    /// <summary>
+    /// A flow button shows its direction, or the cancel sign while its link is being edited.
+    /// </summary>
+    public static void SetFlowButtonImage(GButton button, Image image, bool linkEditing, float scaleFactor)
+    {
+        button.UnscaledBackgroundImage = linkEditing ? SmallIcons.CancelFlow : image;
+        button.DoScale(scaleFactor);
+    }
+
+    /// <summary>
+    /// Shows the image as the control's background and disposes the one it replaces, unless that
+    /// one is shared (a resource image).
+    /// </summary>
+    public static void ReplaceBackgroundImage(Control control, Image image, Image shared = null)
+    {
+        var previous = control.BackgroundImage;
+        control.BackgroundImage = image;
+        if (previous != null && previous != shared)
+            previous.Dispose();
+    }
+
+    /// <summary>
+    /// A copy of the picture with the text written on it in black, centred across, at the top
+    /// given or else centred up and down as well. The caller owns the image.
+    /// </summary>
+    public static Image CreateCaptionedImage(Image picture, string text, Font font, float? top = null)
+    {
+        Image image = new Bitmap(picture);
+
+        using (var g = Graphics.FromImage(image))
+        {
+            GraphicsHelper.SetGraphicsQualityForText(g, GraphicsHelper.GraphicsQuailties.None, false);
+            SizeF size = g.MeasureString(text, font);
+            g.DrawString(text, font, Brushes.Black, (image.Width - size.Width) / 2, top ?? (image.Height - size.Height) / 2);
+        }
+
+        return image;
+    }
+
+    /// <summary>
     /// The operand dropped into the panel, if any.
     /// </summary>
     public static Operand GetOperand(Panel panel)
@@ -222,7 +333,7 @@ internal static class FlowControlLayout
             if (panel.IsEmpty && !panel.IsOptional && missingMessage != null)
             {
                 if (showMessage)
-                    Helpers.GeneralHelper.AlertMessage(missingMessage);
+                    GeneralHelper.AlertMessage(missingMessage);
                 return true;
             }
 
@@ -231,5 +342,35 @@ internal static class FlowControlLayout
         }
 
         return false;
+    }
+
+    /// <summary>
+    /// A block's run once its inputs are checked: a block with errors (their message shown) does
+    /// not run, and an error while it runs is shown and marks the block; both give failed.
+    /// </summary>
+    public static T RunChecked<T>(ProgControl block, Func<T> run, T failed)
+    {
+        try
+        {
+            if (!block.CheckHasErrors(true))
+                return run();
+
+            block.HasErrors = true;
+        }
+        catch (Exception ex)
+        {
+            ShowRunError(block, ex);
+        }
+
+        return failed;
+    }
+
+    /// <summary>
+    /// An error while a block runs is shown and marks the block.
+    /// </summary>
+    public static void ShowRunError(ProgControl block, Exception ex)
+    {
+        block.HasErrors = true;
+        GeneralHelper.AlertMessage(ex.Message);
     }
 }

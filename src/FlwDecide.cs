@@ -145,16 +145,6 @@ public class FlwDecide : FlowControl
 
     #region Events
 
-    private void BtnTrueFlow_MouseClick(object sender, MouseEventArgs e)
-    {
-        LinkToTarget(FlowDirections.True);
-    }
-
-    private void BtnFalseFlow_MouseClick(object sender, MouseEventArgs e)
-    {
-        LinkToTarget(FlowDirections.False);
-    }
-
     private void PnlExpression_ControlAddedOrRemoved(object sender, ControlEventArgs e)
     {
         if (_isReadyToUse)
@@ -301,15 +291,9 @@ public class FlwDecide : FlowControl
     public override void SetDirectionButtonAppearance(FlowDirections flowDirection, bool linkEditing)
     {
         if (flowDirection == FlowDirections.True)
-        {
-            BtnTrueFlow.UnscaledBackgroundImage = linkEditing ? SmallIcons.CancelFlow : SmallIcons.TrueFlow;
-            BtnTrueFlow.DoScale(ScaleFactor);
-        }
+            FlowControlLayout.SetFlowButtonImage(BtnTrueFlow, SmallIcons.TrueFlow, linkEditing, ScaleFactor);
         else if (flowDirection == FlowDirections.False)
-        {
-            BtnFalseFlow.UnscaledBackgroundImage = linkEditing ? SmallIcons.CancelFlow : SmallIcons.FalseFlow;
-            BtnFalseFlow.DoScale(ScaleFactor);
-        }
+            FlowControlLayout.SetFlowButtonImage(BtnFalseFlow, SmallIcons.FalseFlow, linkEditing, ScaleFactor);
     }
 
     /// <summary>
@@ -341,9 +325,7 @@ public class FlwDecide : FlowControl
 
         BtnTrueFlow.Setup(_scaleFactor, SmallIcons.TrueFlow);
         BtnFalseFlow.Setup(_scaleFactor, SmallIcons.FalseFlow);
-        TrueFlowLabel.Setup(_scaleFactor);
-        FalseFlowLabel.Setup(_scaleFactor);
-        LblExpression.Setup(_scaleFactor);
+        FlowControlLayout.SetupInputs(this, _scaleFactor);
 
         ClientSize = CurrentMinimumSize.ToSize();
     }
@@ -358,8 +340,7 @@ public class FlwDecide : FlowControl
 
         BtnTrueFlow.Enabled = BtnFalseFlow.Enabled = _editMode >= EditModes.FlowChange;
 
-        var origin = new Point(Spc + BtnMark.Width + Spc + PicControl.Width + Spc, Spc);
-        FlowControlLayout.PlaceRows(origin, Spc, [LblExpression], [PnlExpression]);
+        FlowControlLayout.PlaceRows(FlowControlLayout.GetInputsOrigin(Spc, BtnMark, PicControl), Spc, [LblExpression], [PnlExpression]);
 
         base.DoResize();
     }
@@ -398,11 +379,7 @@ public class FlwDecide : FlowControl
 
     private void SetPicControlImage()
     {
-        var previous = PicControl.BackgroundImage;
-        PicControl.BackgroundImage = GetLocalizedPicControlImage();
-        // The shared resource image is never disposed, only the copies made here.
-        if (previous != null && previous != LargeIcons.FlwDecide)
-            previous.Dispose();
+        FlowControlLayout.ReplaceBackgroundImage(PicControl, GetLocalizedPicControlImage(), LargeIcons.FlwDecide);
     }
 
     /// <summary>
@@ -411,17 +388,7 @@ public class FlwDecide : FlowControl
     /// </summary>
     public static Image GetLocalizedPicControlImage()
     {
-        Image image = new Bitmap(LargeIcons.FlwDecide);
-        string text = LabelStrings.FlwDecide_PicControlLabel;
-
-        using (var g = Graphics.FromImage(image))
-        {
-            GraphicsHelper.SetGraphicsQualityForText(g, GraphicsHelper.GraphicsQuailties.None, false);
-            SizeF size = g.MeasureString(text, _pictureLabelFont);
-            g.DrawString(text, _pictureLabelFont, Brushes.Black, (image.Width - size.Width) / 2, (image.Height - size.Height) / 2);
-        }
-
-        return image;
+        return FlowControlLayout.CreateCaptionedImage(LargeIcons.FlwDecide, LabelStrings.FlwDecide_PicControlLabel, _pictureLabelFont);
     }
 
     #endregion
@@ -434,22 +401,7 @@ public class FlwDecide : FlowControl
     /// </summary>
     public virtual Task<bool?> Decide(Stage stage)
     {
-        try
-        {
-            if (CheckHasErrors(true))
-            {
-                HasErrors = true;
-                return Task.FromResult<bool?>(null);
-            }
-
-            return Task.FromResult<bool?>(OperandValues.GetBoolean(PnlExpression));
-        }
-        catch (Exception ex)
-        {
-            HasErrors = true;
-            GeneralHelper.AlertMessage(ex.Message);
-            return Task.FromResult<bool?>(null);
-        }
+        return Task.FromResult(FlowControlLayout.RunChecked<bool?>(this, () => OperandValues.GetBoolean(PnlExpression), null));
     }
 
     /// <summary>
@@ -475,18 +427,14 @@ public class FlwDecide : FlowControl
 
     private void InitializeComponent()
     {
-        BtnTrueFlow = new GButtonSmall();
-        BtnFalseFlow = new GButtonSmall();
+        BtnTrueFlow = FlowControlLayout.CreateFlowButton("BtnTrueFlow", this, FlowDirections.True);
+        BtnFalseFlow = FlowControlLayout.CreateFlowButton("BtnFalseFlow", this, FlowDirections.False);
         TrueFlowLabel = FlowControlLayout.CreateLabel("TrueFlowLabel");
         FalseFlowLabel = FlowControlLayout.CreateLabel("FalseFlowLabel");
         LblExpression = FlowControlLayout.CreateLabel("LblExpression");
         PnlExpression = FlowControlLayout.CreateOperandPanel("PnlExpression");
         SuspendLayout();
 
-        BtnTrueFlow.Name = "BtnTrueFlow";
-        BtnTrueFlow.MouseClick += BtnTrueFlow_MouseClick;
-        BtnFalseFlow.Name = "BtnFalseFlow";
-        BtnFalseFlow.MouseClick += BtnFalseFlow_MouseClick;
         PnlExpression.ControlAdded += PnlExpression_ControlAddedOrRemoved;
         PnlExpression.ControlRemoved += PnlExpression_ControlAddedOrRemoved;
 

@@ -12,27 +12,20 @@ public class FunNumbers : OpnFunction
     public enum FunctionTypes { Abs, Ceiling, Floor }
 
     private GLabel LblFunName;
-    private GComboBox CboFunctionType;
     private GPanelOperand PnlNumber;
-    private FunctionTypes _functionType;
 
     public static FunNumbers Placeholder { get; set; } = new FunNumbers();
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public FunctionTypes FunctionType
     {
-        get => _functionType;
-        set
-        {
-            _functionType = value;
-            if (CboFunctionType.Items.Count > (int)value)
-                CboFunctionType.SelectedIndex = (int)value;
-        }
+        get => (FunctionTypes)FunctionTypeIndex;
+        set => FunctionTypeIndex = (int)value;
     }
 
     protected override Control[][] Rows => [[LblFunName, CboFunctionType], [PnlNumber]];
 
-    protected override int FunctionTypeIndex => (int)_functionType;
+    protected override string[] FunctionTypeNames => Enum.GetNames(typeof(FunctionTypes));
 
     #region Constructors
 
@@ -51,7 +44,7 @@ public class FunNumbers : OpnFunction
     {
         InitializeComponent();
         Name = name;
-        _functionType = functionType;
+        FunctionType = functionType;
 
         DoComplement();
     }
@@ -65,16 +58,9 @@ public class FunNumbers : OpnFunction
     {
         InitializeComponent();
         Name = name;
-        _functionType = functionType;
+        FunctionType = functionType;
 
         DoComplement();
-    }
-
-    protected override void DoComplement()
-    {
-        base.DoComplement();
-
-        CboFunctionType.SelectionChangeCommitted += CboFunctionType_SelectionChangeCommitted;
     }
 
     #endregion
@@ -91,32 +77,12 @@ public class FunNumbers : OpnFunction
     {
         double number = PnlNumber.GetNumber();
 
-        return _functionType switch
+        return FunctionType switch
         {
             FunctionTypes.Ceiling => Math.Ceiling(number),
             FunctionTypes.Floor => Math.Floor(number),
             _ => Math.Abs(number)
         };
-    }
-
-    public override void DoVisuals(bool silent = false)
-    {
-        base.DoVisuals(silent);
-
-        FillFunctionTypes(CboFunctionType, _functionType);
-    }
-
-    public override void Localize(bool bypassDerivedClass = false)
-    {
-        base.Localize(bypassDerivedClass);
-
-        FillFunctionTypes(CboFunctionType, _functionType);
-    }
-
-    private void CboFunctionType_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-        _functionType = (FunctionTypes)CboFunctionType.SelectedIndex;
-        ChoiceChanged();
     }
 
     private void InitializeComponent()

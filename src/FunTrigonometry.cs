@@ -19,24 +19,17 @@ public class FunTrigonometry : OpnFunction
     private const int RESULT_DECIMALS = 10;
 
     private GLabel LblFunName;
-    private GComboBox CboFunctionType;
     private GPanelOperand PnlAngle;
     private RadioButton RdbDegrees;
     private RadioButton RdbRadians;
-    private FunctionTypes _functionType;
 
     public static FunTrigonometry Placeholder { get; set; } = new FunTrigonometry();
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public FunctionTypes FunctionType
     {
-        get => _functionType;
-        set
-        {
-            _functionType = value;
-            if (CboFunctionType.Items.Count > (int)value)
-                CboFunctionType.SelectedIndex = (int)value;
-        }
+        get => (FunctionTypes)FunctionTypeIndex;
+        set => FunctionTypeIndex = (int)value;
     }
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -52,7 +45,7 @@ public class FunTrigonometry : OpnFunction
 
     protected override Control[][] Rows => [[LblFunName, CboFunctionType], [PnlAngle], [RdbDegrees, RdbRadians]];
 
-    protected override int FunctionTypeIndex => (int)_functionType;
+    protected override string[] FunctionTypeNames => Enum.GetNames(typeof(FunctionTypes));
 
     protected override bool Radians => InRadians;
 
@@ -73,7 +66,7 @@ public class FunTrigonometry : OpnFunction
     {
         InitializeComponent();
         Name = name;
-        _functionType = functionType;
+        FunctionType = functionType;
         InRadians = inRadians;
 
         DoComplement();
@@ -88,7 +81,7 @@ public class FunTrigonometry : OpnFunction
     {
         InitializeComponent();
         Name = name;
-        _functionType = functionType;
+        FunctionType = functionType;
         InRadians = inRadians;
 
         DoComplement();
@@ -98,8 +91,7 @@ public class FunTrigonometry : OpnFunction
     {
         base.DoComplement();
 
-        CboFunctionType.SelectionChangeCommitted += CboFunctionType_SelectionChangeCommitted;
-        RdbRadians.CheckedChanged += RdbRadians_CheckedChanged;
+        RdbRadians.CheckedChanged += (sender, e) => ValueEdited();
     }
 
     #endregion
@@ -123,7 +115,7 @@ public class FunTrigonometry : OpnFunction
         double angle = inRadians ? input : input * Math.PI / 180;
 
         double result;
-        switch (_functionType)
+        switch (FunctionType)
         {
             case FunctionTypes.Sin:
                 result = Math.Sin(angle);
@@ -137,9 +129,9 @@ public class FunTrigonometry : OpnFunction
                 result = Math.Tan(angle);
                 break;
             default:
-                if (_functionType != FunctionTypes.Atan && (input < -1 || input > 1))
+                if (FunctionType != FunctionTypes.Atan && (input < -1 || input > 1))
                     throw new OperandException(MessageStrings.FunTrigonometry_PnlAngle_Invalid, this);
-                result = _functionType switch
+                result = FunctionType switch
                 {
                     FunctionTypes.Asin => Math.Asin(input),
                     FunctionTypes.Acos => Math.Acos(input),
@@ -151,31 +143,6 @@ public class FunTrigonometry : OpnFunction
         }
 
         return Math.Round(result, RESULT_DECIMALS);
-    }
-
-    public override void DoVisuals(bool silent = false)
-    {
-        base.DoVisuals(silent);
-
-        FillFunctionTypes(CboFunctionType, _functionType);
-    }
-
-    public override void Localize(bool bypassDerivedClass = false)
-    {
-        base.Localize(bypassDerivedClass);
-
-        FillFunctionTypes(CboFunctionType, _functionType);
-    }
-
-    private void CboFunctionType_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-        _functionType = (FunctionTypes)CboFunctionType.SelectedIndex;
-        ChoiceChanged();
-    }
-
-    private void RdbRadians_CheckedChanged(object sender, EventArgs e)
-    {
-        ChoiceChanged();
     }
 
     private void InitializeComponent()

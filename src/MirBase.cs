@@ -216,6 +216,11 @@ public abstract class MirBase : OpnMirror
             TooltipHelper.SetToolTip(PicControl, Source.FriendlyName);
     }
 
+    /// <summary>
+    /// The picture's tooltip names the source (DoVisuals, UpdateFromSource).
+    /// </summary>
+    protected override bool PicControlShowsTypeToolTip => false;
+
     public override void Localize(bool bypassDerivedClass = false)
     {
         base.Localize(bypassDerivedClass);
@@ -223,17 +228,7 @@ public abstract class MirBase : OpnMirror
         TooltipHelper.CreateTooltip(typeof(OpnMirror).Name, BtnExpandCollapse);
     }
 
-    public override void DoResize()
-    {
-        if (!_isReadyToUse)
-            return;
-
-        PlaceRow(Spc, Spc, PicControl, LblFriendlyName, BtnExpandCollapse);
-
-        base.DoResize();
-        Maximize();
-        PositionDeleteAlertButtons();
-    }
+    public override void DoResize() => DoResizeOperand(() => PlaceRow(Spc, Spc, PicControl, LblFriendlyName, BtnExpandCollapse));
 
     #endregion
 

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Globalization;
 using GenIA.GFormControls;
 using GenIA.Helpers;
@@ -28,16 +29,26 @@ public class Operand : ProgControl
     {
     }
 
+    /// <summary>
+    /// The registry of the operand's own kind (OpnLiteral.Literals, ...), kept beside Operands:
+    /// DoComplement adds a non-temporary operand to both and Delete takes it out of both. Null for
+    /// kinds that keep no registry here.
+    /// </summary>
+    protected virtual IList KindRegistry => null;
+
     protected override void DoComplement()
     {
         base.DoComplement();
 
         if (!IsTemporary && !Operands.Contains(this))
             Operands.Add(this);
+        if (!IsTemporary && KindRegistry != null && !KindRegistry.Contains(this))
+            KindRegistry.Add(this);
     }
 
     public override int Delete()
     {
+        KindRegistry?.Remove(this);
         Operands.Remove(this);
 
         return base.Delete();
@@ -59,6 +70,20 @@ public class Operand : ProgControl
         BackColor = UnselectedValueControlBackColor;
     }
 
+    /// <summary>
+    /// Whether the picture's tooltip tells what the operand is (the type's tooltip); a mirror's
+    /// names its source instead.
+    /// </summary>
+    protected virtual bool PicControlShowsTypeToolTip => true;
+
+    public override void Localize(bool bypassDerivedClass = false)
+    {
+        base.Localize(bypassDerivedClass);
+
+        if (PicControlShowsTypeToolTip)
+            TooltipHelper.SetToolTip(PicControl, ToolTip);
+    }
+
     #region Values
 
     /// <summary>
@@ -74,7 +99,12 @@ public class Operand : ProgControl
     /// shown before the block runs: literals, colours, booleans, and operators or functions fed
     /// only with those.
     /// </summary>
-    public virtual bool IsConstant => false;
+    public virtual bool IsConstant => Inputs?.All(x => x.Operand?.IsConstant == true) ?? false;
+
+    /// <summary>
+    /// The inputs of an operand made of operands (an operator, a function); null for the others.
+    /// </summary>
+    protected virtual GPanelOperand[] Inputs => null;
 
     public double GetNumber() => ToNumber(GetValue(), this);
 
@@ -179,13 +209,19 @@ public class Operand : ProgControl
         };
     }
 
-    /// <summary>
-    /// The check shared by operators and functions: every input filled and right, and, when all
-    /// of them hold constants, a value that can be worked out (no division by zero, no maximum
-    /// below the minimum, ...).
-    /// </summary>
-    protected bool CheckInputsHaveErrors(bool showMessage, params GPanelOperand[] panels)
+    public override bool CheckHasErrors(bool showMessage = false)
     {
+        return base.CheckHasErrors(showMessage) || (Inputs != null && CheckInputsHaveErrors(showMessage));
+    }
+
+    /// <summary>
+    /// The check of an operand made of operands: every input filled and right, and, when all of
+    /// them hold constants, a value that can be worked out (no division by zero, no maximum below
+    /// the minimum, ...).
+    /// </summary>
+    private bool CheckInputsHaveErrors(bool showMessage)
+    {
+        var panels = Inputs;
         foreach (var panel in panels)
         {
             if (panel.CheckHasErrors(showMessage))
@@ -211,7 +247,90 @@ public class Operand : ProgControl
 
     #endregion
 
+    #region Editing
+
+    /// <summary>
+    /// One undo step before the user edits the operand (entering a box, a list): the state before
+    /// it. Temporary operands (placeholders, drags) keep none; canEdit false keeps none either.
+    /// </summary>
+    protected void SaveStateForUndo(bool canEdit = true)
+    {
+        if (!IsTemporary && canEdit)
+            Project.SaveStateForUndo();
+    }
+
+    /// <summary>
+    /// A change the user makes at once (a click): one undo step with the state before it, the
+    /// change, and the project marked as edited.
+    /// </summary>
+    protected void ChangeByUser(Action change)
+    {
+        SaveStateForUndo();
+        change();
+        if (!IsTemporary)
+            Project.SetEditing();
+    }
+
+    /// <summary>
+    /// After the user changed the value: the owners' errors and the project's state follow.
+    /// </summary>
+    protected void ValueEdited()
+    {
+        if (!_isReadyToUse)
+            return;
+
+        GPanelOperand.RefreshErrorsFrom(this);
+        if (!IsTemporary)
+            Project.SetEditing();
+    }
+
+    /// <summary>
+    /// Fills a choice list with the words of the user's language and selects one. Refilled only
+    /// when the words changed: a GComboBox whose text changes marks the project as edited.
+    /// </summary>
+    protected static void FillChoices(GComboBox comboBox, string[] words, int selectedIndex)
+    {
+        if (!comboBox.Items.Cast<string>().SequenceEqual(words))
+        {
+            comboBox.Items.Clear();
+            comboBox.Items.AddRange(words);
+        }
+
+        comboBox.SelectedIndex = selectedIndex;
+    }
+
+    #endregion
+
     #region Layout
+
+    private const float TEXT_FONT_SIZE = 9f;
+
+    /// <summary>
+    /// Lays out the operand: placeControls places its controls, then the operand takes the size of
+    /// what it shows, with the delete and alert buttons at its right.
+    /// </summary>
+    protected void DoResizeOperand(Action placeControls)
+    {
+        if (!_isReadyToUse)
+            return;
+
+        placeControls();
+
+        base.DoResize();
+        Maximize();
+        PositionDeleteAlertButtons();
+    }
+
+    /// <summary>
+    /// Boxes that DoScale does not scale (text and number boxes, radio buttons) get the operands'
+    /// text font at the zoom; a new font only when the size changed.
+    /// </summary>
+    protected void ScaleTextFont(Control control)
+    {
+        float fontSize = TEXT_FONT_SIZE * _scaleFactor;
+        if (control.Font.Size != fontSize)
+            control.Font = new Font("Segoe UI", fontSize);
+    }
 
     /// <summary>
     /// Places the controls left to right from (left, top), each centred on the row's height, and

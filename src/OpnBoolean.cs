@@ -1,3 +1,4 @@
+using System.Collections;
 using System.ComponentModel;
 using GenIA.GFormControls;
 using GenIA.Helpers;
@@ -36,6 +37,8 @@ public class OpnBoolean : Operand
     }
 
     public override bool IsConstant => true;
+
+    protected override IList KindRegistry => Booleans;
 
     #region Constructors
 
@@ -76,9 +79,6 @@ public class OpnBoolean : Operand
     {
         base.DoComplement();
 
-        if (!IsTemporary && !Booleans.Contains(this))
-            Booleans.Add(this);
-
         CboValue.SelectionChangeCommitted += CboValue_SelectionChangeCommitted;
     }
 
@@ -100,13 +100,6 @@ public class OpnBoolean : Operand
 
     public override object GetValue() => _value;
 
-    public override int Delete()
-    {
-        Booleans.Remove(this);
-
-        return base.Delete();
-    }
-
     #region Visuals
 
     public override void DoVisuals(bool silent = false)
@@ -125,26 +118,11 @@ public class OpnBoolean : Operand
         base.Localize(bypassDerivedClass);
 
         FillWords();
-        TooltipHelper.SetToolTip(PicControl, ToolTip);
     }
 
-    /// <summary>
-    /// Refilled only when the language changed the words: a GComboBox whose text changes marks the
-    /// project as edited.
-    /// </summary>
     private void FillWords()
     {
-        if (CboValue.Items.Count == 2 && (string)CboValue.Items[0] == LabelStrings.OpnBoolean_TrueWord && (string)CboValue.Items[1] == LabelStrings.OpnBoolean_FalseWord)
-        {
-            CboValue.SelectedIndex = _value ? 0 : 1;
-            UpdatePicControl();
-            return;
-        }
-
-        CboValue.Items.Clear();
-        CboValue.Items.Add(LabelStrings.OpnBoolean_TrueWord);
-        CboValue.Items.Add(LabelStrings.OpnBoolean_FalseWord);
-        CboValue.SelectedIndex = _value ? 0 : 1;
+        FillChoices(CboValue, [LabelStrings.OpnBoolean_TrueWord, LabelStrings.OpnBoolean_FalseWord], _value ? 0 : 1);
         UpdatePicControl();
     }
 
@@ -165,11 +143,8 @@ public class OpnBoolean : Operand
             old.Dispose();
     }
 
-    public override void DoResize()
+    public override void DoResize() => DoResizeOperand(() =>
     {
-        if (!_isReadyToUse)
-            return;
-
         // Wide enough for the longer word.
         int width = 0;
         foreach (var item in CboValue.Items)
@@ -178,27 +153,15 @@ public class OpnBoolean : Operand
         CboValue.Width = width + (int)(28 * _scaleFactor);
 
         PlaceRow(Spc, Spc, PicControl, CboValue);
-
-        base.DoResize();
-        Maximize();
-        PositionDeleteAlertButtons();
-    }
+    });
 
     #endregion
 
     private void CboValue_SelectionChangeCommitted(object sender, EventArgs e)
     {
         bool value = CboValue.SelectedIndex == 0;
-        if (value == _value)
-            return;
-
-        if (!IsTemporary)
-            Project.SaveStateForUndo();
-
-        Value = value;
-
-        if (!IsTemporary)
-            Project.SetEditing();
+        if (value != _value)
+            ChangeByUser(() => Value = value);
     }
 
     private void InitializeComponent()

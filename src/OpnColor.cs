@@ -1,7 +1,7 @@
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using GenIA.GFormControls;
-using GenIA.Helpers;
 using GenIA.Icons;
 using GenIA.Serials;
 
@@ -13,7 +13,6 @@ namespace GenIA;
 /// </summary>
 public class OpnColor : Operand
 {
-    private const float TEXT_FONT_SIZE = 9f;
     private static readonly Size _swatchUnscaledSize = new(32, 18);
 
     private GLabel LblColor;
@@ -54,6 +53,8 @@ public class OpnColor : Operand
     public Color Value => Color.FromArgb((int)Math.Round(255 * (100 - Transparency) / 100.0), _selectedColor);
 
     public override bool IsConstant => true;
+
+    protected override IList KindRegistry => Colors;
 
     #region Constructors
 
@@ -96,11 +97,9 @@ public class OpnColor : Operand
     {
         base.DoComplement();
 
-        if (!IsTemporary && !Colors.Contains(this))
-            Colors.Add(this);
-
         BtnColor.MouseClick += BtnColor_MouseClick;
-        NudTransparency.Enter += NudTransparency_Enter;
+        // One undo step for each editing of the transparency.
+        NudTransparency.Enter += (sender, e) => SaveStateForUndo();
         NudTransparency.ValueChanged += NudTransparency_ValueChanged;
     }
 
@@ -122,13 +121,6 @@ public class OpnColor : Operand
 
     public override object GetValue() => Value;
 
-    public override int Delete()
-    {
-        Colors.Remove(this);
-
-        return base.Delete();
-    }
-
     #region Visuals
 
     public override void DoVisuals(bool silent = false)
@@ -148,21 +140,9 @@ public class OpnColor : Operand
         NudTransparency.Enabled = IsEditable;
     }
 
-    public override void Localize(bool bypassDerivedClass = false)
+    public override void DoResize() => DoResizeOperand(() =>
     {
-        base.Localize(bypassDerivedClass);
-
-        TooltipHelper.SetToolTip(PicControl, ToolTip);
-    }
-
-    public override void DoResize()
-    {
-        if (!_isReadyToUse)
-            return;
-
-        float fontSize = TEXT_FONT_SIZE * _scaleFactor;
-        if (NudTransparency.Font.Size != fontSize)
-            NudTransparency.Font = new Font("Segoe UI", fontSize);
+        ScaleTextFont(NudTransparency);
         NudTransparency.Width = (int)(52 * _scaleFactor);
 
         PicControl.Location = new Point(Spc, Spc);
@@ -173,11 +153,7 @@ public class OpnColor : Operand
         // The boxes line up after the longer label.
         int boxesLeft = Math.Max(LblColor.Right, LblTransparency.Right) + Spc;
         BtnColor.Left = NudTransparency.Left = boxesLeft;
-
-        base.DoResize();
-        Maximize();
-        PositionDeleteAlertButtons();
-    }
+    });
 
     /// <summary>
     /// The swatch shows the colour over a chequer, so its transparency is seen.
@@ -211,23 +187,11 @@ public class OpnColor : Operand
         if (colorDialog.ShowDialog(FindForm()) != DialogResult.OK || colorDialog.Color.ToArgb() == _selectedColor.ToArgb())
             return;
 
-        if (!IsTemporary)
-            Project.SaveStateForUndo();
-
-        SelectedColor = colorDialog.Color;
-
-        GPanelOperand.RefreshErrorsFrom(this);
-        if (!IsTemporary)
-            Project.SetEditing();
-    }
-
-    /// <summary>
-    /// One undo step for each editing of the transparency.
-    /// </summary>
-    private void NudTransparency_Enter(object sender, EventArgs e)
-    {
-        if (!IsTemporary)
-            Project.SaveStateForUndo();
+        ChangeByUser(() =>
+        {
+            SelectedColor = colorDialog.Color;
+            GPanelOperand.RefreshErrorsFrom(this);
+        });
     }
 
     private void NudTransparency_ValueChanged(object sender, EventArgs e)

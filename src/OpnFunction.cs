@@ -1,5 +1,4 @@
 using GenIA.GFormControls;
-using GenIA.Helpers;
 using GenIA.Icons;
 using GenIA.Serials;
 
@@ -12,7 +11,14 @@ namespace GenIA;
 /// </summary>
 public abstract class OpnFunction : Operand
 {
-    private const float TEXT_FONT_SIZE = 9f;
+    /// <summary>
+    /// The list of the function's choices (abs, ceiling, ...; sin, cos, ...), for a function that
+    /// has one: the subclass makes it in its InitializeComponent and names the choices
+    /// (FunctionTypeNames).
+    /// </summary>
+    protected GComboBox CboFunctionType;
+
+    private int _functionTypeIndex;
 
     public static List<OpnFunction> Functions { get; } = [];
 
@@ -22,20 +28,31 @@ public abstract class OpnFunction : Operand
     protected abstract Control[][] Rows { get; }
 
     /// <summary>
-    /// The inputs of the function.
+    /// The inputs of the function. Fed only with constants, a function gives the same value at
+    /// design time as when running (a random number does not).
     /// </summary>
-    protected GPanelOperand[] Panels => GPanelOperand.GetPanels(this).ToArray();
+    protected override GPanelOperand[] Inputs => GPanelOperand.GetPanels(this).ToArray();
 
     /// <summary>
-    /// Fed only with constants, a function gives the same value at design time as when running
-    /// (a random number does not).
+    /// The names of the choices of CboFunctionType, in the order of their indexes (an enum's
+    /// names); their words come from LabelStrings "Type_CboFunctionType_Name".
     /// </summary>
-    public override bool IsConstant => Panels.All(x => x.Operand?.IsConstant == true);
+    protected virtual string[] FunctionTypeNames => null;
 
     /// <summary>
-    /// What a project file keeps of the function besides its inputs.
+    /// The function chosen in CboFunctionType, as its index; with Radians, what a project file
+    /// keeps of the function besides its inputs.
     /// </summary>
-    protected virtual int FunctionTypeIndex => 0;
+    protected int FunctionTypeIndex
+    {
+        get => _functionTypeIndex;
+        set
+        {
+            _functionTypeIndex = value;
+            if (CboFunctionType != null && CboFunctionType.Items.Count > value)
+                CboFunctionType.SelectedIndex = value;
+        }
+    }
 
     protected virtual bool Radians => false;
 
@@ -62,18 +79,16 @@ public abstract class OpnFunction : Operand
         if (!IsTemporary && !Functions.Contains(this))
             Functions.Add(this);
 
+        // One undo step for each change of a choice: the state before it.
         foreach (var control in Controls.OfType<Control>().Where(x => x is ComboBox or RadioButton))
-            control.Enter += Choice_Enter;
+            control.Enter += (sender, e) => SaveStateForUndo(IsEditable);
+        if (CboFunctionType != null)
+            CboFunctionType.SelectionChangeCommitted += CboFunctionType_SelectionChangeCommitted;
     }
 
     #endregion
 
     public override string ToJson() => new SrlOpnFunction(this, FunctionTypeIndex, Radians).ToJson();
-
-    public override bool CheckHasErrors(bool showMessage = false)
-    {
-        return base.CheckHasErrors(showMessage) || CheckInputsHaveErrors(showMessage, Panels);
-    }
 
     /// <summary>
     /// The function goes with the operands it holds.
@@ -100,6 +115,7 @@ public abstract class OpnFunction : Operand
             label.Setup(_scaleFactor);
         foreach (var comboBox in Controls.OfType<GComboBox>())
             comboBox.Setup(_scaleFactor);
+        FillFunctionTypes();
     }
 
     public override void DoEditMode()
@@ -110,24 +126,22 @@ public abstract class OpnFunction : Operand
             radioButton.Enabled = IsEditable;
     }
 
+    /// <summary>
+    /// The choices' words follow the language.
+    /// </summary>
     public override void Localize(bool bypassDerivedClass = false)
     {
         base.Localize(bypassDerivedClass);
 
-        TooltipHelper.SetToolTip(PicControl, ToolTip);
+        FillFunctionTypes();
     }
 
-    public override void DoResize()
+    public override void DoResize() => DoResizeOperand(() =>
     {
-        if (!_isReadyToUse)
-            return;
-
         // Radio buttons are not scaled by DoScale.
-        float fontSize = TEXT_FONT_SIZE * _scaleFactor;
         foreach (var radioButton in Controls.OfType<RadioButton>())
         {
-            if (radioButton.Font.Size != fontSize)
-                radioButton.Font = new Font("Segoe UI", fontSize);
+            ScaleTextFont(radioButton);
             radioButton.AutoSize = true;
         }
 
@@ -135,53 +149,28 @@ public abstract class OpnFunction : Operand
         int top = Spc;
         foreach (var row in Rows)
             top = PlaceRow(PicControl.Right + Spc, top, row) + Spc / 2;
-
-        base.DoResize();
-        Maximize();
-        PositionDeleteAlertButtons();
-    }
+    });
 
     /// <summary>
     /// The choice list of a function, in the user's language (LabelStrings
-    /// "Type_CboFunctionType_Value"). Refilled only when the words changed: a GComboBox whose text
-    /// changes marks the project as edited.
+    /// "Type_CboFunctionType_Name").
     /// </summary>
-    protected void FillFunctionTypes<TEnum>(GComboBox comboBox, TEnum selected) where TEnum : struct, Enum
+    private void FillFunctionTypes()
     {
-        var words = Enum.GetNames(typeof(TEnum))
-            .Select(x => Localization.LabelStrings.ResourceManager.GetString(GetType().Name + "_" + comboBox.Name + "_" + x, Localization.LabelStrings.Culture) ?? x)
+        if (CboFunctionType == null)
+            return;
+
+        var words = FunctionTypeNames
+            .Select(x => Localization.LabelStrings.ResourceManager.GetString(GetType().Name + "_" + CboFunctionType.Name + "_" + x, Localization.LabelStrings.Culture) ?? x)
             .ToArray();
-
-        if (!comboBox.Items.Cast<string>().SequenceEqual(words))
-        {
-            comboBox.Items.Clear();
-            comboBox.Items.AddRange(words);
-        }
-
-        comboBox.SelectedIndex = Convert.ToInt32(selected);
+        FillChoices(CboFunctionType, words, _functionTypeIndex);
     }
 
     #endregion
 
-    /// <summary>
-    /// One undo step for each change of a choice: the state before it.
-    /// </summary>
-    private void Choice_Enter(object sender, EventArgs e)
+    private void CboFunctionType_SelectionChangeCommitted(object sender, EventArgs e)
     {
-        if (!IsTemporary && IsEditable)
-            Project.SaveStateForUndo();
-    }
-
-    /// <summary>
-    /// After a choice changed: the owners' errors and the project's state follow.
-    /// </summary>
-    protected void ChoiceChanged()
-    {
-        if (!_isReadyToUse)
-            return;
-
-        GPanelOperand.RefreshErrorsFrom(this);
-        if (!IsTemporary)
-            Project.SetEditing();
+        _functionTypeIndex = CboFunctionType.SelectedIndex;
+        ValueEdited();
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.ComponentModel;
 using GenIA.GFormControls;
 using GenIA.Helpers;
@@ -14,7 +15,6 @@ namespace GenIA;
 /// </summary>
 public class OpnLiteral : Operand
 {
-    private const float TEXT_FONT_SIZE = 9f;
     private const int SINGLE_LINE_WIDTH = 80;
     private const int MULTILINE_WIDTH = 140;
     private const int MULTILINE_LINES = 3;
@@ -50,6 +50,8 @@ public class OpnLiteral : Operand
     }
 
     public override bool IsConstant => true;
+
+    protected override IList KindRegistry => Literals;
 
     #region Constructors
 
@@ -92,12 +94,10 @@ public class OpnLiteral : Operand
     {
         base.DoComplement();
 
-        if (!IsTemporary && !Literals.Contains(this))
-            Literals.Add(this);
-
-        TxtLitValue.Enter += TxtLitValue_Enter;
-        TxtLitValue.TextChanged += TxtLitValue_TextChanged;
-        BtnMultiline.MouseClick += BtnMultiline_MouseClick;
+        // One undo step for each editing of the value: the state before the first key.
+        TxtLitValue.Enter += (sender, e) => SaveStateForUndo(!TxtLitValue.ReadOnly);
+        TxtLitValue.TextChanged += (sender, e) => ValueEdited();
+        BtnMultiline.MouseClick += (sender, e) => ChangeByUser(() => Multiline = !Multiline);
     }
 
     #endregion
@@ -144,13 +144,6 @@ public class OpnLiteral : Operand
 
     #endregion
 
-    public override int Delete()
-    {
-        Literals.Remove(this);
-
-        return base.Delete();
-    }
-
     #region Visuals
 
     public override void DoVisuals(bool silent = false)
@@ -161,67 +154,15 @@ public class OpnLiteral : Operand
         BtnMultiline.Setup(_scaleFactor, SmallIcons.Multiline);
     }
 
-    public override void Localize(bool bypassDerivedClass = false)
+    public override void DoResize() => DoResizeOperand(() =>
     {
-        base.Localize(bypassDerivedClass);
-
-        TooltipHelper.SetToolTip(PicControl, ToolTip);
-    }
-
-    public override void DoResize()
-    {
-        if (!_isReadyToUse)
-            return;
-
-        float fontSize = TEXT_FONT_SIZE * _scaleFactor;
-        if (TxtLitValue.Font.Size != fontSize)
-            TxtLitValue.Font = new Font("Segoe UI", fontSize);
-
-        int lineHeight = TxtLitValue.Font.Height;
+        ScaleTextFont(TxtLitValue);
         TxtLitValue.Width = (int)((_multiline ? MULTILINE_WIDTH : SINGLE_LINE_WIDTH) * _scaleFactor);
         if (_multiline)
-            TxtLitValue.Height = lineHeight * MULTILINE_LINES + 8;
+            TxtLitValue.Height = TxtLitValue.Font.Height * MULTILINE_LINES + 8;
 
         PlaceRow(Spc, Spc, PicControl, TxtLitValue, BtnMultiline);
-
-        base.DoResize();
-        Maximize();
-        PositionDeleteAlertButtons();
-    }
-
-    #endregion
-
-    #region Events
-
-    /// <summary>
-    /// One undo step for each editing of the value: the state before the first key.
-    /// </summary>
-    private void TxtLitValue_Enter(object sender, EventArgs e)
-    {
-        if (!IsTemporary && !TxtLitValue.ReadOnly)
-            Project.SaveStateForUndo();
-    }
-
-    private void TxtLitValue_TextChanged(object sender, EventArgs e)
-    {
-        if (!_isReadyToUse)
-            return;
-
-        GPanelOperand.RefreshErrorsFrom(this);
-        if (!IsTemporary)
-            Project.SetEditing();
-    }
-
-    private void BtnMultiline_MouseClick(object sender, MouseEventArgs e)
-    {
-        if (!IsTemporary)
-            Project.SaveStateForUndo();
-
-        Multiline = !Multiline;
-
-        if (!IsTemporary)
-            Project.SetEditing();
-    }
+    });
 
     #endregion
 

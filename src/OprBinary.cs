@@ -35,9 +35,7 @@ public abstract class OprBinary : OpnOperator
     /// </summary>
     protected virtual string LabelKey => GetType().Name;
 
-    public override bool IsConstant => Panels.All(x => x.Operand?.IsConstant == true);
-
-    private GPanelOperand[] Panels => IsUnary ? [PnlRightOperand] : [PnlLeftOperand, PnlRightOperand];
+    protected override GPanelOperand[] Inputs => IsUnary ? [PnlRightOperand] : [PnlLeftOperand, PnlRightOperand];
 
     #region Constructors
 
@@ -135,11 +133,6 @@ public abstract class OprBinary : OpnOperator
         throw new OperandException(MessageStrings.PanelOperand_Operand_IsInvalid, this);
     }
 
-    public override bool CheckHasErrors(bool showMessage = false)
-    {
-        return base.CheckHasErrors(showMessage) || CheckInputsHaveErrors(showMessage, Panels);
-    }
-
     #endregion
 
     /// <summary>
@@ -167,11 +160,10 @@ public abstract class OprBinary : OpnOperator
         base.Localize(bypassDerivedClass);
 
         // Some keys are written under a shorter name (OprRelationalEqual_, OprStrJoin_).
-        foreach (var panel in Panels)
+        foreach (var panel in Inputs)
             panel.Text = LabelStrings.ResourceManager.GetString(LabelKey + "_" + panel.Name, LabelStrings.Culture) ?? panel.Text;
 
         UpdatePicControl();
-        TooltipHelper.SetToolTip(PicControl, ToolTip);
     }
 
     private void UpdatePicControl()
@@ -219,18 +211,11 @@ public abstract class OprBinary : OpnOperator
         return _iconIsBlank[key] = isBlank;
     }
 
-    public override void DoResize()
+    public override void DoResize() => DoResizeOperand(() =>
     {
-        if (!_isReadyToUse)
-            return;
-
         PnlLeftOperand.Visible = !IsUnary;
         PlaceRow(Spc, Spc, PnlLeftOperand, PicControl, PnlRightOperand);
-
-        base.DoResize();
-        Maximize();
-        PositionDeleteAlertButtons();
-    }
+    });
 
     #endregion
 

@@ -65,14 +65,12 @@ public class SeqAvatarInteract : SeqDialog
 
     public SeqAvatarInteract()
     {
-        InitializeComponent();
     }
 
     public SeqAvatarInteract(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, bool expanded,
         string destinationMark, FlowControl nextFlowControl, DialogBox.DialogTypes dialogType, DialogBox.BalloonPositions balloonPosition, bool textToSpeech, bool hasAnswer, DialogBoxIn.AnswerTypes answerType, DialogBoxIn.AnswerTypes noAnswerType, bool holdRun)
         : base(name, scaleFactor, location, parent, editMode, isTemporary, expanded, destinationMark, nextFlowControl)
     {
-        InitializeComponent();
         SetDialogValues(dialogType, balloonPosition, textToSpeech, hasAnswer, answerType, noAnswerType, holdRun);
     }
 
@@ -81,7 +79,6 @@ public class SeqAvatarInteract : SeqDialog
         string destinationMark, string nextFlowControlName, DialogBox.DialogTypes dialogType, DialogBox.BalloonPositions balloonPosition, bool textToSpeech, bool hasAnswer, DialogBoxIn.AnswerTypes answerType, DialogBoxIn.AnswerTypes noAnswerType, bool holdRun)
         : base(name, scaleFactor, unscaledLocation, srlParent, editMode, expanded, destinationMark, nextFlowControlName)
     {
-        InitializeComponent();
         SetDialogValues(dialogType, balloonPosition, textToSpeech, hasAnswer, answerType, noAnswerType, holdRun);
     }
 
@@ -147,18 +144,20 @@ public class SeqAvatarInteract : SeqDialog
 
     #region Designer
 
-    private void InitializeComponent()
+    protected override void InitializeInputs()
     {
+        base.InitializeInputs();
+
         LblAvatar = FlowControlLayout.CreateLabel("LblAvatar");
-        PnlAvatar = CreateOperandPanel("PnlAvatar");
+        PnlAvatar = FlowControlLayout.CreateOperandPanel("PnlAvatar");
         PnlAvatar.AcceptedTypes = [typeof(MirActAvatar)];
         LblBalloonPosition = FlowControlLayout.CreateLabel("LblBalloonPosition");
-        RdbBalloonPositionLeft = CreateRadio("RdbBalloonPositionLeft");
-        RdbBalloonPositionRight = CreateRadio("RdbBalloonPositionRight");
-        GrpBalloonPosition = CreateRadioGroup("GrpBalloonPosition", RdbBalloonPositionLeft, RdbBalloonPositionRight);
-        RdbAnswerYes = CreateRadio("RdbAnswerYes");
-        RdbAnswerNo = CreateRadio("RdbAnswerNo");
-        GrpAnswer = CreateRadioGroup("GrpAnswer", RdbAnswerYes, RdbAnswerNo);
+        RdbBalloonPositionLeft = FlowControlLayout.CreateRadio("RdbBalloonPositionLeft");
+        RdbBalloonPositionRight = FlowControlLayout.CreateRadio("RdbBalloonPositionRight");
+        GrpBalloonPosition = FlowControlLayout.CreateGroup("GrpBalloonPosition", RdbBalloonPositionLeft, RdbBalloonPositionRight);
+        RdbAnswerYes = FlowControlLayout.CreateRadio("RdbAnswerYes");
+        RdbAnswerNo = FlowControlLayout.CreateRadio("RdbAnswerNo");
+        GrpAnswer = FlowControlLayout.CreateGroup("GrpAnswer", RdbAnswerYes, RdbAnswerNo);
         CreateAnswerInputs();
         CreateNoAnswerInputs();
         AddRows([LblAvatar, PnlAvatar], [LblMessage, PnlMessage], [LblDialogType, GrpDialogType], [LblBalloonPosition, GrpBalloonPosition], [LblAnswer, GrpAnswer], [GrpAnswerYes, LblVariable, PnlVariable], [GrpAnswerNo, PnlSeconds], [ChkHoldRun, BtnTextToSpeech]);

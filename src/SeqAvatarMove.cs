@@ -24,17 +24,14 @@ public class SeqAvatarMove : SeqWithInputs
 
     public static new SeqAvatarMove Placeholder { get; set; } = new SeqAvatarMove();
 
+    // In the order of the radio buttons (FlowControlLayout.GetChoice).
     public enum Directions { Forward, Backward }
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public Directions Direction
     {
-        get => RdbBackward.Checked ? Directions.Backward : Directions.Forward;
-        set
-        {
-            RdbForward.Checked = value == Directions.Forward;
-            RdbBackward.Checked = value == Directions.Backward;
-        }
+        get => (Directions)FlowControlLayout.GetChoice(RdbForward, RdbBackward);
+        set => FlowControlLayout.SetChoice((int)value, RdbForward, RdbBackward);
     }
 
     #endregion

@@ -24,17 +24,14 @@ public class SeqAvatarRotate : SeqWithInputs
 
     public static new SeqAvatarRotate Placeholder { get; set; } = new SeqAvatarRotate();
 
+    // In the order of the radio buttons (FlowControlLayout.GetChoice).
     public enum Directions { Left, Right }
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public Directions Direction
     {
-        get => RdbRight.Checked ? Directions.Right : Directions.Left;
-        set
-        {
-            RdbLeft.Checked = value == Directions.Left;
-            RdbRight.Checked = value == Directions.Right;
-        }
+        get => (Directions)FlowControlLayout.GetChoice(RdbLeft, RdbRight);
+        set => FlowControlLayout.SetChoice((int)value, RdbLeft, RdbRight);
     }
 
     #endregion

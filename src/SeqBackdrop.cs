@@ -262,8 +262,7 @@ public class SeqBackdrop : FlwSequential
         }
         catch (Exception ex)
         {
-            HasErrors = true;
-            GeneralHelper.AlertMessage(ex.Message);
+            FlowControlLayout.ShowRunError(this, ex);
             return false;
         }
     }
@@ -595,11 +594,8 @@ public class SeqBackdrop : FlwSequential
     /// </summary>
     public override bool CheckHasErrors(bool showMessage = false)
     {
-        foreach (var panel in GPanelOperand.GetPanels(this))
-        {
-            if (panel.CheckHasErrors(showMessage))
-                return true;
-        }
+        if (FlowControlLayout.CheckInputsHaveErrors(showMessage, [.. GPanelOperand.GetPanels(this).Select(x => (x, (string)null))]))
+            return true;
 
         if (ShowImage && PnlImage.IsEmpty)
         {
@@ -644,11 +640,7 @@ public class SeqBackdrop : FlwSequential
     {
         base.DoVisuals(silent);
 
-        LblBackColor.Setup(_scaleFactor);
-        LblCartesianPlane.Setup(_scaleFactor);
-        LblPreview.Setup(_scaleFactor);
-        foreach (var checkBox in new[] { ChkImage, ChkAxis, ChkValues, ChkMajorGrid, ChkMinorGrid, ChkMicroGrid })
-            checkBox.Setup(_scaleFactor);
+        FlowControlLayout.SetupInputs(this, _scaleFactor);
 
         ClientSize = CurrentMinimumSize.ToSize();
     }
@@ -677,16 +669,16 @@ public class SeqBackdrop : FlwSequential
     private void PlaceContent()
     {
         int spc = Spc;
-        int left = spc + BtnMark.Width + spc + PicControl.Width + spc;
+        int left = FlowControlLayout.GetInputsOrigin(spc, BtnMark, PicControl).X;
         var names = new Control[] { LblBackColor, ChkImage, ChkAxis, ChkValues, ChkMajorGrid, ChkMinorGrid, ChkMicroGrid };
         int inputLeft = left + names.Max(x => FlowControlLayout.GetLayoutSize(x).Width) + spc;
 
         int top = spc;
-        top = PlaceRow(top, spc, (LblBackColor, left), (PnlBackColor, inputLeft));
-        top = PlaceRow(top, spc, (ChkImage, left), (PnlImage, inputLeft));
-        top = PlaceRow(top, spc, (LblCartesianPlane, left));
-        top = PlaceRow(top, spc, (ChkAxis, left), (PnlAxisPencil, inputLeft));
-        top = PlaceRow(top, spc, (ChkValues, left), (PnlValuesColor, inputLeft));
+        top = FlowControlLayout.PlaceRow(top, (LblBackColor, left), (PnlBackColor, inputLeft)) + spc;
+        top = FlowControlLayout.PlaceRow(top, (ChkImage, left), (PnlImage, inputLeft)) + spc;
+        top = FlowControlLayout.PlaceRow(top, (LblCartesianPlane, left)) + spc;
+        top = FlowControlLayout.PlaceRow(top, (ChkAxis, left), (PnlAxisPencil, inputLeft)) + spc;
+        top = FlowControlLayout.PlaceRow(top, (ChkValues, left), (PnlValuesColor, inputLeft)) + spc;
 
         // The three grids share one pencil, beside them.
         int gridsTop = top;
@@ -711,25 +703,6 @@ public class SeqBackdrop : FlwSequential
         {
             UpdatePreview();
         }
-    }
-
-    /// <summary>
-    /// Places the controls of one row at their lefts, centred on the tallest, each label fitted
-    /// to its text in the same step (see FlowControlLayout.CreateLabel); returns the top of the
-    /// next row.
-    /// </summary>
-    private static int PlaceRow(int top, int spacing, params (Control Control, int Left)[] row)
-    {
-        var sizes = row.Select(x => FlowControlLayout.GetLayoutSize(x.Control)).ToList();
-        int height = sizes.Max(x => x.Height);
-        for (int i = 0; i < row.Length; i++)
-        {
-            var bounds = new Rectangle(new Point(row[i].Left, top + (height - sizes[i].Height) / 2), sizes[i]);
-            if (row[i].Control.Bounds != bounds)
-                row[i].Control.Bounds = bounds;
-        }
-
-        return top + height + spacing;
     }
 
     #endregion

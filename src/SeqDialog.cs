@@ -9,13 +9,13 @@ namespace GenIA;
 
 /// <summary>
 /// A block that shows a message in a balloon on the stage: SeqLogicOutput, SeqLogicInput and
-/// SeqAvatarInteract. Each one builds the inputs it has with the Create* methods and gives their
-/// rows to AddRows; the inputs it lacks stay null and are skipped here. Without the answer inputs
-/// (CreateAnswerInputs) a block never asks for an answer, without the ones of a message that asks
-/// nothing (CreateNoAnswerInputs) it always asks, and without the font inputs (CreateFontInputs)
-/// its balloon has DialogBoxIn's own font.
+/// SeqAvatarInteract. In its InitializeInputs, each one builds the inputs it has with the Create*
+/// methods and gives their rows to AddRows; the inputs it lacks stay null and are skipped here.
+/// Without the answer inputs (CreateAnswerInputs) a block never asks for an answer, without the
+/// ones of a message that asks nothing (CreateNoAnswerInputs) it always asks, and without the font
+/// inputs (CreateFontInputs) its balloon has DialogBoxIn's own font.
 /// </summary>
-public abstract class SeqDialog : FlwSequential
+public abstract class SeqDialog : SeqWithInputs
 {
     #region Properties
 
@@ -48,16 +48,6 @@ public abstract class SeqDialog : FlwSequential
     /// The inputs in the rows they stand in, top to bottom.
     /// </summary>
     private Control[][] _rows = [];
-
-    /// <summary>
-    /// Radio buttons are not G controls: their groups are scaled and enabled by the block.
-    /// </summary>
-    private readonly List<Panel> _groups = [];
-
-    /// <summary>
-    /// The bottom of the inputs at the last layout, for the next button.
-    /// </summary>
-    private int _inputsBottom;
 
     /// <summary>
     /// The size, in points, a new block shows its text at.
@@ -195,21 +185,18 @@ public abstract class SeqDialog : FlwSequential
 
     protected SeqDialog()
     {
-        InitializeComponent();
     }
 
     protected SeqDialog(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, bool expanded,
         string destinationMark, FlowControl nextFlowControl)
         : base(name, scaleFactor, location, parent, editMode, isTemporary, expanded, destinationMark, nextFlowControl)
     {
-        InitializeComponent();
     }
 
     protected SeqDialog(string name, float scaleFactor, GPoint unscaledLocation, GContainer srlParent, EditModes editMode, bool expanded,
         string destinationMark, string nextFlowControlName)
         : base(name, scaleFactor, unscaledLocation, srlParent, editMode, expanded, destinationMark, nextFlowControlName)
     {
-        InitializeComponent();
     }
 
     /// <summary>
@@ -245,24 +232,12 @@ public abstract class SeqDialog : FlwSequential
 
     #region Events
 
-    private void PnlOperand_ControlAddedOrRemoved(object sender, ControlEventArgs e)
-    {
-        if (!_isReadyToUse)
-            return;
-
-        HasErrors = CheckHasErrors();
-    }
-
     /// <summary>
-    /// A choice made by the user is an edit of the project.
+    /// A choice of the way of answering enables the inputs of that way.
     /// </summary>
-    private void Option_CheckedChanged(object sender, EventArgs e)
+    protected override void OnOptionChosen()
     {
-        if (!_isReadyToUse || (sender is RadioButton radioButton && !radioButton.Checked))
-            return;
-
         UpdateEnabledInputs();
-        Project.SetEditing();
     }
 
     /// <summary>
@@ -305,14 +280,6 @@ public abstract class SeqDialog : FlwSequential
         return false;
     }
 
-    /// <summary>
-    /// The operands in the block's inputs go with it.
-    /// </summary>
-    public override int Delete()
-    {
-        return GPanelOperand.DeleteOperandsIn(this) + base.Delete();
-    }
-
     #endregion
 
     #region Visuals
@@ -321,7 +288,6 @@ public abstract class SeqDialog : FlwSequential
     {
         base.DoEditMode();
 
-        FlowControlLayout.EnableGroups(_editMode, _groups.ToArray());
         UpdateEnabledInputs();
     }
 
@@ -329,38 +295,25 @@ public abstract class SeqDialog : FlwSequential
     {
         base.DoVisuals(silent);
 
-        foreach (var label in _rows.SelectMany(row => row).OfType<GLabel>())
-            label.Setup(_scaleFactor);
-        ChkHoldRun.Setup(_scaleFactor);
         BtnTextToSpeech.Setup(_scaleFactor, TextToSpeech ? SmallIcons.AudioEnabled : SmallIcons.AudioDisabled);
-
-        ClientSize = CurrentMinimumSize.ToSize();
     }
 
-    /// <summary>
-    /// The inputs stand in rows right of the picture.
-    /// </summary>
+    protected override Control[][] GetInputRows()
+    {
+        return _rows;
+    }
+
     public override void DoResize()
     {
         if (!_isReadyToUse)
             return;
 
-        foreach (var group in _groups)
-            FlowControlLayout.ArrangeGroup(group, _scaleFactor, Spc);
         if (TxtFontSize != null)
             FlowControlLayout.ScaleTextBox(TxtFontSize, _scaleFactor, 40);
         // A button is not hidden with the other inputs when the block collapses.
         BtnTextToSpeech.Visible = Expanded;
 
-        var origin = new Point(Spc + BtnMark.Width + Spc + PicControl.Width + Spc, Spc);
-        _inputsBottom = FlowControlLayout.PlaceRows(origin, Spc, _rows);
-
         base.DoResize();
-    }
-
-    public override void PlaceDirectionButton()
-    {
-        FlowControlLayout.PlaceNextButton(BtnNextFlow, PicControl, BtnExpandCollapse.Top, Expanded ? _inputsBottom : 0);
     }
 
     /// <summary>
@@ -392,19 +345,13 @@ public abstract class SeqDialog : FlwSequential
     /// Shows the message in a balloon. With an answer, the run waits for it and the variable takes
     /// it (a typed number becomes a number, Yes/No a boolean); without one, the balloon stays until
     /// confirmed or for the seconds, and the run waits for that only when it is held. Stopping the
-    /// run takes the balloon away.
+    /// run takes the balloon away. An error is shown while the balloon is still on the stage.
     /// </summary>
-    public override async Task<bool> Run(Stage stage)
+    protected override async Task<bool> RunChecked(Stage stage)
     {
         DialogBoxIn balloon = null;
         try
         {
-            if (CheckHasErrors(true))
-            {
-                HasErrors = true;
-                return false;
-            }
-
             string message = PnlMessage.GetText();
             var variable = HasAnswer ? PnlVariable.GetSource<SrcVariable>() : null;
             double seconds = !HasAnswer && NoAnswerType != DialogBoxIn.AnswerTypes.Confirmation ? GetSeconds() : 0;
@@ -450,15 +397,11 @@ public abstract class SeqDialog : FlwSequential
             balloon = null;
             return true;
         }
-        catch (OperationCanceledException)
+        // Shown here, while the balloon is still up (Run would show it once finally has taken the
+        // balloon away); a stopped run is left to Run.
+        catch (Exception ex) when (ex is not OperationCanceledException)
         {
-            // The run was stopped: not an error of the block.
-            return false;
-        }
-        catch (Exception ex)
-        {
-            HasErrors = true;
-            GeneralHelper.AlertMessage(ex.Message);
+            FlowControlLayout.ShowRunError(this, ex);
             return false;
         }
         finally
@@ -523,19 +466,19 @@ public abstract class SeqDialog : FlwSequential
     #region Designer
 
     /// <summary>
-    /// The inputs every balloon block has.
+    /// The inputs every balloon block has; each block, in its own InitializeInputs, adds them with
+    /// the ones it creates (AddRows).
     /// </summary>
-    private void InitializeComponent()
+    protected override void InitializeInputs()
     {
         LblMessage = FlowControlLayout.CreateLabel("LblMessage");
-        PnlMessage = CreateOperandPanel("PnlMessage");
+        PnlMessage = FlowControlLayout.CreateOperandPanel("PnlMessage");
         LblDialogType = FlowControlLayout.CreateLabel("LblDialogType");
-        RdbDialogTypeSpeak = CreateRadio("RdbDialogTypeSpeak");
-        RdbDialogTypeThink = CreateRadio("RdbDialogTypeThink");
-        GrpDialogType = CreateRadioGroup("GrpDialogType", RdbDialogTypeSpeak, RdbDialogTypeThink);
+        RdbDialogTypeSpeak = FlowControlLayout.CreateRadio("RdbDialogTypeSpeak");
+        RdbDialogTypeThink = FlowControlLayout.CreateRadio("RdbDialogTypeThink");
+        GrpDialogType = FlowControlLayout.CreateGroup("GrpDialogType", RdbDialogTypeSpeak, RdbDialogTypeThink);
         LblAnswer = FlowControlLayout.CreateLabel("LblAnswer");
         ChkHoldRun = new GCheckBox { Name = "ChkHoldRun" };
-        ChkHoldRun.CheckedChanged += Option_CheckedChanged;
         BtnTextToSpeech = new GButtonSmall { Name = "BtnTextToSpeech" };
         BtnTextToSpeech.MouseClick += BtnTextToSpeech_MouseClick;
     }
@@ -546,7 +489,7 @@ public abstract class SeqDialog : FlwSequential
     protected void CreateFontInputs()
     {
         LblFont = FlowControlLayout.CreateLabel("LblFont");
-        PnlFont = CreateOperandPanel("PnlFont");
+        PnlFont = FlowControlLayout.CreateOperandPanel("PnlFont");
         PnlFont.IsOptional = true;
         TxtFontSize = new TextBox { Name = "TxtFontSize" };
         TxtFontSize.TextChanged += TxtFontSize_TextChanged;
@@ -558,11 +501,11 @@ public abstract class SeqDialog : FlwSequential
     /// </summary>
     protected void CreateAnswerInputs()
     {
-        RdbAnswerYesFree = CreateRadio("RdbAnswerYesFree");
-        RdbAnswerYesBoolean = CreateRadio("RdbAnswerYesBoolean");
-        GrpAnswerYes = CreateRadioGroup("GrpAnswerYes", RdbAnswerYesFree, RdbAnswerYesBoolean);
+        RdbAnswerYesFree = FlowControlLayout.CreateRadio("RdbAnswerYesFree");
+        RdbAnswerYesBoolean = FlowControlLayout.CreateRadio("RdbAnswerYesBoolean");
+        GrpAnswerYes = FlowControlLayout.CreateGroup("GrpAnswerYes", RdbAnswerYesFree, RdbAnswerYesBoolean);
         LblVariable = FlowControlLayout.CreateLabel("LblVariable");
-        PnlVariable = CreateOperandPanel("PnlVariable");
+        PnlVariable = FlowControlLayout.CreateOperandPanel("PnlVariable");
         PnlVariable.AcceptedTypes = [typeof(MirVariable)];
     }
 
@@ -571,35 +514,10 @@ public abstract class SeqDialog : FlwSequential
     /// </summary>
     protected void CreateNoAnswerInputs()
     {
-        RdbAnswerNoConfirmation = CreateRadio("RdbAnswerNoConfirmation");
-        RdbAnswerNoSeconds = CreateRadio("RdbAnswerNoSeconds");
-        GrpAnswerNo = CreateRadioGroup("GrpAnswerNo", RdbAnswerNoConfirmation, RdbAnswerNoSeconds);
-        PnlSeconds = CreateOperandPanel("PnlSeconds");
-    }
-
-    /// <summary>
-    /// An input whose operand, dropped or taken away, changes the block's errors.
-    /// </summary>
-    protected GPanelOperand CreateOperandPanel(string name)
-    {
-        var panel = FlowControlLayout.CreateOperandPanel(name);
-        panel.ControlAdded += PnlOperand_ControlAddedOrRemoved;
-        panel.ControlRemoved += PnlOperand_ControlAddedOrRemoved;
-        return panel;
-    }
-
-    protected RadioButton CreateRadio(string name)
-    {
-        var radio = FlowControlLayout.CreateRadio(name);
-        radio.CheckedChanged += Option_CheckedChanged;
-        return radio;
-    }
-
-    protected Panel CreateRadioGroup(string name, RadioButton first, RadioButton second)
-    {
-        var group = FlowControlLayout.CreateGroup(name, first, second);
-        _groups.Add(group);
-        return group;
+        RdbAnswerNoConfirmation = FlowControlLayout.CreateRadio("RdbAnswerNoConfirmation");
+        RdbAnswerNoSeconds = FlowControlLayout.CreateRadio("RdbAnswerNoSeconds");
+        GrpAnswerNo = FlowControlLayout.CreateGroup("GrpAnswerNo", RdbAnswerNoConfirmation, RdbAnswerNoSeconds);
+        PnlSeconds = FlowControlLayout.CreateOperandPanel("PnlSeconds");
     }
 
     protected static void CheckPair(RadioButton first, RadioButton second, bool firstChecked)
@@ -614,9 +532,7 @@ public abstract class SeqDialog : FlwSequential
     protected void AddRows(params Control[][] rows)
     {
         _rows = rows;
-        SuspendLayout();
-        Controls.AddRange(rows.SelectMany(row => row).ToArray());
-        ResumeLayout(false);
+        AddInputs(rows.SelectMany(row => row).ToArray());
     }
 
     #endregion

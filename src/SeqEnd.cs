@@ -73,9 +73,7 @@ public class SeqEnd : FlwSequential
 
     private void SetPicControlImage()
     {
-        var previous = PicControl.BackgroundImage;
-        PicControl.BackgroundImage = GetLocalizedPicControlImage(LabelStrings.SeqEnd_PicControlLabel);
-        previous?.Dispose();
+        FlowControlLayout.ReplaceBackgroundImage(PicControl, GetLocalizedPicControlImage(LabelStrings.SeqEnd_PicControlLabel));
     }
 
     public override string ToJson()

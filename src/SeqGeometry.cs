@@ -6,7 +6,8 @@ namespace GenIA;
 
 /// <summary>
 /// Draws a figure, in world coordinates, on the stage with a pencil (a mirror in PnlPencil): the
-/// geometry blocks. Every input but the pencil holds one of the figure's numbers.
+/// geometry blocks. Every input but the pencil holds one of the figure's numbers; most figures
+/// only name theirs (NumberNames), which then stand two to a row below the pencil.
 /// </summary>
 public abstract class SeqGeometry : SeqWithInputs
 {
@@ -14,6 +15,17 @@ public abstract class SeqGeometry : SeqWithInputs
 
     protected GLabel LblPencil;
     protected GPanelOperand PnlPencil;
+
+    /// <summary>
+    /// The inputs named by NumberNames, in the same order.
+    /// </summary>
+    private GPanelOperand[] _numbers;
+
+    /// <summary>
+    /// The names of the figure's number inputs, in the order CreateFigure reads them (GetNumber).
+    /// A figure with inputs of another kind adds its own instead.
+    /// </summary>
+    protected virtual string[] NumberNames => [];
 
     #endregion
 
@@ -36,16 +48,17 @@ public abstract class SeqGeometry : SeqWithInputs
     }
 
     /// <summary>
-    /// The pencil's inputs come first; a figure adds its own after them.
+    /// The pencil's inputs come first, then the figure's numbers; a figure may add more after them.
     /// </summary>
     protected override void InitializeInputs()
     {
         LblPencil = FlowControlLayout.CreateLabel("LblPencil");
         PnlPencil = FlowControlLayout.CreateOperandPanel("PnlPencil");
+        _numbers = Array.ConvertAll(NumberNames, FlowControlLayout.CreateOperandPanel);
 
         PnlPencil.AcceptedTypes = [typeof(MirPencil)];
 
-        AddInputs(LblPencil, PnlPencil);
+        AddInputs([LblPencil, PnlPencil, .. _numbers]);
     }
 
     #endregion
@@ -72,9 +85,12 @@ public abstract class SeqGeometry : SeqWithInputs
     }
 
     /// <summary>
-    /// The rows of the figure's inputs, below the pencil's.
+    /// The rows of the figure's inputs, below the pencil's: its numbers, two to a row.
     /// </summary>
-    protected abstract Control[][] GetFigureRows();
+    protected virtual Control[][] GetFigureRows()
+    {
+        return Enumerable.Range(0, (_numbers.Length + 1) / 2).Select(row => _numbers.Skip(row * 2).Take(2).ToArray<Control>()).ToArray();
+    }
 
     #endregion
 
@@ -95,6 +111,14 @@ public abstract class SeqGeometry : SeqWithInputs
     /// The figure from the numbers in the inputs, in world coordinates.
     /// </summary>
     protected abstract DrwGeometry CreateFigure(Pen pen, Stage stage);
+
+    /// <summary>
+    /// The number in the input at the place in NumberNames.
+    /// </summary>
+    protected float GetNumber(int index)
+    {
+        return (float)_numbers[index].GetNumber();
+    }
 
     #endregion
 }

@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using GenIA.GFormControls;
 using GenIA.Serials;
 
 namespace GenIA;
@@ -11,12 +10,9 @@ public class SeqGeometryEllipse : SeqGeometry
 {
     #region Properties
 
-    protected GPanelOperand PnlX;
-    protected GPanelOperand PnlY;
-    protected GPanelOperand PnlR1;
-    protected GPanelOperand PnlR2;
-
     public static new SeqGeometryEllipse Placeholder { get; set; } = new SeqGeometryEllipse();
+
+    protected override string[] NumberNames => ["PnlX", "PnlY", "PnlR1", "PnlR2"];
 
     #endregion
 
@@ -39,18 +35,6 @@ public class SeqGeometryEllipse : SeqGeometry
     {
     }
 
-    protected override void InitializeInputs()
-    {
-        base.InitializeInputs();
-
-        PnlX = FlowControlLayout.CreateOperandPanel("PnlX");
-        PnlY = FlowControlLayout.CreateOperandPanel("PnlY");
-        PnlR1 = FlowControlLayout.CreateOperandPanel("PnlR1");
-        PnlR2 = FlowControlLayout.CreateOperandPanel("PnlR2");
-
-        AddInputs(PnlX, PnlY, PnlR1, PnlR2);
-    }
-
     #endregion
 
     #region Json
@@ -61,21 +45,12 @@ public class SeqGeometryEllipse : SeqGeometry
 
     #endregion
 
-    #region Visuals
-
-    protected override Control[][] GetFigureRows()
-    {
-        return [[PnlX, PnlY], [PnlR1, PnlR2]];
-    }
-
-    #endregion
-
     #region Execution
 
     protected override DrwGeometry CreateFigure(Pen pen, Stage stage)
     {
-        var centre = new PointF((float)PnlX.GetNumber(), (float)PnlY.GetNumber());
-        var radii = new SizeF(Math.Abs((float)PnlR1.GetNumber()), Math.Abs((float)PnlR2.GetNumber()));
+        var centre = new PointF(GetNumber(0), GetNumber(1));
+        var radii = new SizeF(Math.Abs(GetNumber(2)), Math.Abs(GetNumber(3)));
 
         return new DrwEllipse(pen, Stage.CartesianToWorld(centre), radii);
     }

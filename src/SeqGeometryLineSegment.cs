@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using GenIA.GFormControls;
 using GenIA.Serials;
 
 namespace GenIA;
@@ -11,12 +10,9 @@ public class SeqGeometryLineSegment : SeqGeometry
 {
     #region Properties
 
-    protected GPanelOperand PnlX1;
-    protected GPanelOperand PnlY1;
-    protected GPanelOperand PnlX2;
-    protected GPanelOperand PnlY2;
-
     public static new SeqGeometryLineSegment Placeholder { get; set; } = new SeqGeometryLineSegment();
+
+    protected override string[] NumberNames => ["PnlX1", "PnlY1", "PnlX2", "PnlY2"];
 
     #endregion
 
@@ -39,18 +35,6 @@ public class SeqGeometryLineSegment : SeqGeometry
     {
     }
 
-    protected override void InitializeInputs()
-    {
-        base.InitializeInputs();
-
-        PnlX1 = FlowControlLayout.CreateOperandPanel("PnlX1");
-        PnlY1 = FlowControlLayout.CreateOperandPanel("PnlY1");
-        PnlX2 = FlowControlLayout.CreateOperandPanel("PnlX2");
-        PnlY2 = FlowControlLayout.CreateOperandPanel("PnlY2");
-
-        AddInputs(PnlX1, PnlY1, PnlX2, PnlY2);
-    }
-
     #endregion
 
     #region Json
@@ -61,21 +45,12 @@ public class SeqGeometryLineSegment : SeqGeometry
 
     #endregion
 
-    #region Visuals
-
-    protected override Control[][] GetFigureRows()
-    {
-        return [[PnlX1, PnlY1], [PnlX2, PnlY2]];
-    }
-
-    #endregion
-
     #region Execution
 
     protected override DrwGeometry CreateFigure(Pen pen, Stage stage)
     {
-        var point1 = new PointF((float)PnlX1.GetNumber(), (float)PnlY1.GetNumber());
-        var point2 = new PointF((float)PnlX2.GetNumber(), (float)PnlY2.GetNumber());
+        var point1 = new PointF(GetNumber(0), GetNumber(1));
+        var point2 = new PointF(GetNumber(2), GetNumber(3));
 
         return new DrwLine(pen, Stage.CartesianToWorld(point1), Stage.CartesianToWorld(point2));
     }

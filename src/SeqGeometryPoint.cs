@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using GenIA.GFormControls;
 using GenIA.Serials;
 
 namespace GenIA;
@@ -11,10 +10,9 @@ public class SeqGeometryPoint : SeqGeometry
 {
     #region Properties
 
-    protected GPanelOperand PnlX;
-    protected GPanelOperand PnlY;
-
     public static new SeqGeometryPoint Placeholder { get; set; } = new SeqGeometryPoint();
+
+    protected override string[] NumberNames => ["PnlX", "PnlY"];
 
     #endregion
 
@@ -37,16 +35,6 @@ public class SeqGeometryPoint : SeqGeometry
     {
     }
 
-    protected override void InitializeInputs()
-    {
-        base.InitializeInputs();
-
-        PnlX = FlowControlLayout.CreateOperandPanel("PnlX");
-        PnlY = FlowControlLayout.CreateOperandPanel("PnlY");
-
-        AddInputs(PnlX, PnlY);
-    }
-
     #endregion
 
     #region Json
@@ -57,20 +45,11 @@ public class SeqGeometryPoint : SeqGeometry
 
     #endregion
 
-    #region Visuals
-
-    protected override Control[][] GetFigureRows()
-    {
-        return [[PnlX, PnlY]];
-    }
-
-    #endregion
-
     #region Execution
 
     protected override DrwGeometry CreateFigure(Pen pen, Stage stage)
     {
-        var point = new PointF((float)PnlX.GetNumber(), (float)PnlY.GetNumber());
+        var point = new PointF(GetNumber(0), GetNumber(1));
 
         return new DrwPoint(pen, Stage.CartesianToWorld(point));
     }

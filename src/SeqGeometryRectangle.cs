@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using GenIA.GFormControls;
 using GenIA.Serials;
 
 namespace GenIA;
@@ -11,12 +10,9 @@ public class SeqGeometryRectangle : SeqGeometry
 {
     #region Properties
 
-    protected GPanelOperand PnlX;
-    protected GPanelOperand PnlY;
-    protected GPanelOperand PnlB;
-    protected GPanelOperand PnlH;
-
     public static new SeqGeometryRectangle Placeholder { get; set; } = new SeqGeometryRectangle();
+
+    protected override string[] NumberNames => ["PnlX", "PnlY", "PnlB", "PnlH"];
 
     #endregion
 
@@ -39,18 +35,6 @@ public class SeqGeometryRectangle : SeqGeometry
     {
     }
 
-    protected override void InitializeInputs()
-    {
-        base.InitializeInputs();
-
-        PnlX = FlowControlLayout.CreateOperandPanel("PnlX");
-        PnlY = FlowControlLayout.CreateOperandPanel("PnlY");
-        PnlB = FlowControlLayout.CreateOperandPanel("PnlB");
-        PnlH = FlowControlLayout.CreateOperandPanel("PnlH");
-
-        AddInputs(PnlX, PnlY, PnlB, PnlH);
-    }
-
     #endregion
 
     #region Json
@@ -61,23 +45,14 @@ public class SeqGeometryRectangle : SeqGeometry
 
     #endregion
 
-    #region Visuals
-
-    protected override Control[][] GetFigureRows()
-    {
-        return [[PnlX, PnlY], [PnlB, PnlH]];
-    }
-
-    #endregion
-
     #region Execution
 
     protected override DrwGeometry CreateFigure(Pen pen, Stage stage)
     {
-        float x = (float)PnlX.GetNumber();
-        float y = (float)PnlY.GetNumber();
-        float width = (float)PnlB.GetNumber();
-        float height = (float)PnlH.GetNumber();
+        float x = GetNumber(0);
+        float y = GetNumber(1);
+        float width = GetNumber(2);
+        float height = GetNumber(3);
 
         // A negative base or height stretches the rectangle left or down from (X, Y).
         if (width < 0)

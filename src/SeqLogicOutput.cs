@@ -15,14 +15,12 @@ public class SeqLogicOutput : SeqDialog
 
     public SeqLogicOutput()
     {
-        InitializeComponent();
     }
 
     public SeqLogicOutput(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, bool expanded,
         string destinationMark, FlowControl nextFlowControl, DialogBox.DialogTypes dialogType, DialogBox.BalloonPositions balloonPosition, bool textToSpeech, bool hasAnswer, DialogBoxIn.AnswerTypes answerType, DialogBoxIn.AnswerTypes noAnswerType, bool holdRun)
         : base(name, scaleFactor, location, parent, editMode, isTemporary, expanded, destinationMark, nextFlowControl)
     {
-        InitializeComponent();
         SetDialogValues(dialogType, balloonPosition, textToSpeech, hasAnswer, answerType, noAnswerType, holdRun);
     }
 
@@ -31,7 +29,6 @@ public class SeqLogicOutput : SeqDialog
         string destinationMark, string nextFlowControlName, DialogBox.DialogTypes dialogType, DialogBox.BalloonPositions balloonPosition, bool textToSpeech, bool hasAnswer, DialogBoxIn.AnswerTypes answerType, DialogBoxIn.AnswerTypes noAnswerType, bool holdRun, float fontSize)
         : base(name, scaleFactor, unscaledLocation, srlParent, editMode, expanded, destinationMark, nextFlowControlName)
     {
-        InitializeComponent();
         SetDialogValues(dialogType, balloonPosition, textToSpeech, hasAnswer, answerType, noAnswerType, holdRun);
         FontSize = fontSize;
     }
@@ -54,8 +51,10 @@ public class SeqLogicOutput : SeqDialog
 
     #region Designer
 
-    private void InitializeComponent()
+    protected override void InitializeInputs()
     {
+        base.InitializeInputs();
+
         CreateFontInputs();
         CreateNoAnswerInputs();
         AddRows([LblMessage, PnlMessage], [LblFont, PnlFont, TxtFontSize], [LblDialogType, GrpDialogType], [LblAnswer, GrpAnswerNo, PnlSeconds], [ChkHoldRun, BtnTextToSpeech]);

@@ -114,11 +114,6 @@ public class SeqLogicRepeat : FlwSequential, SrcFlowchart.IFlowRouter
 
     #region Events
 
-    private void BtnRepeatFlow_MouseClick(object sender, MouseEventArgs e)
-    {
-        LinkToTarget(FlowDirections.Repeat);
-    }
-
     private void PnlTimes_ControlAddedOrRemoved(object sender, ControlEventArgs e)
     {
         if (_isReadyToUse)
@@ -204,14 +199,9 @@ public class SeqLogicRepeat : FlwSequential, SrcFlowchart.IFlowRouter
     public override void SetDirectionButtonAppearance(FlowDirections flowDirection, bool linkEditing)
     {
         if (flowDirection == FlowDirections.Repeat)
-        {
-            BtnRepeatFlow.UnscaledBackgroundImage = linkEditing ? SmallIcons.CancelFlow : SmallIcons.RepeatFlow;
-            BtnRepeatFlow.DoScale(ScaleFactor);
-        }
+            FlowControlLayout.SetFlowButtonImage(BtnRepeatFlow, SmallIcons.RepeatFlow, linkEditing, ScaleFactor);
         else
-        {
             base.SetDirectionButtonAppearance(flowDirection, linkEditing);
-        }
     }
 
     #endregion
@@ -225,8 +215,7 @@ public class SeqLogicRepeat : FlwSequential, SrcFlowchart.IFlowRouter
         base.DoVisuals(silent);
 
         BtnRepeatFlow.Setup(_scaleFactor, SmallIcons.RepeatFlow);
-        LblRepeatFlow.Setup(_scaleFactor);
-        LblTimes.Setup(_scaleFactor);
+        FlowControlLayout.SetupInputs(this, _scaleFactor);
 
         ClientSize = CurrentMinimumSize.ToSize();
     }
@@ -238,8 +227,7 @@ public class SeqLogicRepeat : FlwSequential, SrcFlowchart.IFlowRouter
 
         BtnRepeatFlow.Enabled = _editMode >= EditModes.FlowChange;
 
-        var origin = new Point(Spc + BtnMark.Width + Spc + PicControl.Width + Spc, Spc);
-        FlowControlLayout.PlaceRows(origin, Spc, [LblTimes, PnlTimes]);
+        FlowControlLayout.PlaceRows(FlowControlLayout.GetInputsOrigin(Spc, BtnMark, PicControl), Spc, [LblTimes, PnlTimes]);
 
         base.DoResize();
     }
@@ -262,10 +250,7 @@ public class SeqLogicRepeat : FlwSequential, SrcFlowchart.IFlowRouter
 
     private void SetPicControlImage()
     {
-        var previous = PicControl.BackgroundImage;
-        PicControl.BackgroundImage = GetLocalizedPicControlImage();
-        if (previous != null && previous != LargeIcons.SeqLogicRepeat)
-            previous.Dispose();
+        FlowControlLayout.ReplaceBackgroundImage(PicControl, GetLocalizedPicControlImage(), LargeIcons.SeqLogicRepeat);
     }
 
     /// <summary>
@@ -274,19 +259,7 @@ public class SeqLogicRepeat : FlwSequential, SrcFlowchart.IFlowRouter
     /// </summary>
     public static Image GetLocalizedPicControlImage()
     {
-        const int top = 4;
-
-        Image image = new Bitmap(LargeIcons.SeqLogicRepeat);
-        string text = LabelStrings.SeqLogicRepeat_PicControlLabel;
-
-        using (var g = Graphics.FromImage(image))
-        {
-            GraphicsHelper.SetGraphicsQualityForText(g, GraphicsHelper.GraphicsQuailties.None, false);
-            SizeF size = g.MeasureString(text, _pictureLabelFont);
-            g.DrawString(text, _pictureLabelFont, Brushes.Black, (image.Width - size.Width) / 2, top);
-        }
-
-        return image;
+        return FlowControlLayout.CreateCaptionedImage(LargeIcons.SeqLogicRepeat, LabelStrings.SeqLogicRepeat_PicControlLabel, _pictureLabelFont, top: 4);
     }
 
     #endregion
@@ -301,14 +274,8 @@ public class SeqLogicRepeat : FlwSequential, SrcFlowchart.IFlowRouter
     /// </summary>
     public override Task<bool> Run(Stage stage)
     {
-        try
+        return Task.FromResult(FlowControlLayout.RunChecked(this, () =>
         {
-            if (CheckHasErrors(true))
-            {
-                HasErrors = true;
-                return Task.FromResult(false);
-            }
-
             var runToken = SrcFlowchart.RunCancellationToken;
             if (runToken != _runToken)
             {
@@ -329,14 +296,8 @@ public class SeqLogicRepeat : FlwSequential, SrcFlowchart.IFlowRouter
                 ResetIterations();
             }
 
-            return Task.FromResult(true);
-        }
-        catch (Exception ex)
-        {
-            HasErrors = true;
-            GeneralHelper.AlertMessage(ex.Message);
-            return Task.FromResult(false);
-        }
+            return true;
+        }, false));
     }
 
     /// <summary>
@@ -376,14 +337,12 @@ public class SeqLogicRepeat : FlwSequential, SrcFlowchart.IFlowRouter
 
     private void InitializeComponent()
     {
-        BtnRepeatFlow = new GButtonSmall();
+        BtnRepeatFlow = FlowControlLayout.CreateFlowButton("BtnRepeatFlow", this, FlowDirections.Repeat);
         LblRepeatFlow = FlowControlLayout.CreateLabel("LblRepeatFlow");
         LblTimes = FlowControlLayout.CreateLabel("LblTimes");
         PnlTimes = FlowControlLayout.CreateOperandPanel("PnlTimes");
         SuspendLayout();
 
-        BtnRepeatFlow.Name = "BtnRepeatFlow";
-        BtnRepeatFlow.MouseClick += BtnRepeatFlow_MouseClick;
         PnlTimes.ControlAdded += PnlTimes_ControlAddedOrRemoved;
         PnlTimes.ControlRemoved += PnlTimes_ControlAddedOrRemoved;
 

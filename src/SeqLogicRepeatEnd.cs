@@ -95,8 +95,6 @@ public class SeqLogicRepeatEnd : FlwSequential
 
     private void SetPicControlImage()
     {
-        var previous = PicControl.BackgroundImage;
-        PicControl.BackgroundImage = GetLocalizedPicControlImage(LabelStrings.SeqLogicRepeatEnd_PicControlLabel);
-        previous?.Dispose();
+        FlowControlLayout.ReplaceBackgroundImage(PicControl, GetLocalizedPicControlImage(LabelStrings.SeqLogicRepeatEnd_PicControlLabel));
     }
 }

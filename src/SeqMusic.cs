@@ -22,16 +22,12 @@ public class SeqMusic : SeqWithInputs
 
     public static new SeqMusic Placeholder { get; set; } = new SeqMusic();
 
+    // The radio buttons stand in the order of the values (FlowControlLayout.GetChoice).
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public SrcMedAudio.AudioControls AudioControl
     {
-        get => RdbAudioStop.Checked ? SrcMedAudio.AudioControls.Stop : RdbAudioPause.Checked ? SrcMedAudio.AudioControls.Pause : SrcMedAudio.AudioControls.Play;
-        set
-        {
-            RdbAudioPlay.Checked = value == SrcMedAudio.AudioControls.Play;
-            RdbAudioPause.Checked = value == SrcMedAudio.AudioControls.Pause;
-            RdbAudioStop.Checked = value == SrcMedAudio.AudioControls.Stop;
-        }
+        get => (SrcMedAudio.AudioControls)FlowControlLayout.GetChoice(RdbAudioPlay, RdbAudioPause, RdbAudioStop);
+        set => FlowControlLayout.SetChoice((int)value, RdbAudioPlay, RdbAudioPause, RdbAudioStop);
     }
 
     #endregion

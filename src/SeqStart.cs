@@ -71,9 +71,7 @@ public class SeqStart : FlwSequential
     /// </summary>
     private void SetPicControlImage()
     {
-        var previous = PicControl.BackgroundImage;
-        PicControl.BackgroundImage = GetLocalizedPicControlImage(LabelStrings.SeqStart_PicControlLabel);
-        previous?.Dispose();
+        FlowControlLayout.ReplaceBackgroundImage(PicControl, GetLocalizedPicControlImage(LabelStrings.SeqStart_PicControlLabel));
     }
 
     public override string ToJson()

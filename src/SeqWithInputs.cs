@@ -1,14 +1,13 @@
 using GenIA.GFormControls;
-using GenIA.Helpers;
 using GenIA.Serials;
 
 namespace GenIA;
 
 /// <summary>
-/// A sequential block whose inputs (labels, operand panels, radio groups, lists) stand in rows
-/// right of its picture. It follows its inputs (an operand dropped in or taken out rechecks the
-/// block, a choice made by the user is an edit of the project), lays them out, deletes their
-/// operands with the block and runs the block only when they have no errors.
+/// A sequential block whose inputs (labels, operand panels, radio groups, check boxes, lists)
+/// stand in rows right of its picture. It follows its inputs (an operand dropped in or taken out
+/// rechecks the block, a choice made by the user is an edit of the project), lays them out,
+/// deletes their operands with the block and runs the block only when they have no errors.
 /// </summary>
 public abstract class SeqWithInputs : FlwSequential
 {
@@ -59,8 +58,8 @@ public abstract class SeqWithInputs : FlwSequential
     protected abstract void InitializeInputs();
 
     /// <summary>
-    /// Adds the inputs to the block in this order and follows the operand panels and the radio
-    /// groups among them.
+    /// Adds the inputs to the block in this order and follows the operand panels, the radio
+    /// groups and the check boxes among them.
     /// </summary>
     protected void AddInputs(params Control[] inputs)
     {
@@ -77,6 +76,10 @@ public abstract class SeqWithInputs : FlwSequential
                 _radioGroups.Add(group);
                 foreach (var radioButton in group.Controls.OfType<RadioButton>())
                     radioButton.CheckedChanged += Option_CheckedChanged;
+            }
+            else if (input is CheckBox checkBox)
+            {
+                checkBox.CheckedChanged += Option_CheckedChanged;
             }
 
             Controls.Add(input);
@@ -156,13 +159,7 @@ public abstract class SeqWithInputs : FlwSequential
     {
         base.DoVisuals(silent);
 
-        foreach (Control control in Controls)
-        {
-            if (control is GLabel label)
-                label.Setup(_scaleFactor);
-            else if (control is GComboBox comboBox)
-                comboBox.Setup(_scaleFactor);
-        }
+        FlowControlLayout.SetupInputs(this, _scaleFactor);
 
         ClientSize = CurrentMinimumSize.ToSize();
     }
@@ -180,8 +177,7 @@ public abstract class SeqWithInputs : FlwSequential
         foreach (var group in _radioGroups)
             FlowControlLayout.ArrangeGroup(group, _scaleFactor, Spc);
 
-        var origin = new Point(Spc + BtnMark.Width + Spc + PicControl.Width + Spc, Spc);
-        _inputsBottom = FlowControlLayout.PlaceRows(origin, Spc, GetInputRows());
+        _inputsBottom = FlowControlLayout.PlaceRows(FlowControlLayout.GetInputsOrigin(Spc, BtnMark, PicControl), Spc, GetInputRows());
 
         base.DoResize();
     }
@@ -217,8 +213,7 @@ public abstract class SeqWithInputs : FlwSequential
         }
         catch (Exception ex)
         {
-            HasErrors = true;
-            GeneralHelper.AlertMessage(ex.Message);
+            FlowControlLayout.ShowRunError(this, ex);
             return false;
         }
     }

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.ComponentModel;
 using System.Text.Json;
 using System.Text.Json.Serialization;
@@ -60,6 +61,12 @@ public class SourceControl : ProgControl
 
         if (!IsTemporary && !SourceControls.Contains(this))
             SourceControls.Add(this);
+        if (IsInList)
+        {
+            if (!IsTemporary && !KindRegistry.Contains(this))
+                KindRegistry.Add(this);
+            FlowLayoutSource.EnableDragOut(this);
+        }
 
         BtnFriendlyNameEdit.MouseClick += BtnFriendlyNameEdit_MouseClick;
         TxtFriendlyName.Validated += TxtFriendlyName_Validated;
@@ -122,6 +129,7 @@ public class SourceControl : ProgControl
 
     public override int Delete()
     {
+        KindRegistry?.Remove(this);
         SourceControls.Remove(this);
         int deleted = Project.IsClosing ? 0 : DeleteMirrors();
 
@@ -151,6 +159,15 @@ public class SourceControl : ProgControl
         }
 
         return prefix + "_" + (highest + 1);
+    }
+
+    /// <summary>
+    /// The source of a kind's registry with that name, or with that friendly name; null when there
+    /// is none.
+    /// </summary>
+    protected static T FindIn<T>(List<T> sources, string name, bool friendlyName) where T : SourceControl
+    {
+        return friendlyName ? sources.Find(x => x.FriendlyName == name) : sources.Find(x => x.Name == name);
     }
 
     /// <summary>
@@ -300,6 +317,21 @@ public class SourceControl : ProgControl
     // FlowLayoutSource; these serve them alike.
 
     /// <summary>
+    /// For a source that stands in its container's list: the registry of its kind (SrcVariables,
+    /// SrcPencils, ...), which DoComplement adds the source to (unless it is temporary) and Delete
+    /// takes it out of. Null for the other sources, which keep their registries themselves.
+    /// </summary>
+    protected virtual IList KindRegistry => null;
+
+    /// <summary>
+    /// For a source that stands in its container's list: that list, where new sources of its kind
+    /// go (the kind's DefaultParent).
+    /// </summary>
+    protected virtual Control KindDefaultParent => null;
+
+    private bool IsInList => KindRegistry != null;
+
+    /// <summary>
     /// Sources in a list show a medium picture: ProgControl.DoScale sizes a GPictureBoxMedium as
     /// medium. Called from the subclass's InitializeComponent.
     /// </summary>
@@ -314,20 +346,27 @@ public class SourceControl : ProgControl
     /// <summary>
     /// A source in a list is the only one selected there, whatever keepSelection says.
     /// </summary>
-    protected void SelectInList()
+    public override void Select(bool keepSelection = false)
     {
+        if (!IsInList)
+        {
+            base.Select(keepSelection);
+            return;
+        }
+
         (Parent as FlowLayoutSource)?.UnselectAll(this);
         IsSelected = true;
     }
 
     /// <summary>
-    /// A loaded source goes back to its container's list unless the file names its parent.
+    /// A loaded source in a list goes back to its container's list unless the file names its
+    /// parent.
     /// </summary>
-    protected void BindToParent(Control defaultParent)
+    public override void BindToParent()
     {
         base.BindToParent();
-        if (Parent == null)
-            Parent = defaultParent;
+        if (IsInList && Parent == null)
+            Parent = KindDefaultParent;
     }
 
     /// <summary>

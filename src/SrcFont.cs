@@ -1,3 +1,4 @@
+using System.Collections;
 using System.ComponentModel;
 using GenIA.GFormControls;
 using GenIA.Icons;
@@ -38,6 +39,10 @@ public class SrcFont : SourceControl
     /// Where new fonts go: the fonts container's list.
     /// </summary>
     public static Control DefaultParent { get; set; }
+
+    protected override IList KindRegistry => SrcFonts;
+
+    protected override Control KindDefaultParent => DefaultParent;
 
     /// <summary>
     /// The chosen font (not the font this control is drawn with). The font belongs to this source:
@@ -97,10 +102,6 @@ public class SrcFont : SourceControl
     {
         base.DoComplement();
 
-        if (!IsTemporary && !SrcFonts.Contains(this))
-            SrcFonts.Add(this);
-
-        FlowLayoutSource.EnableDragOut(this);
         BtnFont.MouseClick += BtnFont_MouseClick;
         LblSample.MouseDoubleClick += (sender, e) => ChooseFont();
     }
@@ -126,10 +127,7 @@ public class SrcFont : SourceControl
 
     #region Find and names
 
-    public static SrcFont Find(string name, bool friendlyName = false)
-    {
-        return friendlyName ? SrcFonts.Find(x => x.FriendlyName == name) : SrcFonts.Find(x => x.Name == name);
-    }
+    public static SrcFont Find(string name, bool friendlyName = false) => FindIn(SrcFonts, name, friendlyName);
 
     public static string GetNewAutoFriendlyName() => GetNewAutoFriendlyName(LabelStrings.SrcFont_FriendlyNamePrefix, SrcFonts);
 
@@ -212,21 +210,6 @@ public class SrcFont : SourceControl
     /// Version 1 files keep fonts in the same form, so there is nothing to change.
     /// </summary>
     public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
-
-    public override void BindToParent() => BindToParent(DefaultParent);
-
-    #endregion
-
-    #region State
-
-    public override int Delete()
-    {
-        SrcFonts.Remove(this);
-
-        return base.Delete();
-    }
-
-    public override void Select(bool keepSelection = false) => SelectInList();
 
     #endregion
 

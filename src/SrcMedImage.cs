@@ -1,3 +1,4 @@
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
@@ -52,6 +53,10 @@ public class SrcMedImage : SrcMedia
     /// </summary>
     public static Control DefaultParent { get; set; }
 
+    protected override IList KindRegistry => SrcMedImages;
+
+    protected override Control KindDefaultParent => DefaultParent;
+
     /// <summary>
     /// The picture, read from the media folder the first time it is asked for; null while the
     /// source has no (readable) file. It belongs to this source: users draw or copy it and must
@@ -99,9 +104,6 @@ public class SrcMedImage : SrcMedia
     {
         base.DoComplement();
 
-        if (!IsTemporary && !SrcMedImages.Contains(this))
-            SrcMedImages.Add(this);
-
         PicThumbnail.MouseClick += PicThumbnail_MouseClick;
     }
 
@@ -110,33 +112,16 @@ public class SrcMedImage : SrcMedia
     /// nothing is made (null) when the choice is cancelled, as a costume's import needs; without
     /// it, the new image starts empty and its import button brings the file in.
     /// </summary>
-    public static SrcMedImage CreateInstance(bool mustImport)
-    {
-        if (!mustImport)
-            return CreateNew(null);
-
-        var path = ChooseImageFile();
-        return path == null ? null : CreateInstanceFromFile(path);
-    }
+    public static SrcMedImage CreateInstance(bool mustImport) => CreateMedia(mustImport, ChooseImageFile, CreateInstanceFromFile, CreateNew);
 
     public static SrcMedImage CreateInstance(string name, float scaleFactor, Point location, Control parent, EditModes editMode, bool isTemporary, string friendlyName, string fileName, bool isInternalMedia)
-    {
-        var srcMedImage = new SrcMedImage(name, scaleFactor, location, parent, editMode, isTemporary, friendlyName, fileName, isInternalMedia);
-        if (isInternalMedia)
-            srcMedImage.EnsureInternalFile();
-
-        return MakeReady(srcMedImage);
-    }
+        => MakeMediaReady(new SrcMedImage(name, scaleFactor, location, parent, editMode, isTemporary, friendlyName, fileName, isInternalMedia));
 
     /// <summary>
     /// A new image from a file already chosen (copied into the media folder); null when the file
     /// is not a picture.
     /// </summary>
-    public static SrcMedImage CreateInstanceFromFile(string filePath)
-    {
-        var fileName = CopyToMediaFolder(filePath);
-        return fileName == null ? null : CreateNew(fileName);
-    }
+    public static SrcMedImage CreateInstanceFromFile(string filePath) => CreateMediaFromFile(filePath, CopyToMediaFolder, CreateNew);
 
     private static SrcMedImage CreateNew(string fileName)
     {
@@ -205,10 +190,7 @@ public class SrcMedImage : SrcMedia
     /// </summary>
     public static SrcMedImage Find(string name, bool friendlyName = false)
     {
-        if (friendlyName)
-            return SrcMedImages.Find(x => x.FriendlyName == name);
-
-        return SrcMedImages.Find(x => x.Name == name) ?? (IsInternalName(name) && DefaultParent != null ? CreateOrRefreshInternal(name) : null);
+        return FindIn(SrcMedImages, name, friendlyName) ?? (!friendlyName && IsInternalName(name) && DefaultParent != null ? CreateOrRefreshInternal(name) : null);
     }
 
     public static string GetNewAutoFriendlyName() => GetNewAutoFriendlyName(LabelStrings.SrcMedImage_FriendlyNamePrefix, SrcMedImages);
@@ -352,18 +334,9 @@ public class SrcMedImage : SrcMedia
     /// </summary>
     public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
 
-    public override void BindToParent() => BindToParent(DefaultParent);
-
     #endregion
 
-    #region State and visuals
-
-    public override int Delete()
-    {
-        SrcMedImages.Remove(this);
-
-        return base.Delete();
-    }
+    #region Visuals
 
     protected override Image TypePicture => MediumIcons.MedImage;
 

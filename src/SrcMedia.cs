@@ -57,7 +57,6 @@ public abstract class SrcMedia : SourceControl
     {
         base.DoComplement();
 
-        FlowLayoutSource.EnableDragOut(this);
         BtnImport.MouseClick += BtnImport_MouseClick;
         PicLocked.MouseClick += (sender, e) => GeneralHelper.AlertMessage(MessageStrings.SrcMedia_Locked);
     }
@@ -102,6 +101,50 @@ public abstract class SrcMedia : SourceControl
     /// Shows what the file holds (a thumbnail, a length).
     /// </summary>
     protected abstract void ShowFileContent();
+
+    #endregion
+
+    #region Making media
+
+    // What the kinds' static CreateInstance methods share; each kind gives its own file dialog,
+    // copy into the media folder and constructor.
+
+    /// <summary>
+    /// A new media for the user at the end of its kind's list. With mustImport, the file is chosen
+    /// first (chooseFile) and nothing is made (null) when the choice is cancelled or the file cannot
+    /// be used (createFromFile); without it, the new media starts empty (createNew(null)) and its
+    /// import button brings the file in.
+    /// </summary>
+    protected static T CreateMedia<T>(bool mustImport, Func<string> chooseFile, Func<string, T> createFromFile, Func<string, T> createNew) where T : SrcMedia
+    {
+        if (!mustImport)
+            return createNew(null);
+
+        var path = chooseFile();
+        return path == null ? null : createFromFile(path);
+    }
+
+    /// <summary>
+    /// A new media for the user from a file already chosen, brought into the media folder by
+    /// copyToMediaFolder; null when the file cannot be used.
+    /// </summary>
+    protected static T CreateMediaFromFile<T>(string filePath, Func<string, string> copyToMediaFolder, Func<string, T> createNew) where T : SrcMedia
+    {
+        var fileName = copyToMediaFolder(filePath);
+        return fileName == null ? null : createNew(fileName);
+    }
+
+    /// <summary>
+    /// The last steps of making a media in code: an internal media's file is written, then the
+    /// media is made ready.
+    /// </summary>
+    protected static T MakeMediaReady<T>(T srcMedia) where T : SrcMedia
+    {
+        if (srcMedia.IsInternalMedia)
+            srcMedia.EnsureInternalFile();
+
+        return MakeReady(srcMedia);
+    }
 
     #endregion
 
@@ -249,9 +292,7 @@ public abstract class SrcMedia : SourceControl
 
     #endregion
 
-    #region State and visuals
-
-    public override void Select(bool keepSelection = false) => SelectInList();
+    #region Visuals
 
     public override void DoVisuals(bool silent = false)
     {

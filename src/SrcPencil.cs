@@ -1,3 +1,4 @@
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using GenIA.GFormControls;
@@ -37,6 +38,10 @@ public class SrcPencil : SourceControl
     /// Where new pencils go: the pencils container's list.
     /// </summary>
     public static Control DefaultParent { get; set; }
+
+    protected override IList KindRegistry => SrcPencils;
+
+    protected override Control KindDefaultParent => DefaultParent;
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public Color TipColor
@@ -102,10 +107,6 @@ public class SrcPencil : SourceControl
     {
         base.DoComplement();
 
-        if (!IsTemporary && !SrcPencils.Contains(this))
-            SrcPencils.Add(this);
-
-        FlowLayoutSource.EnableDragOut(this);
         PnlTipColor.MouseClick += PnlTipColor_MouseClick;
         PnlTipThickness.Paint += PnlTipThickness_Paint;
         NudTipThickness.ValueChanged += NudTipThickness_ValueChanged;
@@ -128,10 +129,7 @@ public class SrcPencil : SourceControl
 
     #region Find and names
 
-    public static SrcPencil Find(string name, bool friendlyName = false)
-    {
-        return friendlyName ? SrcPencils.Find(x => x.FriendlyName == name) : SrcPencils.Find(x => x.Name == name);
-    }
+    public static SrcPencil Find(string name, bool friendlyName = false) => FindIn(SrcPencils, name, friendlyName);
 
     public static string GetNewAutoFriendlyName() => GetNewAutoFriendlyName(LabelStrings.SrcPencil_FriendlyNamePrefix, SrcPencils);
 
@@ -228,21 +226,6 @@ public class SrcPencil : SourceControl
     /// Version 1 files keep pencils in the same form, so there is nothing to change.
     /// </summary>
     public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
-
-    public override void BindToParent() => BindToParent(DefaultParent);
-
-    #endregion
-
-    #region State
-
-    public override int Delete()
-    {
-        SrcPencils.Remove(this);
-
-        return base.Delete();
-    }
-
-    public override void Select(bool keepSelection = false) => SelectInList();
 
     #endregion
 

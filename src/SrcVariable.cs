@@ -1,3 +1,4 @@
+using System.Collections;
 using System.ComponentModel;
 using System.Globalization;
 using GenIA.GFormControls;
@@ -30,6 +31,10 @@ public class SrcVariable : SourceControl
     /// Where new variables go: the variables container's list.
     /// </summary>
     public static Control DefaultParent { get; set; }
+
+    protected override IList KindRegistry => SrcVariables;
+
+    protected override Control KindDefaultParent => DefaultParent;
 
     /// <summary>
     /// The value typed by the user, as text; a run starts with it (see ResetValue).
@@ -93,10 +98,6 @@ public class SrcVariable : SourceControl
     {
         base.DoComplement();
 
-        if (!IsTemporary && !SrcVariables.Contains(this))
-            SrcVariables.Add(this);
-
-        FlowLayoutSource.EnableDragOut(this);
         TxtValue.Validated += TxtValue_Validated;
     }
 
@@ -118,10 +119,7 @@ public class SrcVariable : SourceControl
 
     #region Find and names
 
-    public static SrcVariable Find(string name, bool friendlyName = false)
-    {
-        return friendlyName ? SrcVariables.Find(x => x.FriendlyName == name) : SrcVariables.Find(x => x.Name == name);
-    }
+    public static SrcVariable Find(string name, bool friendlyName = false) => FindIn(SrcVariables, name, friendlyName);
 
     public static string GetNewAutoFriendlyName() => GetNewAutoFriendlyName(LabelStrings.SrcVariable_FriendlyNamePrefix, SrcVariables);
 
@@ -193,21 +191,6 @@ public class SrcVariable : SourceControl
     /// Version 1 files keep variables in the same form, so there is nothing to change.
     /// </summary>
     public static string JsonUpdateFromLegacy(string strJson, int majorLegacyVersion) => strJson;
-
-    public override void BindToParent() => BindToParent(DefaultParent);
-
-    #endregion
-
-    #region State
-
-    public override int Delete()
-    {
-        SrcVariables.Remove(this);
-
-        return base.Delete();
-    }
-
-    public override void Select(bool keepSelection = false) => SelectInList();
 
     #endregion
 

@@ -1,28 +1,10 @@
 namespace GenIA.GFormControls;
 
 /// <summary>
-/// A small (16x16 unscaled) transparent picture that zooms its image to fit, such as the debug
-/// cursor of a running flowchart or a lock mark on internal media.
+/// A small (16x16 unscaled) picture, such as the debug cursor of a running flowchart or a lock mark
+/// on internal media.
 /// </summary>
-public class GPictureBoxSmall : PictureBox
+public class GPictureBoxSmall : GPictureBoxSized
 {
-    public GPictureBoxSmall()
-    {
-        BackColor = Color.Transparent;
-        BackgroundImageLayout = ImageLayout.Zoom;
-        SizeMode = PictureBoxSizeMode.Zoom;
-        Size = ProgControl.ControlsSizeSmall;
-        TabStop = false;
-    }
-
-    protected override Size DefaultSize => ProgControl.ControlsSizeSmall;
-
-    /// <summary>
-    /// Sizes the picture for a zoom, always from the unscaled size, so zooming again never
-    /// compounds.
-    /// </summary>
-    public void DoScale(float scaleFactor)
-    {
-        Size = new Size((int)(ProgControl.ControlsSizeSmall.Width * scaleFactor), (int)(ProgControl.ControlsSizeSmall.Height * scaleFactor));
-    }
+    protected override Size UnscaledSize => ProgControl.ControlsSizeSmall;
 }

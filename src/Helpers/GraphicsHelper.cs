@@ -16,38 +16,34 @@ namespace GenIA.Helpers {
 
         #endregion Enums
 
+        #region Class Fields
+
+        /// <summary>
+        /// The image settings of each level above None.
+        /// </summary>
+        private static readonly Dictionary<GraphicsQuailties, (SmoothingMode Smoothing, InterpolationMode Interpolation, PixelOffsetMode PixelOffset, CompositingQuality Compositing)> _imageQualities = new() {
+            [GraphicsQuailties.Low] = (SmoothingMode.HighSpeed, InterpolationMode.NearestNeighbor, PixelOffsetMode.HighSpeed, CompositingQuality.HighSpeed),
+            [GraphicsQuailties.Medium] = (SmoothingMode.AntiAlias, InterpolationMode.Bilinear, PixelOffsetMode.Default, CompositingQuality.Default),
+            [GraphicsQuailties.High] = (SmoothingMode.AntiAlias, InterpolationMode.HighQualityBilinear, PixelOffsetMode.HighQuality, CompositingQuality.HighQuality),
+            [GraphicsQuailties.Ultra] = (SmoothingMode.HighQuality, InterpolationMode.HighQualityBicubic, PixelOffsetMode.HighQuality, CompositingQuality.HighQuality)
+        };
+
+        #endregion Class Fields
+
         #region Class Methods
 
         /// <summary>
         /// None leaves the defaults; each level above it smooths more, Ultra the most.
         /// </summary>
         public static void SetGraphicsQualityForImage(Graphics graphics, GraphicsQuailties graphicsQuality) {
-            switch (graphicsQuality) {
-                case GraphicsQuailties.Low:
-                    graphics.SmoothingMode = SmoothingMode.HighSpeed;
-                    graphics.InterpolationMode = InterpolationMode.NearestNeighbor;
-                    graphics.PixelOffsetMode = PixelOffsetMode.HighSpeed;
-                    graphics.CompositingQuality = CompositingQuality.HighSpeed;
-                    break;
-                case GraphicsQuailties.Medium:
-                    graphics.SmoothingMode = SmoothingMode.AntiAlias;
-                    graphics.InterpolationMode = InterpolationMode.Bilinear;
-                    graphics.PixelOffsetMode = PixelOffsetMode.Default;
-                    graphics.CompositingQuality = CompositingQuality.Default;
-                    break;
-                case GraphicsQuailties.High:
-                    graphics.SmoothingMode = SmoothingMode.AntiAlias;
-                    graphics.InterpolationMode = InterpolationMode.HighQualityBilinear;
-                    graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
-                    graphics.CompositingQuality = CompositingQuality.HighQuality;
-                    break;
-                case GraphicsQuailties.Ultra:
-                    graphics.SmoothingMode = SmoothingMode.HighQuality;
-                    graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
-                    graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
-                    graphics.CompositingQuality = CompositingQuality.HighQuality;
-                    break;
+            if (!_imageQualities.TryGetValue(graphicsQuality, out var quality)) {
+                return;
             }
+
+            graphics.SmoothingMode = quality.Smoothing;
+            graphics.InterpolationMode = quality.Interpolation;
+            graphics.PixelOffsetMode = quality.PixelOffset;
+            graphics.CompositingQuality = quality.Compositing;
         }
 
         /// <summary>
