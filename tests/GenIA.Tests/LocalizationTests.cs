@@ -19,17 +19,21 @@ public class LocalizationTests
     [Fact]
     public void TooltipFollowsTheCurrentLanguage()
     {
-        var button = new Button { Name = "StpBtnNewProject" };
-        var form = new Form();
-        form.Controls.Add(button);
+        // Controls belong to the UI thread, whose synchronization context the program awaits on.
+        Ui.Run(() =>
+        {
+            var button = new Button { Name = "StpBtnNewProject" };
+            var form = new Form();
+            form.Controls.Add(button);
 
-        LocalizationHelper.SetCurrentLanguage("en-US");
-        TooltipHelper.CreateTooltip("FrmMain", form);
-        Assert.Equal("Create a new Project.", TooltipHelper.GetControlToolTip(button).GetToolTip(button));
+            LocalizationHelper.SetCurrentLanguage("en-US");
+            TooltipHelper.CreateTooltip("FrmMain", form);
+            Assert.Equal("Create a new Project.", TooltipHelper.GetControlToolTip(button).GetToolTip(button));
 
-        LocalizationHelper.SetCurrentLanguage("pt-BR");
-        TooltipHelper.CreateTooltip("FrmMain", form);
-        Assert.Equal("Cria um novo Projeto.", TooltipHelper.GetControlToolTip(button).GetToolTip(button));
-        Assert.Equal("pt-BR", SettingsHelper.General_Language);
+            LocalizationHelper.SetCurrentLanguage("pt-BR");
+            TooltipHelper.CreateTooltip("FrmMain", form);
+            Assert.Equal("Cria um novo Projeto.", TooltipHelper.GetControlToolTip(button).GetToolTip(button));
+            Assert.Equal("pt-BR", SettingsHelper.General_Language);
+        });
     }
 }
