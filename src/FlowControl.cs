@@ -166,7 +166,7 @@ public class FlowControl : ProgControl
         foreach (var flowControl in FlowControls)
         {
             if (item % showProgressRate == 0)
-                GeneralHelper.ShowActivityMessage(MessageStrings.Project_Status_Loading + $" ({step}/{totSteps})" + Environment.NewLine + MessageStrings.Project_Status_Loading_LinkingObjects, item);
+                ShowLoadingActivity(step, totSteps, item, MessageStrings.Project_Status_Loading_LinkingObjects);
             flowControl.RebuildSourceFlowControls();
             item++;
         }
@@ -369,7 +369,7 @@ public class FlowControl : ProgControl
         foreach (var flowControl in FlowControls.ToList())
         {
             if (item % showProgressRate == 0)
-                GeneralHelper.ShowActivityMessage(MessageStrings.Project_Status_Loading + $" ({step}/{totSteps})" + Environment.NewLine + MessageStrings.Project_Status_Loading_DoingVisuals, item);
+                ShowLoadingActivity(step, totSteps, item, MessageStrings.Project_Status_Loading_DoingVisuals);
             flowControl.DoVisuals(true);
             flowControl.DoVisualsPost(true);
             item++;

@@ -304,7 +304,7 @@ public class FlwDecide : FlowControl
         foreach (var flwDecide in FlwDecides)
         {
             if ((item % showProgressRate) == 0)
-                GeneralHelper.ShowActivityMessage(MessageStrings.Project_Status_Loading + $" ({step}/{totSteps})" + Environment.NewLine + MessageStrings.Project_Status_Loading_LinkingObjects, item);
+                ShowLoadingActivity(step, totSteps, item, MessageStrings.Project_Status_Loading_LinkingObjects);
 
             flwDecide.TrueFlowControl = FlowControl.Find(flwDecide.TrueFlowControlName);
             flwDecide.FalseFlowControl = FlowControl.Find(flwDecide.FalseFlowControlName);

@@ -398,7 +398,7 @@ public class Operand : ProgControl
         foreach (var operand in Operands.ToList())
         {
             if (item % showProgressRate == 0)
-                GeneralHelper.ShowActivityMessage(MessageStrings.Project_Status_Loading + $" ({step}/{totSteps})" + Environment.NewLine + MessageStrings.Project_Status_Loading_DoingVisuals, item);
+                ShowLoadingActivity(step, totSteps, item, MessageStrings.Project_Status_Loading_DoingVisuals);
             operand.DoVisuals(true);
             operand.DoVisualsPost(true);
             item++;

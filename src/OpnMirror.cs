@@ -60,7 +60,7 @@ public class OpnMirror : Operand
         foreach (var mirror in Mirrors.ToList())
         {
             if (item % showProgressRate == 0)
-                GeneralHelper.ShowActivityMessage(MessageStrings.Project_Status_Loading + $" ({step}/{totSteps})" + Environment.NewLine + MessageStrings.Project_Status_Loading_LinkingObjects, item);
+                ShowLoadingActivity(step, totSteps, item, MessageStrings.Project_Status_Loading_LinkingObjects);
             mirror.BindToSource();
             item++;
         }

@@ -283,6 +283,15 @@ public class ProgControl : UserControl
         Project.SetEditing();
     }
 
+    /// <summary>
+    /// The activity message of one phase of Project.LoadProgControls: "Loading (2/3)" and what the
+    /// phase does.
+    /// </summary>
+    protected static void ShowLoadingActivity(int step, int totSteps, int item, string phaseMessage)
+    {
+        GeneralHelper.ShowActivityMessage(MessageStrings.Project_Status_Loading + $" ({step}/{totSteps})" + Environment.NewLine + phaseMessage, item);
+    }
+
     public static void LocalizeAll()
     {
         foreach (var pc in ProgControls.Concat(TemporaryProgControls).ToList())
@@ -294,7 +303,7 @@ public class ProgControl : UserControl
         foreach (var pc in ProgControls.ToList())
         {
             if (item % showProgressRate == 0)
-                GeneralHelper.ShowActivityMessage(MessageStrings.Project_Status_Loading + $" ({step}/{totSteps})" + Environment.NewLine + MessageStrings.Project_Status_Loading_LinkingObjects, item);
+                ShowLoadingActivity(step, totSteps, item, MessageStrings.Project_Status_Loading_LinkingObjects);
             pc.BindToParent();
             item++;
         }
@@ -305,7 +314,7 @@ public class ProgControl : UserControl
         foreach (var pc in ProgControls.ToList())
         {
             if (item % showProgressRate == 0)
-                GeneralHelper.ShowActivityMessage(MessageStrings.Project_Status_Loading + $" ({step}/{totSteps})" + Environment.NewLine + MessageStrings.Project_Status_Loading_DoingVisuals, item);
+                ShowLoadingActivity(step, totSteps, item, MessageStrings.Project_Status_Loading_DoingVisuals);
             pc.HasErrors = pc.CheckHasErrors();
             pc.IsConnected = pc.CheckIsConnected();
             item++;

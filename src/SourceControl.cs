@@ -199,7 +199,7 @@ public class SourceControl : ProgControl
         foreach (var sourceControl in SourceControls.ToList())
         {
             if (item % showProgressRate == 0)
-                GeneralHelper.ShowActivityMessage(MessageStrings.Project_Status_Loading + $" ({step}/{totSteps})" + Environment.NewLine + MessageStrings.Project_Status_Loading_DoingVisuals, item);
+                ShowLoadingActivity(step, totSteps, item, MessageStrings.Project_Status_Loading_DoingVisuals);
             sourceControl.DoVisuals(true);
             sourceControl.DoVisualsPost(true);
             item++;

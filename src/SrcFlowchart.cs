@@ -262,7 +262,7 @@ public class SrcFlowchart : SourceControl
         foreach (var srcFlowchart in SrcFlowcharts.ToList())
         {
             if (item % showProgressRate == 0)
-                GeneralHelper.ShowActivityMessage(MessageStrings.Project_Status_Loading + $" ({step}/{totSteps})" + Environment.NewLine + MessageStrings.Project_Status_Loading_DoingVisuals, item);
+                ShowLoadingActivity(step, totSteps, item, MessageStrings.Project_Status_Loading_DoingVisuals);
 
             srcFlowchart.PnlControls.DoScale(srcFlowchart.ScaleFactor);
             if (srcFlowchart.Parent != null)
