@@ -208,6 +208,9 @@ namespace GenIA {
             if (disposing && components != null) {
                 components.Dispose();
             }
+            // The stage window belongs to this main window and goes with it.
+            if (disposing)
+                _frmStage.Dispose();
             base.Dispose(disposing);
         }
         #endregion Methods

@@ -64,23 +64,43 @@ namespace GenIA
                 DialogResult result = MessageBox.Show(MessageStrings.Application_ResetQuestion, LabelStrings.Application_Reset, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (result == DialogResult.Yes)
                 {
-                    // Existing forms are disposed and settings reset before ContinueLoad builds
-                    // new ones, so those read the defaults.
-                    Program.TheFrmMain?.Dispose();
-                    Program.TheFrmGenie?.Dispose();
-                    SettingsHelper.ResetToDefaults();
-                    ContinueLoad();
+                    // The key arrives inside the loading's DoEvents; the reset then waits until
+                    // that loading has returned, so no Load goes on with a disposed window.
+                    if (_isLoading)
+                        _isResetPending = true;
+                    else
+                        ResetAndContinueLoad();
                 }
             }
         }
 
+        private static bool _isLoading;
+        private static bool _isResetPending;
+
+        private static void ResetAndContinueLoad()
+        {
+            // Existing forms are disposed and settings reset before ContinueLoad builds
+            // new ones, so those read the defaults.
+            Program.TheFrmMain?.Dispose();
+            Program.TheFrmGenie?.Dispose();
+            SettingsHelper.ResetToDefaults();
+            ContinueLoad();
+        }
+
         private static void ContinueLoad()
         {
+            _isLoading = true;
             Application.DoEvents();
             Project.SetupBaseFolders(false, true, false);
             Program.TheFrmMain = new FrmMain();
             Program.TheFrmGenie = new(null, FrmGenie.DialogButtons.None, FrmGenie.DialogIcons.None);
             Program.TheFrmMain.Show();
+            _isLoading = false;
+            if (_isResetPending)
+            {
+                _isResetPending = false;
+                ResetAndContinueLoad();
+            }
         }
     }
 }

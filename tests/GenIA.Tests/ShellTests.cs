@@ -293,27 +293,40 @@ public class SplashTests
         Ui.Run(() =>
         {
             var oldMain = Ui.Main;
+            oldMain.SetStageDocking(false);
             SettingsHelper.General_AutoSave = false;
+            var onKeyUp = typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            int presses = 0;
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 // The message box's first button is Yes.
                 var yes = Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible)
                     .SelectMany(f => f.Controls.OfType<Button>()).OrderBy(b => b.Left).FirstOrDefault();
-                if (yes == null)
-                    return;
-                timer.Stop();
-                yes.PerformClick();
+                if (yes != null)
+                    yes.PerformClick();
+                // R again while the new main window is still loading.
+                else if (presses == 1 && Program.TheFrmMain != oldMain && !Program.TheFrmMain.Visible)
+                {
+                    presses++;
+                    SettingsHelper.General_AutoSave = false;
+                    Program.TheFrmSplash.BeginInvoke(() => onKeyUp.Invoke(Program.TheFrmSplash, [new KeyEventArgs(Keys.R)]));
+                }
             };
             timer.Start();
 
-            typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(Program.TheFrmSplash, [new KeyEventArgs(Keys.R)]);
-            Ui.PumpUntil(() => Program.TheFrmMain != oldMain && Program.TheFrmMain.Visible && Program.TheFrmMain.CurrentProject != null);
+            presses++;
+            onKeyUp.Invoke(Program.TheFrmSplash, [new KeyEventArgs(Keys.R)]);
+            Ui.PumpUntil(() => presses == 2 && Program.TheFrmMain.Visible && Program.TheFrmMain.CurrentProject != null);
+            timer.Stop();
 
             Assert.True(SettingsHelper.General_AutoSave);
             Assert.True(oldMain.IsDisposed);
+            Assert.Same(Program.TheFrmMain, Assert.Single(Application.OpenForms.OfType<FrmMain>()));
+            // The reset keeps the stage undocked, so only the new main window's stage window is left.
+            Assert.Single(Application.OpenForms.OfType<FrmStage>());
             Assert.Single(Program.TheFrmMain.CtnSrcFlowcharts.CurrentFlowchart.PnlControls.Controls.OfType<SeqStart>());
+            Program.TheFrmMain.SetStageDocking(true);
         });
     }
 }
