@@ -201,11 +201,13 @@ public abstract class OprBinary : OpnOperator
         if (_iconIsBlank.TryGetValue(key, out bool isBlank))
             return isBlank;
 
+        // The placeholder art is one flat colour inside its border.
+        Color inside = image.GetPixel(image.Width / 2, image.Height / 2);
         isBlank = true;
-        for (int x = 0; x < image.Width && isBlank; x++)
+        for (int x = 1; x < image.Width - 1 && isBlank; x++)
         {
-            for (int y = 0; y < image.Height && isBlank; y++)
-                isBlank = image.GetPixel(x, y).A == 0;
+            for (int y = 1; y < image.Height - 1 && isBlank; y++)
+                isBlank = image.GetPixel(x, y) == inside;
         }
 
         return _iconIsBlank[key] = isBlank;

@@ -30,9 +30,9 @@ public class SrcMedImage : SrcMedia
     private const int THUMBNAIL_SIZE = 64;
 
     /// <summary>
-    /// The side of the blank picture that stands for an internal image's art.
+    /// The side of an internal image's picture, drawn from its art.
     /// </summary>
-    private const int BLANK_IMAGE_SIZE = 128;
+    private const int INTERNAL_IMAGE_SIZE = 128;
 
     #endregion
 
@@ -171,14 +171,16 @@ public class SrcMedImage : SrcMedia
     protected override string InternalFriendlyName => IsInternalName(Name) ? GetInternalFriendlyName(Name) : null;
 
     /// <summary>
-    /// The art of internal images is a blank (transparent) picture.
+    /// The single Pi and the Pi sequence pictures are drawn from their art.
     /// </summary>
     protected override void WriteInternalFile()
     {
-        using var blank = new Bitmap(BLANK_IMAGE_SIZE, BLANK_IMAGE_SIZE, PixelFormat.Format32bppArgb);
+        using var picture = NewInternalPicture();
         using var stream = File.Create(FilePath);
-        blank.Save(stream, ImageFormat.Png);
+        picture.Save(stream, ImageFormat.Png);
     }
+
+    private Bitmap NewInternalPicture() => new(Name == SINGLE_PI_NAME ? SmallIcons.SinglePi : SmallIcons.PiSequence, INTERNAL_IMAGE_SIZE, INTERNAL_IMAGE_SIZE);
 
     #endregion
 
@@ -214,7 +216,7 @@ public class SrcMedImage : SrcMedia
         _image = ReadImage(FilePath);
 
         if (_image == null && IsInternalMedia)
-            _image = new Bitmap(BLANK_IMAGE_SIZE, BLANK_IMAGE_SIZE, PixelFormat.Format32bppArgb);
+            _image = NewInternalPicture();
     }
 
     /// <summary>
