@@ -429,7 +429,7 @@ public class SrcFlowchart : SourceControl
     #region Keys
 
     /// <summary>
-    /// Keys for the flowchart: Delete deletes the selected blocks, Escape cancels the link being
+    /// Keys for the flowchart: Delete deletes the selected blocks, Ctrl+Z undoes, Escape cancels the link being
     /// drawn. Returns true when the key was used here, so the main window does not pass it on.
     /// Keys typed into a text box are left alone, and a running flowchart is not edited.
     /// </summary>
@@ -456,6 +456,16 @@ public class SrcFlowchart : SourceControl
                 return true;
             }
 
+            case Keys.Z:
+            {
+                // Ctrl+Z takes back the last change (Project.SaveStateForUndo's snapshots).
+                if (Control.ModifierKeys != Keys.Control || IsRunning || !Project.IsReadyToInteract)
+                    return false;
+
+                Project.Undo();
+                return true;
+            }
+
             case Keys.Escape:
             {
                 if (!PnlControls.IsEditingLink)
@@ -470,11 +480,12 @@ public class SrcFlowchart : SourceControl
     }
 
     /// <summary>
-    /// Whether the focused control is one that takes typing (a block's input, a name box).
+    /// Whether the main window's focused control is one that takes typing (a block's input, a name
+    /// box); the keys that reach here come from the main window.
     /// </summary>
     private static bool IsTyping()
     {
-        Control control = Form.ActiveForm?.ActiveControl;
+        Control control = Program.TheFrmMain?.ActiveControl;
         while (control is ContainerControl container && container.ActiveControl != null && container.ActiveControl != control)
             control = container.ActiveControl;
 

@@ -192,6 +192,46 @@ public class BlockTests
         });
     }
 
+    /// <summary>
+    /// Ctrl+Z pressed in the main window. Mono reads the held modifiers from its X keyboard state,
+    /// so Ctrl is set there while the key goes down.
+    /// </summary>
+    private static void PressCtrlZ()
+    {
+        var xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+        var keyboard = xplat.GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        var keyStates = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keyboard);
+        keyStates[(int)Keys.ControlKey] = 0x80;
+        try { Raise(Ui.Main, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Z)); }
+        finally { keyStates[(int)Keys.ControlKey] = 0; }
+    }
+
+    [Fact]
+    public void CtrlZTakesBackTheLastChangeButNotWhileANameIsTyped()
+    {
+        Ui.Run(() =>
+        {
+            var panel = NewFlowchart().PnlControls;
+            var add = Find<Button>(Ui.Main.CtnSrcVariables, "BtnAddSrcVariable");
+            MouseClick(add);
+            MouseClick(add);
+            DropBlock<SeqLogicWait>(panel, Aside(panel, 0));
+
+            PressCtrlZ();
+            Assert.Empty(Ui.Main.CtnSrcFlowcharts.CurrentFlowchart.PnlControls.Controls.OfType<SeqLogicWait>());
+            Assert.Equal(2, SrcVariable.SrcVariables.Count);
+            PressCtrlZ();
+            var variable = Assert.Single(SrcVariable.SrcVariables);
+            Assert.Same(SrcVariable.DefaultParent, variable.Parent);
+            Assert.Equal(Project.Status.Editing, Project.CurrentStatus);
+
+            MouseClick(Find<Button>(variable, "BtnFriendlyNameEdit"));
+            PressCtrlZ();
+            Assert.Same(variable, Assert.Single(SrcVariable.SrcVariables));
+            Project.New();
+        });
+    }
+
     [Fact]
     public void FlowchartRunsToItsEndAndABlockWithErrorsIsRefusedWithItsMessage()
     {

@@ -172,28 +172,6 @@ public class ProjectTests
     }
 
     [Fact]
-    public void UndoTakesBackTheLastChange()
-    {
-        Ui.Run(() =>
-        {
-            var main = Ui.Main;
-            User.NewProject();
-            var add = User.Find<Button>(main.CtnSrcVariables, "BtnAddSrcVariable");
-            User.MouseClick(add);
-            User.MouseClick(add);
-            var first = SrcVariable.SrcVariables[0].FriendlyName;
-
-            Project.Undo();
-
-            Assert.Equal(first, SrcVariable.SrcVariables.Single().FriendlyName);
-            Assert.Same(SrcVariable.DefaultParent, SrcVariable.SrcVariables.Single().Parent);
-            Assert.Single(main.CtnSrcFlowcharts.CurrentFlowchart.PnlControls.Controls.OfType<SeqStart>());
-            Assert.Equal(Project.Status.Editing, Project.CurrentStatus);
-            User.NewProject();
-        });
-    }
-
-    [Fact]
     public void TheTenthChangeAutosavesAProjectThatHasAFile()
     {
         Ui.Run(() =>
