@@ -130,6 +130,15 @@ namespace GenIA
                      }
                }
                break;
+
+            case SrcMedia.MediaTypes.Audio:
+               {
+                  // Audios follow the same rule as images
+                  foreach (SrcMedAudio srcMedAudio in SrcMedAudio.SrcMedAudios.OrderBy(x => x.FriendlyName).ToList())
+                     if (!srcMedAudio.IsInternalMedia)
+                        FlwMiniatures.Controls.Add(new MediaMiniature(srcMedAudio, this));
+               }
+               break;
          }
 
          // Clears any selection

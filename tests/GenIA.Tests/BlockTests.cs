@@ -433,7 +433,7 @@ public class BlockTests
     }
 
     [Fact]
-    public void SoundBlockPlaysTheSoundToItsEndAndMusicBlockLeavesItPlaying()
+    public void SoundBlockPlaysTheSoundChosenInTheBrowserToItsEndAndMusicBlockLeavesItPlaying()
     {
         Ui.Run(() =>
         {
@@ -442,7 +442,20 @@ public class BlockTests
             var sound = DropBlock<SeqSound>(flowchart.PnlControls, Aside(flowchart.PnlControls, 0));
             var music = DropBlock<SeqMusic>(flowchart.PnlControls, Aside(flowchart.PnlControls, 1));
             Chain(flowchart.PnlControls, sound, music);
-            DropSource(audio, Input(sound, "PnlAudio"));
+            // The toolbox audio button opens the browser; it lists the project's audios, not the meows.
+            List<MediaMiniature> listed = null;
+            User.Script(() =>
+            {
+                var browser = User.Open<FrmMediaBrowser>();
+                if (browser == null)
+                    return false;
+                listed = Find<Control>(browser, "FlwMiniatures").Controls.OfType<MediaMiniature>().ToList();
+                Raise(listed[0], "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                User.Item(Find<ToolStrip>(browser, "ToolStripOKCancel"), "StpBtnOK").PerformClick();
+                return true;
+            });
+            Assert.Same(audio, ((OpnMirror)DropOperand<MirMedAudio>(Input(sound, "PnlAudio"))).Source);
+            Assert.Same(audio, Assert.Single(listed).CurrentScrMedia);
             DropSource(audio, Input(music, "PnlAudio"));
             var clock = Stopwatch.StartNew();
 
