@@ -1,3 +1,4 @@
+using Mp3Decoder;
 using NAudio.Wave;
 
 namespace GenIA.Helpers
@@ -6,7 +7,7 @@ namespace GenIA.Helpers
     {
         public static void ConvertMp3ToWav(string sourceFileName, string destFileName)
         {
-            using var reader = new Mp3FileReader(sourceFileName);
+            using var reader = new Mp3FileReader(sourceFileName, mp3Format => new Mp3FrameDecompressor(mp3Format));
             // Decodes MP3 frames to PCM so the WAV file holds uncompressed samples.
             using var pcmStream = WaveFormatConversionStream.CreatePcmStream(reader);
             WaveFileWriter.CreateWaveFile(destFileName, pcmStream);

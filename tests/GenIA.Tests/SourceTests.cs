@@ -161,6 +161,39 @@ public class SourceTests
     }
 
     [Fact]
+    public void AudioImportsAnMp3AndRefusesATextFileNamedMp3()
+    {
+        Ui.Run(() =>
+        {
+            var main = Ui.Main;
+            User.NewProject();
+            User.MouseClick(User.Find<Button>(main.CtnSrcMedAudios, "BtnAddSrcMedAudio"));
+            var audio = SrcMedAudio.SrcMedAudios.Single(x => !x.IsInternalMedia);
+
+            // A 1 s 440 Hz tone, mono at 22050 Hz, made with lame at 32 kbit/s.
+            User.ChooseFile(Path.Combine(Path.GetDirectoryName(typeof(SourceTests).Assembly.Location), "Data", "Tone440.mp3"));
+            User.MouseClick(User.Find<Button>(audio, "BtnImport"));
+
+            Assert.Equal("Tone440.wav", audio.FileName);
+            Assert.InRange(audio.DurationSeconds, 1.0, 1.1);
+            var wav = File.ReadAllBytes(Path.Combine(Project.MediaPath, audio.FileName));
+            int data = System.Text.Encoding.ASCII.GetString(wav).IndexOf("data") + 8;
+            Assert.Contains(Enumerable.Range(0, (wav.Length - data) / 2), i => Math.Abs((int)BitConverter.ToInt16(wav, data + 2 * i)) > 8000);
+
+            string alert = null;
+            Ui.AnswerGenie("BtnContinue", m => alert = m);
+            var text = Path.Combine(User.NewFolder(), "Notes.mp3");
+            File.WriteAllText(text, "Not a sound.");
+            User.ChooseFile(text);
+            User.MouseClick(User.Find<Button>(audio, "BtnImport"));
+
+            Assert.Equal(MessageStrings.Audio_Invalid, alert);
+            Assert.Equal("Tone440.wav", audio.FileName);
+            User.NewProject();
+        });
+    }
+
+    [Fact]
     public void ObjectFollowsItsStagePropertiesAndTheImageDroppedOnIt()
     {
         Ui.Run(() =>
