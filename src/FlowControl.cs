@@ -101,6 +101,11 @@ public class FlowControl : ProgControl
         return name == null ? null : FlowControls.Find(x => x.Name == name);
     }
 
+    /// <summary>
+    /// Whether a Goto block of this flowchart goes to this block's mark.
+    /// </summary>
+    public bool HasMarkReferences => DestinationMark != null && FlowControls.Exists(x => x is SeqLogicGoto seqLogicGoto && seqLogicGoto.DestinationFlowControl == this);
+
     public override int Delete()
     {
         FlowControls.Remove(this);
@@ -400,6 +405,9 @@ public class FlowControl : ProgControl
     /// </summary>
     private void BtnMark_MouseClick(object sender, MouseEventArgs e)
     {
+        if (HasMarkReferences && FrmGenie.Show(MessageStrings.FlowControl_RemoveMark_ExistReferencesQuestion, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Question) != DialogResult.Yes)
+            return;
+
         DestinationMark = DestinationMark == null ? Name : null;
         BtnMark.UnscaledBackgroundImage = DestinationMark == null ? SmallIcons.MarkDisabled : SmallIcons.MarkEnabled;
         Project.SetEditing();

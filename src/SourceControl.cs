@@ -249,10 +249,13 @@ public class SourceControl : ProgControl
         if (newName == FriendlyName)
             return;
 
-        bool isDuplicate = SourceControls.Exists(x => x != this && x.GetType() == GetType() && x.FriendlyName == newName);
-        if (!newName.IsValidString() || isDuplicate)
+        bool isInvalid = !newName.IsValidString();
+        if (isInvalid || SourceControls.Exists(x => x != this && x.GetType() == GetType() && x.FriendlyName == newName))
         {
             TxtFriendlyName.Text = FriendlyName;
+            var problem = FriendlyNameProblem(isInvalid);
+            if (problem != null)
+                GeneralHelper.AlertMessage(problem);
             return;
         }
 
@@ -328,6 +331,12 @@ public class SourceControl : ProgControl
     /// go (the kind's DefaultParent).
     /// </summary>
     protected virtual Control KindDefaultParent => null;
+
+    /// <summary>
+    /// What the user is told when a new name is refused: invalid, or in use by another source of
+    /// the kind. Null where the kind has no message.
+    /// </summary>
+    protected virtual string FriendlyNameProblem(bool isInvalid) => null;
 
     private bool IsInList => KindRegistry != null;
 

@@ -85,6 +85,8 @@ public class SrcActAvatar : SrcActor
 
     protected override Image TypePicture => MediumIcons.ActAvatar;
 
+    protected override string FriendlyNameProblem(bool isInvalid) => isInvalid ? MessageStrings.Avatar_FriendlyName_Invalid : MessageStrings.Avatar_FriendlyName_Duplicate;
+
     #endregion
 
     #region Constructors

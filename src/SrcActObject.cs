@@ -82,6 +82,8 @@ public class SrcActObject : SrcActor
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public List<MirActObject> MirObjects { get; set; } = [];
 
+    protected override string FriendlyNameProblem(bool isInvalid) => isInvalid ? MessageStrings.Object_FriendlyName_Invalid : MessageStrings.Object_FriendlyName_Duplicate;
+
     protected override void DoComplement()
     {
         base.DoComplement();

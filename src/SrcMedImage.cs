@@ -55,6 +55,8 @@ public class SrcMedImage : SrcMedia
 
     protected override IList KindRegistry => SrcMedImages;
 
+    protected override string FriendlyNameProblem(bool isInvalid) => isInvalid ? MessageStrings.Image_FriendlyName_Invalid : MessageStrings.Image_FriendlyName_Duplicate;
+
     protected override Control KindDefaultParent => DefaultParent;
 
     /// <summary>

@@ -43,6 +43,8 @@ public class SrcPencil : SourceControl
 
     protected override Control KindDefaultParent => DefaultParent;
 
+    protected override string FriendlyNameProblem(bool isInvalid) => isInvalid ? MessageStrings.Pencil_FriendlyName_Invalid : MessageStrings.Pencil_FriendlyName_Duplicate;
+
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public Color TipColor
     {

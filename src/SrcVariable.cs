@@ -36,6 +36,8 @@ public class SrcVariable : SourceControl
 
     protected override Control KindDefaultParent => DefaultParent;
 
+    protected override string FriendlyNameProblem(bool isInvalid) => isInvalid ? MessageStrings.Variable_FriendlyName_Invalid : MessageStrings.Variable_FriendlyName_Duplicate;
+
     /// <summary>
     /// The value typed by the user, as text; a run starts with it (see ResetValue).
     /// </summary>

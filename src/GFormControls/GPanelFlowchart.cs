@@ -688,6 +688,13 @@ public class GPanelFlowchart : GPanelContainer
             return;
         }
 
+        // Blocks that Goto blocks go to are deleted only when the user says so again.
+        if (Controls.OfType<FlowControl>().Any(x => x.IsSelected && x.HasMarkReferences)
+            && FrmGenie.Show(MessageStrings.FlowControl_Delete_ExistReferencesQuestion, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Question) != DialogResult.Yes)
+        {
+            return;
+        }
+
         // The undo snapshot is taken before anything is removed.
         Project.SaveStateForUndo();
 

@@ -233,6 +233,44 @@ public class BlockTests
     }
 
     [Fact]
+    public void AMarkThatAGotoGoesToIsRemovedOrDeletedOnlyWhenTheUserSaysYes()
+    {
+        Ui.Run(() =>
+        {
+            var panel = NewFlowchart().PnlControls;
+            var wait = DropBlock<SeqLogicWait>(panel, Aside(panel, 0));
+            var gotoBlock = DropBlock<SeqLogicGoto>(panel, Aside(panel, 1));
+            MouseClick(Find<Button>(wait, "BtnMark"));
+            gotoBlock.GotoDestinationMark = wait.DestinationMark;
+            var asked = new List<string>();
+
+            Ui.AnswerGenie("BtnNo", asked.Add);
+            MouseClick(Find<Button>(wait, "BtnMark"));
+            Assert.Same(wait, gotoBlock.DestinationFlowControl);
+
+            // Delete asks whether to delete the selection, then about the mark.
+            User.Script(() => AnswerOpenGenie("BtnYes", asked), () => AnswerOpenGenie("BtnNo", asked));
+            wait.IsSelected = true;
+            Raise(Ui.Main, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Assert.Same(panel, wait.Parent);
+
+            Assert.Equal([MessageStrings.FlowControl_RemoveMark_ExistReferencesQuestion, MessageStrings.SrcFlowchart_DeleteSelectedProgControlsQuestion,
+                MessageStrings.FlowControl_Delete_ExistReferencesQuestion], asked);
+            Project.New();
+        });
+    }
+
+    private static bool AnswerOpenGenie(string button, List<string> asked)
+    {
+        var genie = Application.OpenForms.OfType<FrmGenie>().FirstOrDefault(f => f.Modal && f.Visible && !asked.Contains(f.Tag as string));
+        if (genie == null)
+            return false;
+        asked.Add(genie.Tag as string);
+        ((Button)genie.Controls.Find(button, true).Single()).PerformClick();
+        return true;
+    }
+
+    [Fact]
     public void FlowchartRunsToItsEndAndABlockWithErrorsIsRefusedWithItsMessage()
     {
         Ui.Run(() =>

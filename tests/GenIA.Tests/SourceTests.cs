@@ -44,6 +44,36 @@ public class SourceTests
     }
 
     [Fact]
+    public void RenameKeepsTheOldNameAndSaysWhyWhenTheNewOneIsEmptyOrInUse()
+    {
+        Ui.Run(() =>
+        {
+            var main = Ui.Main;
+            User.NewProject();
+            var add = User.Find<Button>(main.CtnSrcPencils, "BtnAddSrcPencil");
+            User.MouseClick(add);
+            User.MouseClick(add);
+            var pencil = SrcPencil.SrcPencils[1];
+            string oldName = pencil.FriendlyName;
+            var box = User.Find<TextBox>(pencil, "TxtFriendlyName");
+            var alerts = new List<string>();
+
+            foreach (var name in new[] { " ", SrcPencil.SrcPencils[0].FriendlyName })
+            {
+                Ui.AnswerGenie("BtnContinue", alerts.Add);
+                User.Type(box, name);
+                Assert.Equal(oldName, pencil.FriendlyName);
+                Assert.Equal(oldName, box.Text);
+            }
+
+            Assert.Equal([MessageStrings.Pencil_FriendlyName_Invalid, MessageStrings.Pencil_FriendlyName_Duplicate], alerts);
+            User.Type(box, "Blue");
+            Assert.Equal("Blue", pencil.FriendlyName);
+            User.NewProject();
+        });
+    }
+
+    [Fact]
     public void PencilTakesTheThicknessAndColourChosen()
     {
         Ui.Run(() =>
