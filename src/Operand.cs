@@ -267,6 +267,7 @@ public class Operand : ProgControl
     {
         SaveStateForUndo();
         change();
+        GPanelOperand.RefreshErrorsFrom(this);
         if (!IsTemporary)
             Project.SetEditing();
     }

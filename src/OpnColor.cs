@@ -187,19 +187,13 @@ public class OpnColor : Operand
         if (colorDialog.ShowDialog(FindForm()) != DialogResult.OK || colorDialog.Color.ToArgb() == _selectedColor.ToArgb())
             return;
 
-        ChangeByUser(() =>
-        {
-            SelectedColor = colorDialog.Color;
-            GPanelOperand.RefreshErrorsFrom(this);
-        });
+        ChangeByUser(() => SelectedColor = colorDialog.Color);
     }
 
     private void NudTransparency_ValueChanged(object sender, EventArgs e)
     {
         UpdateSwatch();
-
-        if (_isReadyToUse && !IsTemporary)
-            Project.SetEditing();
+        ValueEdited();
     }
 
     #endregion

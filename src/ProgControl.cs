@@ -336,6 +336,11 @@ public class ProgControl : UserControl
 
     public virtual bool CheckHasErrors(bool showMessage = false) => false;
 
+    /// <summary>
+    /// A value in one of its inputs changed: its errors follow.
+    /// </summary>
+    public virtual void InputChanged() => HasErrors = CheckHasErrors();
+
     public virtual bool CheckIsConnected() => true;
 
     /// <summary>

@@ -575,6 +575,8 @@ public class SeqBackdrop : FlwSequential
             BeginInvoke(new Action(RefreshFromInputs));
     }
 
+    public override void InputChanged() => RefreshFromInputs();
+
     private void RefreshFromInputs()
     {
         if (IsDisposed || !_isReadyToUse)

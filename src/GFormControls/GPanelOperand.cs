@@ -245,14 +245,15 @@ public class GPanelOperand : GPanel
 
     /// <summary>
     /// After an input changed, the control and its owners (the operators or functions on the way
-    /// and the block) may have become right or wrong; their alert buttons follow.
+    /// and the block) may have become right or wrong; their alert buttons (and what else shows
+    /// their inputs) follow.
     /// </summary>
     public static void RefreshErrorsFrom(Control control)
     {
         for (; control != null; control = control.Parent)
         {
             if (control is ProgControl progControl)
-                progControl.HasErrors = progControl.CheckHasErrors();
+                progControl.InputChanged();
         }
     }
 

@@ -44,6 +44,13 @@ public class ProjectTests
             User.Item(User.Find<ToolStrip>(stage, "StpStage"), "StpBtnStageBackdrop").PerformClick();
             var dialog = Program.TheFrmStageBackdropChange;
             Assert.True(dialog.Visible);
+            // The preview follows a value inside an input too, not only the check boxes.
+            var preview = User.Find<PictureBox>(dialog, "PicPreview");
+            var before = preview.Image;
+            var transparency = User.Find<NumericUpDown>(User.Find<GPanelOperand>(dialog, "PnlBackColor"), "NudTransparency");
+            transparency.Value++;
+            Assert.NotSame(before, preview.Image);
+            transparency.Value--;
             User.Find<CheckBox>(dialog, "ChkAxis").Checked = false;
             dialog.Close();
 
