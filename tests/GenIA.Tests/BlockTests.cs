@@ -414,6 +414,56 @@ public class BlockTests
     }
 
     [Fact]
+    public void ClickBlocksRunTheirFlowchartWhenTheNewAvatarOrObjectIsClickedOnTheStage()
+    {
+        Ui.Run(() =>
+        {
+            var main = NewFlowchart();
+            var stage = Ui.Main.MainStage;
+            var avatar = AddSource(Ui.Main.CtnSrcAvatars, "BtnAddSrcAvatar", SrcActAvatar.SrcActAvatars);
+            var obj = AddSource(Ui.Main.CtnSrcObjects, "BtnAddSrcObject", SrcActObject.SrcActObjects);
+            Enter(obj, "TxtStgPositionX", "20");
+            var clicks = AddSource(Ui.Main.CtnSrcVariables, "BtnAddSrcVariable", SrcVariable.SrcVariables);
+            Enter(clicks, "TxtValue", "0");
+
+            // The flowchart that a click runs adds one to the variable.
+            User.Item(Find<ToolStrip>(Ui.Main.CtnSrcFlowcharts, "StpFlowcharts"), "StpBtnAddFlowchart").PerformClick();
+            var onClick = Ui.Main.CtnSrcFlowcharts.CurrentFlowchart;
+            var set = DropBlock<SeqLogicSet>(onClick.PnlControls, Aside(onClick.PnlControls, 0));
+            Chain(onClick.PnlControls, set);
+            DropSource(clicks, Input(set, "PnlVariable"));
+            var add = DropOperand<OprMathAdd>(Input(set, "PnlValue"));
+            DropSource(clicks, Input(add, "PnlLeftOperand"));
+            Type(Input(add, "PnlRightOperand"), "1");
+
+            var panel = main.PnlControls;
+            var avatarClick = DropBlock<SeqAvatarClick>(panel, Aside(panel, 0));
+            var objectClick = DropBlock<SeqObjectClick>(panel, Aside(panel, 1));
+            var wait = DropBlock<SeqLogicWait>(panel, Aside(panel, 2));
+            Chain(panel, avatarClick, objectClick, wait);
+            DropSource(avatar, Input(avatarClick, "PnlActor"));
+            DropSource(onClick, Input(avatarClick, "PnlFlowchart"));
+            DropSource(obj, Input(objectClick, "PnlActor"));
+            DropSource(onClick, Input(objectClick, "PnlFlowchart"));
+            Type(Input(wait, "PnlSeconds"), "3");
+
+            var run = main.Run(stage);
+            // The click blocks are armed at once; the run then waits.
+            var armed = DateTime.Now.AddSeconds(0.5);
+            Ui.PumpUntil(() => DateTime.Now > armed);
+            foreach (var x in new[] { 0f, 20f })
+            {
+                var at = stage.CanvasToControl(stage.CartesianToCanvas(new PointF(x, 0)));
+                Raise(Find<Control>(stage, "PnlCanvas"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
+            }
+
+            Ui.PumpUntil(() => run.IsCompleted, 30);
+            Assert.Equal(2.0, clicks.Value);
+            Project.New();
+        });
+    }
+
+    [Fact]
     public void ObjectVisibleBlockHidesTheObjectOnTheStage()
     {
         Ui.Run(() =>
