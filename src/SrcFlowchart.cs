@@ -429,9 +429,9 @@ public class SrcFlowchart : SourceControl
     #region Keys
 
     /// <summary>
-    /// Keys for the flowchart: Delete deletes the selected blocks, Ctrl+Z undoes, Escape cancels the link being
-    /// drawn. Returns true when the key was used here, so the main window does not pass it on.
-    /// Keys typed into a text box are left alone, and a running flowchart is not edited.
+    /// Keys for the flowchart: Delete deletes the selected blocks, Ctrl+Z undoes, Escape cancels the
+    /// link being drawn. Returns true when the key was used here, so the main window does not pass
+    /// it on. Keys typed into a text box are left alone, and a running flowchart is not edited.
     /// </summary>
     public bool ManageKeypress(Keys key, bool pressed)
     {

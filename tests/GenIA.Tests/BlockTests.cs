@@ -249,7 +249,7 @@ public class BlockTests
             Assert.Same(wait, gotoBlock.DestinationFlowControl);
 
             // Delete asks whether to delete the selection, then about the mark.
-            User.Script(() => AnswerOpenGenie("BtnYes", asked), () => AnswerOpenGenie("BtnNo", asked));
+            User.Script(() => Ui.AnswerOpenGenie("BtnYes", asked.Add), () => Ui.AnswerOpenGenie("BtnNo", asked.Add));
             wait.IsSelected = true;
             Raise(Ui.Main, "OnKeyDown", new KeyEventArgs(Keys.Delete));
             Assert.Same(panel, wait.Parent);
@@ -258,16 +258,6 @@ public class BlockTests
                 MessageStrings.FlowControl_Delete_ExistReferencesQuestion], asked);
             Project.New();
         });
-    }
-
-    private static bool AnswerOpenGenie(string button, List<string> asked)
-    {
-        var genie = Application.OpenForms.OfType<FrmGenie>().FirstOrDefault(f => f.Modal && f.Visible && !asked.Contains(f.Tag as string));
-        if (genie == null)
-            return false;
-        asked.Add(genie.Tag as string);
-        ((Button)genie.Controls.Find(button, true).Single()).PerformClick();
-        return true;
     }
 
     [Fact]

@@ -66,15 +66,23 @@ public static class Ui
         var timer = new System.Windows.Forms.Timer { Interval = 50 };
         timer.Tick += (s, e) =>
         {
-            var genie = Application.OpenForms.OfType<FrmGenie>().FirstOrDefault(f => f.Modal && f.Visible);
-            var button = genie?.Controls.Find(buttonName, true).FirstOrDefault() as Button;
-            if (button == null)
-                return;
-            timer.Stop();
-            seenMessage?.Invoke(genie.Tag as string);
-            button.PerformClick();
+            if (AnswerOpenGenie(buttonName, seenMessage))
+                timer.Stop();
         };
         timer.Start();
+    }
+
+    /// <summary>
+    /// Presses a button of the FrmGenie question that is open now; false when none is.
+    /// </summary>
+    public static bool AnswerOpenGenie(string buttonName, Action<string> seenMessage = null)
+    {
+        var genie = Application.OpenForms.OfType<FrmGenie>().FirstOrDefault(f => f.Modal && f.Visible);
+        if (genie?.Controls.Find(buttonName, true).FirstOrDefault() is not Button button)
+            return false;
+        seenMessage?.Invoke(genie.Tag as string);
+        button.PerformClick();
+        return true;
     }
 
     private static bool _started;
