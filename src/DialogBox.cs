@@ -104,8 +104,10 @@ namespace GenIA
             }
 
             // The body is the panel grown by balloonSpaceSize on each side. It is in control
-            // coordinates, which is why the image is later drawn at 0,0.
+            // coordinates, which is why the image is later drawn at 0,0. The previous image is
+            // released.
             _balloonRectangle = new(PnlControls.Left - balloonSpaceSize, PnlControls.Top - balloonSpaceSize, PnlControls.Width + (balloonSpaceSize * 2), PnlControls.Height + (balloonSpaceSize * 2));
+            _balloonImage?.Dispose();
             _balloonImage = CreateBalloonImage(_balloonRectangle, BalloonTipSize, DialogType, BalloonTipPosition, Stage_GraphicsQuality);
         }
 
@@ -379,6 +381,8 @@ namespace GenIA
             {
                 components.Dispose();
             }
+            if (disposing)
+                _balloonImage?.Dispose();
             base.Dispose(disposing);
         }
         private void InitializeComponent()

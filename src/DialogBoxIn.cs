@@ -225,22 +225,11 @@ namespace GenIA
             Invalidate(true);
         }
 
-        protected override void DoResize()
-        {
-            // DialogBox.DoResize draws a new balloon image each time; the old one is released.
-            var previousImage = _balloonImage;
-            base.DoResize();
-            if (previousImage != _balloonImage)
-                previousImage?.Dispose();
-        }
-
         protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
                 CancelQuestion();
-                _balloonImage?.Dispose();
-                _balloonImage = null;
             }
             base.Dispose(disposing);
         }

@@ -47,7 +47,7 @@ namespace GenIA
             // width.
             if (drwGeometry is DrwPoint geometryPoint)
             {
-                Brush penBrush = new SolidBrush(currentPen.Color);
+                using Brush penBrush = new SolidBrush(currentPen.Color);
 
                 graphics.FillEllipse(penBrush, new RectangleF(geometryPoint.Point.X - 0.5f * currentPen.Width, geometryPoint.Point.Y - 0.5f * currentPen.Width, 1f * currentPen.Width, 1f * currentPen.Width));
             }
@@ -65,6 +65,7 @@ namespace GenIA
             }
 
             // Disposed before returning, so the image can be used again by the caller.
+            currentPen.Dispose();
             graphics.Dispose();
             return backdropImage;
         }

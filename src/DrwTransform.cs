@@ -54,6 +54,7 @@ namespace GenIA
 
             // Compute reverse coordinate transformation.
 
+            InverseTransform?.Dispose();
             InverseTransform = Transform.Clone();
 
             // A drawing scale of zero leaves the matrix not invertible.

@@ -136,7 +136,7 @@ namespace GenIA
 			this.BtnCancel.Size = new System.Drawing.Size(24, 24);
 			this.BtnCancel.TabIndex = 6;
 			this.BtnCancel.UseVisualStyleBackColor = true;
-			this.BtnCancel.MouseClick += new System.Windows.Forms.MouseEventHandler(this.BtnCancel_MouseClick);
+			this.BtnCancel.Click += new System.EventHandler(this.BtnCancel_Click);
 			// 
 			// BtnOK
 			// 
@@ -150,7 +150,7 @@ namespace GenIA
 			this.BtnOK.Size = new System.Drawing.Size(24, 24);
 			this.BtnOK.TabIndex = 7;
 			this.BtnOK.UseVisualStyleBackColor = true;
-			this.BtnOK.MouseClick += new System.Windows.Forms.MouseEventHandler(this.BtnOK_MouseClick);
+			this.BtnOK.Click += new System.EventHandler(this.BtnOK_Click);
 			// 
 			// FrmGeneralSettings
 			// 

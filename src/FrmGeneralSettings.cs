@@ -32,7 +32,7 @@ namespace GenIA
 			LoadAutoSave();
 		}
 
-		private void BtnCancel_MouseClick(object sender, MouseEventArgs e)
+		private void BtnCancel_Click(object sender, EventArgs e)
 		{
 			// The question is asked only when something differs from the stored settings.
 			if (SettingsChanged() && FrmGenie.Show(Localization.MessageStrings.Dialog_DiscardChangesQuestion,
@@ -50,7 +50,7 @@ namespace GenIA
 			}
 		}
 
-		private void BtnOK_MouseClick(object sender, MouseEventArgs e)
+		private void BtnOK_Click(object sender, EventArgs e)
 		{
 			if (SettingsChanged())
 			{

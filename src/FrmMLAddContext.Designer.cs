@@ -46,7 +46,7 @@ namespace GenIA
          BtnCancel.Size = new Size(24, 24);
          BtnCancel.TabIndex = 7;
          BtnCancel.UseVisualStyleBackColor = true;
-         BtnCancel.MouseClick += BtnCancel_MouseClick;
+         BtnCancel.Click += BtnCancel_Click;
          // 
          // BtnOK
          // 
@@ -60,7 +60,7 @@ namespace GenIA
          BtnOK.Size = new Size(24, 24);
          BtnOK.TabIndex = 9;
          BtnOK.UseVisualStyleBackColor = true;
-         BtnOK.MouseClick += BtnOK_MouseClick;
+         BtnOK.Click += BtnOK_Click;
          // 
          // TxtFriendlyName
          // 

@@ -42,7 +42,7 @@ namespace GenIA
       /**
        * Event triggered when the "OK" button is clicked.
        */
-      private void BtnOK_MouseClick(object sender, MouseEventArgs e)
+      private void BtnOK_Click(object sender, EventArgs e)
       {
          // Initialize search property
          NewFriendlyName = null;
@@ -81,7 +81,7 @@ namespace GenIA
       /**
        * Event triggered when the "Cancel" button is clicked.
        */
-      private void BtnCancel_MouseClick(object sender, MouseEventArgs e)
+      private void BtnCancel_Click(object sender, EventArgs e)
       {
          // Prompts the user for confirmation. 
          if (FrmGenie.Show(MessageStrings.Dialog_DiscardChangesQuestion,

@@ -227,7 +227,7 @@ namespace GenIA
             this.BtnCancel.Size = new Size(24, 24);
             this.BtnCancel.TabIndex = 10;
             this.BtnCancel.UseVisualStyleBackColor = true;
-            this.BtnCancel.MouseClick += this.BtnCancel_MouseClick;
+            this.BtnCancel.Click += this.BtnCancel_Click;
             // 
             // BtnOK
             // 
@@ -241,7 +241,7 @@ namespace GenIA
             this.BtnOK.Size = new Size(24, 24);
             this.BtnOK.TabIndex = 11;
             this.BtnOK.UseVisualStyleBackColor = true;
-            this.BtnOK.MouseClick += this.BtnOK_MouseClick;
+            this.BtnOK.Click += this.BtnOK_Click;
             // 
             // DtpCreationDate
             // 

@@ -54,7 +54,7 @@ namespace GenIA
             }
         }
 
-        private void BtnCancel_MouseClick(object sender, MouseEventArgs e)
+        private void BtnCancel_Click(object sender, EventArgs e)
         {
             // The buttons carry no DialogResult (Mono closes a modal form as soon as one is applied,
             // before this handler runs), so the result is set here; None keeps the dialog open.
@@ -70,7 +70,7 @@ namespace GenIA
                 DialogResult = DialogResult.Cancel;
         }
 
-        private void BtnOK_MouseClick(object sender, MouseEventArgs e)
+        private void BtnOK_Click(object sender, EventArgs e)
         {
             // Validation runs before the confirmation prompt, so an invalid size never reaches the
             // question. None keeps the dialog open.

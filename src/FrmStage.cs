@@ -83,7 +83,7 @@ namespace GenIA
         private void DoWindowVisuals()
         {
             if (SettingsHelper.FrmStage_IsFirstTime ||
-                Screen.AllScreens.Length == 1 && SettingsHelper.FrmStage_Location.X > Screen.PrimaryScreen.Bounds.Width || SettingsHelper.FrmStage_Location.Y > Screen.PrimaryScreen.Bounds.Height) // if we reconnect monitor
+                Screen.AllScreens.Length == 1 && (SettingsHelper.FrmStage_Location.X > Screen.PrimaryScreen.Bounds.Width || SettingsHelper.FrmStage_Location.Y > Screen.PrimaryScreen.Bounds.Height)) // if we reconnect monitor
             {
                 SettingsHelper.FrmStage_WindowState = FormWindowState.Normal;
                 SettingsHelper.FrmStage_IsFirstTime = false;

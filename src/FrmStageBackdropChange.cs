@@ -21,8 +21,12 @@ namespace GenIA
 
         private void FrmStageBackdropChange_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing is always cancelled, so the dialog is only hidden and reused. The block is
-            // run onto the main stage and taken off the panel first.
+            // Closing by the user is cancelled, so the dialog is only hidden and reused. The block is
+            // run onto the main stage and taken off the panel first. Its owner closing, the
+            // application exiting or Windows shutting down close it.
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
+
             e.Cancel = true;
 
             // This is async void, so it returns at its first await; the detach and hide below

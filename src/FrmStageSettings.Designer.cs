@@ -119,7 +119,7 @@ partial class FrmStageSettings
         BtnCancel.Size = new Size(24, 24);
         BtnCancel.TabIndex = 34;
         BtnCancel.UseVisualStyleBackColor = true;
-        BtnCancel.MouseClick += BtnCancel_MouseClick;
+        BtnCancel.Click += BtnCancel_Click;
         // 
         // BtnOK
         // 
@@ -133,7 +133,7 @@ partial class FrmStageSettings
         BtnOK.Size = new Size(24, 24);
         BtnOK.TabIndex = 35;
         BtnOK.UseVisualStyleBackColor = true;
-        BtnOK.MouseClick += BtnOK_MouseClick;
+        BtnOK.Click += BtnOK_Click;
         // 
         // GrpFps
         // 

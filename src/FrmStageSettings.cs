@@ -34,7 +34,7 @@ public partial class FrmStageSettings : Form
         LoadFps();
     }
 
-    private void BtnCancel_MouseClick(object sender, MouseEventArgs e)
+    private void BtnCancel_Click(object sender, EventArgs e)
     {
         // The buttons carry no DialogResult (Mono closes a modal form as soon as one is applied,
         // before this handler runs), so the result is set here; None keeps the dialog open.
@@ -48,7 +48,7 @@ public partial class FrmStageSettings : Form
         }
     }
 
-    private void BtnOK_MouseClick(object sender, MouseEventArgs e)
+    private void BtnOK_Click(object sender, EventArgs e)
     {
         // With nothing changed the dialog closes as OK without asking and without writing.
         if (!SettingsChanged())

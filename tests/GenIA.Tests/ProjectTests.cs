@@ -58,6 +58,14 @@ public class ProjectTests
             Assert.False(dialog.IsDisposed);
             Ui.PumpUntil(() => Pixel(stage, onAxis).ToArgb() != Color.Black.ToArgb(), 10);
             Assert.Equal(255, Pixel(stage, onAxis).A);
+
+            // Shown again, it holds the block again; its owner closing is not refused.
+            User.Item(User.Find<ToolStrip>(stage, "StpStage"), "StpBtnStageBackdrop").PerformClick();
+            Assert.Single(dialog.Controls.Find("ChkAxis", true));
+            var ownerClosing = new FormClosingEventArgs(CloseReason.FormOwnerClosing, false);
+            typeof(Form).GetMethod("OnFormClosing", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, [ownerClosing]);
+            Assert.False(ownerClosing.Cancel);
+            dialog.Close();
             User.NewProject();
         });
     }
@@ -90,7 +98,13 @@ public class ProjectTests
                     User.Find<TextBox>(info, "TxtCanvasSizeW").Text = "640";
                     User.Find<TextBox>(info, "TxtCanvasSizeH").Text = "360";
                     Ui.AnswerGenie("BtnYes");
-                    User.MouseClick(User.Find<Button>(info, "BtnOK"));
+                    // OK pressed from the keyboard (Space or Enter): a click without the mouse.
+                    User.Find<Button>(info, "BtnOK").PerformClick();
+                    return true;
+                },
+                () =>
+                {
+                    User.Open<FrmProjectInfo>()?.Close();
                     return true;
                 });
 

@@ -224,7 +224,13 @@ public class ShellTests
                         return false;
                     Find<RadioButton>(settings, "RdbFps15").Checked = true;
                     Ui.AnswerGenie("BtnYes");
-                    MouseClick(Find<Button>(settings, "BtnOK"));
+                    // OK pressed from the keyboard (Space or Enter): a click without the mouse.
+                    Find<Button>(settings, "BtnOK").PerformClick();
+                    return true;
+                },
+                () =>
+                {
+                    Open<FrmStageSettings>()?.Close();
                     return true;
                 });
 
@@ -257,7 +263,14 @@ public class ShellTests
                 {
                     Assert.True(dialog.Visible);
                     Ui.AnswerGenie("BtnYes");
-                    MouseClick(Find<Button>(dialog, "BtnOK"));
+                    // OK pressed from the keyboard: a click without the mouse.
+                    Find<Button>(dialog, "BtnOK").PerformClick();
+                    return true;
+                },
+                () =>
+                {
+                    if (dialog.Visible)
+                        dialog.Close();
                     return true;
                 });
 

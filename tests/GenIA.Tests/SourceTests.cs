@@ -343,11 +343,12 @@ public class SourceTests
                     if (name != "Colours")
                         Ui.AnswerGenie("BtnContinue", alerts.Add);
                     User.Find<TextBox>(dialog, "TxtFriendlyName").Text = name;
-                    User.MouseClick(User.Find<Button>(dialog, "BtnOK"));
+                    // OK pressed from the keyboard (Space or Enter): a click without the mouse.
+                    User.Find<Button>(dialog, "BtnOK").PerformClick();
                     stayedOpen &= name == "Colours" || dialog.Visible;
                     return true;
                 };
-                User.Script(tryName("   "), tryName(" shapes"), tryName("Colours"));
+                User.Script(tryName("   "), tryName(" shapes"), tryName("Colours"), () => { User.Open<FrmMLAddContext>()?.Close(); return true; });
 
                 User.Item(User.Find<ToolStrip>(container, "StpFlowcharts"), "StpBtnMLAddContext").PerformClick();
 
