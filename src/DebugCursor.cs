@@ -43,9 +43,11 @@ namespace GenIA
 
         public void SetCursor(FlowControl flowControl, SrcFlowchart.RunningStatus runningStatus)
         {
-            // Reparented to the control's container so both use the same coordinates. A control at
-            // Y 100 with a 16 px cursor puts the cursor at Y 84.
+            // Reparented to the control's container so both use the same coordinates, and kept in
+            // front of its flow controls. A control at Y 100 with a 16 px cursor puts the cursor at
+            // Y 84.
             PicCursor.Parent = flowControl.Parent;
+            PicCursor.BringToFront();
             PicCursor.Location = new System.Drawing.Point(flowControl.Location.X, flowControl.Location.Y - PicCursor.Height);
             SetCursorImage(runningStatus);
 

@@ -582,7 +582,7 @@ namespace GenIA
             SizeF size = g.MeasureString(text, _terminatorLabelFont);
 
             int left = (image.Width - (int)size.Width) / 2;
-            g.DrawString(text, _terminatorLabelFont, new SolidBrush(Color.Black), left, top);
+            g.DrawString(text, _terminatorLabelFont, Brushes.Black, left, top);
 
             g.Save();
             g.Dispose();

@@ -202,9 +202,15 @@ public class GPanelFlowchart : GPanelContainer
         e.Effect = DragDropEffects.All;
         CursorsHelper.DragCursor = CursorsHelper.DragCursorOK;
 
-        // The drag data must carry a Dragging object. The null-forgiving casts throw if another
-        // kind of drag enters the panel.
-        _currentDragging = (Dragging)e.Data!.GetData(typeof(Dragging))!;
+        // The drag data must carry a Dragging object. Another kind of drag (a file or a text from
+        // another program) is refused, and DragOver and DragLeave ignore it.
+        _currentDragging = e.Data?.GetData(typeof(Dragging)) as Dragging;
+        if (_currentDragging == null)
+        {
+            e.Effect = DragDropEffects.None;
+            return;
+        }
+
         // The real control is hidden while the drag is over the panel.
         // PlaceDraggingControlInFlowchart shows it again on drop, and DragLeave shows it again for
         // non-temporary flow blocks. Only flow blocks are hidden: a source or an operand dragged
@@ -221,7 +227,7 @@ public class GPanelFlowchart : GPanelContainer
     /// <param name="e"> The EventArgs. </param>
     private void PanelFlowchart_DragLeave(object? sender, EventArgs e)
     {
-        if (_currentDragging.DrgProgControl is FlowControl&& !_currentDragging.DrgProgControl.IsTemporary)
+        if (_currentDragging?.DrgProgControl is FlowControl&& !_currentDragging.DrgProgControl.IsTemporary)
         {
             _currentDragging.DrgProgControl.Show();
         }
@@ -237,7 +243,13 @@ public class GPanelFlowchart : GPanelContainer
     /// <param name="e"> Drag event information. </param>
     private void PanelFlowchart_DragOver(object? sender, DragEventArgs e)
     {
-        _currentDragging = (Dragging)e.Data!.GetData(typeof(Dragging))!;
+        _currentDragging = e.Data?.GetData(typeof(Dragging)) as Dragging;
+        if (_currentDragging == null)
+        {
+            e.Effect = DragDropEffects.None;
+            return;
+        }
+
         _currentDragging.ScaleFactor = _scaleFactor;
         _currentDragging.UpdateLocation(this, new Point(e.X, e.Y));
 
@@ -1488,7 +1500,8 @@ public class GPanelFlowchart : GPanelContainer
         float capSize = scaleFactor <= 1 ? 5 : 3;
         capSize *= scaleFactor;
 
-        Pen pen = new(flowArrow.LineColor, 3 * scaleFactor) { CustomEndCap = new AdjustableArrowCap(capSize, capSize), DashStyle = flowArrow.LineStyle };
+        using AdjustableArrowCap cap = new(capSize, capSize);
+        using Pen pen = new(flowArrow.LineColor, 3 * scaleFactor) { CustomEndCap = cap, DashStyle = flowArrow.LineStyle };
 
         gfx.DrawLine(pen,
             new PointF(flowArrow.SourceLocation.X, flowArrow.SourceLocation.Y),

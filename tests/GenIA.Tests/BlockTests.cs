@@ -174,6 +174,12 @@ public class BlockTests
             var panel = NewFlowchart().PnlControls;
             var start = Start(panel);
             var end = End(panel);
+            // A text dragged in from another program is refused.
+            var text = new DragEventArgs(new DataObject("Wait"), 0, 1, 1, DragDropEffects.Copy, DragDropEffects.Copy);
+            Raise(panel, "OnDragEnter", text);
+            Raise(panel, "OnDragOver", text);
+            Raise(panel, "OnDragLeave", EventArgs.Empty);
+            Assert.Equal(DragDropEffects.None, text.Effect);
 
             var apart = DropBlock<SeqLogicWait>(panel, Aside(panel, 0));
             Assert.Same(panel, apart.Parent);
@@ -310,6 +316,11 @@ public class BlockTests
             Assert.True(Run(flowchart));
 
             Assert.Equal(7.0, total.Value);
+            // Deleted, the repeated block hands the loop on to the block that followed it.
+            set.Delete();
+            Assert.Same(repeatEnd, repeat.RepeatFlowControl);
+            Assert.Contains(repeat, repeatEnd.SourceFlowControls);
+            Assert.DoesNotContain(repeatEnd, repeatEnd.SourceFlowControls);
             Project.New();
         });
     }
