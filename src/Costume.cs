@@ -222,7 +222,8 @@ namespace GenIA
 
         private void RemoveFromOwner()
         {
-            if (OwnerSrcActAvatar.Costumes.Contains(this))
+            // A loaded costume whose owner was not found has none.
+            if (OwnerSrcActAvatar is object && OwnerSrcActAvatar.Costumes.Contains(this))
                 OwnerSrcActAvatar.Costumes.Remove(this);
         }
 
@@ -304,12 +305,15 @@ namespace GenIA
 
         /// <summary>
         /// Removing the image restores the empty look, offers link and import again in Full mode,
-        /// and re-evaluates errors now that the image may be gone.
+        /// and re-evaluates errors now that the image may be gone. An image deleted in the editor
+        /// (it has left ProgControls) leaves the copy without one.
         /// </summary>
         private void PnlCostume_ControlRemoved(object sender, ControlEventArgs e)
         {
             PnlImage.BackColor = GPanelOperand.EmptyBackColor;
             BtnLinkMedImage.Visible = BtnImportMedImage.Visible = EditMode == EditModes.Full;
+            if (IsTemporary && e.Control == _CostumeImage && !ProgControls.Contains(_CostumeImage))
+                CostumeImage = null;
             HasErrors = CheckHasErrors();
         }
         #endregion
@@ -355,7 +359,7 @@ namespace GenIA
             // owner's list and the static registry before the base delete.
             if (IsTemporary)
             {
-                if (Project.IsClosing)
+                if (!Project.IsClosing)
                     _frmCostumes.Changed = true;
 
                 _frmCostumes.RemoveCostume(this);
@@ -431,9 +435,12 @@ namespace GenIA
             if (CostumeImage is object)
             {
                 // Clear also removes the link and import buttons, so ControlRemoved fires for each
-                // before the image is added and ControlAdded turns the panel white.
+                // before the image is added and ControlAdded turns the panel white. The buttons go
+                // back in hidden, so ControlRemoved can offer them again when the image leaves.
                 PnlImage.Controls.Clear();
                 PnlImage.Controls.Add(CostumeImage);
+                BtnLinkMedImage.Visible = BtnImportMedImage.Visible = false;
+                PnlImage.Controls.AddRange(new Control[] { BtnImportMedImage, BtnLinkMedImage });
             }
         }
 
@@ -499,7 +506,7 @@ namespace GenIA
 
         private bool LinkMedImage()
         {
-            var frmMediaBrowser = new FrmMediaBrowser(SrcMedia.MediaTypes.Image);
+            using var frmMediaBrowser = new FrmMediaBrowser(SrcMedia.MediaTypes.Image);
             frmMediaBrowser.ShowDialog(this);
             if (frmMediaBrowser.SelectedSrcMedia is null)
                 return false;
@@ -551,7 +558,7 @@ namespace GenIA
             string index = (CostumeIndex + 1).ToString().Trim();
             Size indexSize = TextRenderer.MeasureText(index, _stampIndexFont);
             PointF indexLocation = new PointF(PicControl.Width / 2f - indexSize.Width / 2f, PicControl.Height / 2f - indexSize.Height / 2f);
-            SolidBrush indexBrush = new SolidBrush(Color.Black);
+            using SolidBrush indexBrush = new SolidBrush(Color.Black);
             g.DrawString(index, _stampIndexFont, indexBrush, indexLocation);
         }
 

@@ -481,7 +481,7 @@ namespace GenIA
 
         private void StpBtnProjectInfo_Click(object sender, EventArgs e)
         {
-            var miFrmProjectInfo = new FrmProjectInfo();
+            using var miFrmProjectInfo = new FrmProjectInfo();
 
             // The editing flag is cleared only when the dialog returns OK.
             if (miFrmProjectInfo.ShowDialog(this) == DialogResult.OK)
@@ -514,7 +514,7 @@ namespace GenIA
             var locationStpBtnTools = ToolStripMain.PointToScreen(Point.Empty);
             var x = 0;
             var y = 0;
-            var miFrmGeneralSettings = new FrmGeneralSettings();
+            using var miFrmGeneralSettings = new FrmGeneralSettings();
 
             // The dialog is placed under the General Settings menu entry. x is the summed width of
             // the tool strip items before Tools plus the strip's screen X. For example, three 40
@@ -551,7 +551,8 @@ namespace GenIA
 
         private void StpBtnAbout_Click(object sender, EventArgs e)
         {
-            new FrmAbout().ShowDialog(this);
+            using var frmAbout = new FrmAbout();
+            frmAbout.ShowDialog(this);
         }
 
         private void PnlToolBox_SizeChanged(object sender, EventArgs e)
@@ -680,9 +681,9 @@ namespace GenIA
 
                 Size = SettingsHelper.FrmMain_Size;
 
-                // A saved location past the primary screen's bounds is moved so the window, at the
+                // With one screen, a saved location past its bounds is moved so the window, at the
                 // size just applied, is centred on that screen.
-                if (Screen.AllScreens.Length == 1 && SettingsHelper.FrmMain_Location.X > Screen.PrimaryScreen.Bounds.Width || SettingsHelper.FrmMain_Location.Y > Screen.PrimaryScreen.Bounds.Height)
+                if (Screen.AllScreens.Length == 1 && (SettingsHelper.FrmMain_Location.X > Screen.PrimaryScreen.Bounds.Width || SettingsHelper.FrmMain_Location.Y > Screen.PrimaryScreen.Bounds.Height))
                 {
                     SettingsHelper.FrmMain_Location = new Point(Screen.PrimaryScreen.Bounds.Width / 2 - Width / 2, Screen.PrimaryScreen.Bounds.Height / 2 - Height / 2);
                 }

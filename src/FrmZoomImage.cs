@@ -35,12 +35,12 @@ public class FrmZoomImage : Form
         
         // For example, a 400x300 image in a 944x501 client gives a 420x320 client. A larger image
         // keeps the window size, and AutoScroll adds scrollbars.
-        if (PnlZoomingImage.Width < ClientSize.Width + 20)
+        if (PnlZoomingImage.Width + 20 < ClientSize.Width)
         {
             ClientSize = new(PnlZoomingImage.Width + 20, ClientSize.Height);
         }
         
-        if (PnlZoomingImage.Height < ClientSize.Height + 20)
+        if (PnlZoomingImage.Height + 20 < ClientSize.Height)
         {
             ClientSize = new(ClientSize.Width, PnlZoomingImage.Height + 20);
         }

@@ -6,7 +6,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Serialization;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace GenIA
@@ -223,16 +222,17 @@ namespace GenIA
                 if (_autoSaveCounter >= 10)
                 {
                     _autoSaveCounter = 0;
-                    // Every 10th snapshot autosaves on a worker thread. The status is checked
-                    // again because it may change before the task runs. Save(false, true) returns
-                    // without a dialog when no file name is set.
-                    Task.Run(() => {
+                    // Every 10th snapshot autosaves on the UI thread, which owns the controls it
+                    // reads, once the current event is done. The status is checked again because
+                    // it may change before then. Save(false, true) returns without a dialog when no
+                    // file name is set.
+                    Program.TheFrmMain.BeginInvoke((Action)(() => {
                         if (!IsReadyToInteract)
                             return;
                         UpdateProjectInfoInTempFolder(Program.TheFrmMain.CurrentProject);
                         UpdateProgControlsInTempFolder();
                         Save(false, true);
-                    });
+                    }));
                 }
             }
         }
@@ -257,15 +257,17 @@ namespace GenIA
                 }
                 sw.Close();
             }
-            // Close current workspace, selecting the first FlowchartTab
+            // Close current workspace, selecting the first FlowchartTab; the project keeps its file
+            var (path, fileName) = (Path, FileName);
             WorkspacePrepare(true, false);
+            (Path, FileName) = (path, fileName);
             // Load ProgControls states from file
             LoadProgControls();
             // Select the first SrcFlowchart
             Program.TheFrmMain.CtnSrcFlowcharts.SelectStart(true);
 
             // Forces Editing after LoadProgControls leaves the status at Open, so closing asks to
-            // save the undone state. WorkspacePrepare above also cleared Path and FileName.
+            // save the undone state.
             SetEditing(true);
             Application.UseWaitCursor = false;
         }
@@ -360,8 +362,8 @@ namespace GenIA
             if (d == DialogResult.Yes)
             {
                 UpdateProgControlsInTempFolder();
-                Save();
-                return true;
+                // A cancelled save dialog keeps the project open.
+                return Save();
             }
             else if (d == DialogResult.No)
                 return true;
@@ -505,7 +507,10 @@ namespace GenIA
                 }
                 catch (TargetInvocationException tiex) {
                     // The reflection wrapper is removed so callers see the exception thrown inside
-                    // FromJson.
+                    // FromJson. Drawing is resumed and the status freed first, so later statuses
+                    // (Closing, New) are not refused.
+                    if (sender != null) Helpers.LayoutHelper.ResumeDrawing(null);
+                    SetCurrentStatus(Status.None, true);
                     throw tiex.InnerException ?? tiex;
                 }
             }
@@ -597,7 +602,7 @@ namespace GenIA
 
         public static Project Open()
         {
-            var ofdF = new OpenFileDialog()
+            using var ofdF = new OpenFileDialog()
             {
                 Title                   = Localization.LabelStrings.Dialog_OpenProject_Title,
                 InitialDirectory        = GenIA.Helpers.SettingsHelper.General_LastDialogDirectory,
@@ -738,7 +743,7 @@ namespace GenIA
             // Ask for path and filename
             if (FileName == null || copy)
             {
-                var sfdF = new SaveFileDialog()
+                using var sfdF = new SaveFileDialog()
                 {
                     Title                   = Localization.LabelStrings.Dialog_SaveProject_Title,
                     InitialDirectory        = GenIA.Helpers.SettingsHelper.General_LastDialogDirectory,

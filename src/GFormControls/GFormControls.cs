@@ -98,7 +98,7 @@ public class GButton : Button
     }
 
     private Image GetImageFromText() {
-        Font scaledFont = new(_unscaledFont.FontFamily, _unscaledFont.Size * ScaleFactor, _unscaledFont.Style);
+        using Font scaledFont = new(_unscaledFont.FontFamily, _unscaledFont.Size * ScaleFactor, _unscaledFont.Style);
 
         // Needs a non-zero unscaled size: a Bitmap with zero width or height throws
         // ArgumentException. Subclasses set the size in their constructors.
@@ -107,7 +107,7 @@ public class GButton : Button
         GraphicsHelper.SetGraphicsQualityForText(graph, GraphicsHelper.GraphicsQuailties.None, false);
 
         // A 3-pixel margin from the top-left corner, scaled with everything else.
-        graph.DrawString(_imageText, scaledFont, new SolidBrush(Color.Black), 3 * ScaleFactor, 3 * ScaleFactor);
+        graph.DrawString(_imageText, scaledFont, Brushes.Black, 3 * ScaleFactor, 3 * ScaleFactor);
 
         graph.Save();
         graph.Dispose();

@@ -217,10 +217,13 @@ public class BlockTests
     {
         Ui.Run(() =>
         {
-            var panel = NewFlowchart().PnlControls;
+            _ = Ui.Main;
+            User.NewProject();
+            var panel = Ui.Main.CtnSrcFlowcharts.CurrentFlowchart.PnlControls;
             var add = Find<Button>(Ui.Main.CtnSrcVariables, "BtnAddSrcVariable");
             MouseClick(add);
             MouseClick(add);
+            User.SaveAs(Path.Combine(User.NewFolder(), "Undone.GenIA"));
             DropBlock<SeqLogicWait>(panel, Aside(panel, 0));
 
             PressCtrlZ();
@@ -230,6 +233,9 @@ public class BlockTests
             var variable = Assert.Single(SrcVariable.SrcVariables);
             Assert.Same(SrcVariable.DefaultParent, variable.Parent);
             Assert.Equal(Project.Status.Editing, Project.CurrentStatus);
+            // The project keeps its file: Save writes it without asking for one.
+            Assert.False(User.CancelFileDialogs(() => User.MainItem("StpBtnSaveProject").PerformClick()));
+            Assert.Equal(Project.Status.Saved, Project.CurrentStatus);
 
             MouseClick(Find<Button>(variable, "BtnFriendlyNameEdit"));
             PressCtrlZ();

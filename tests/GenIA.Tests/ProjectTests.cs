@@ -18,18 +18,6 @@ public class ProjectTests
         return ((Bitmap)stage.BackdropImage).GetPixel(canvas.X, canvas.Y);
     }
 
-    private static void SaveAs(string path, string button = "StpBtnSaveProject")
-    {
-        User.ChooseFile(path);
-        User.MainItem(button).PerformClick();
-    }
-
-    private static void OpenFile(string path)
-    {
-        User.ChooseFile(path);
-        User.MainItem("StpBtnOpenProject").PerformClick();
-    }
-
     [Fact]
     public void BackdropDialogWithoutAxisRedrawsTheStageWithoutIt()
     {
@@ -130,7 +118,7 @@ public class ProjectTests
             var folder = User.NewFolder();
             var file = Path.Combine(folder, "Orbit.GenIA");
 
-            SaveAs(file);
+            User.SaveAs(file);
 
             Assert.Equal("Orbit", main.CurrentProject.Title);
             Assert.Equal(Project.Status.Saved, Project.CurrentStatus);
@@ -163,9 +151,9 @@ public class ProjectTests
             decide.LinkToTarget(FlowControl.FlowDirections.True);
             panel.ConfirmControlAsLinkingTarget(panel.Controls.OfType<SeqEnd>().Single());
             var folder = User.NewFolder();
-            SaveAs(Path.Combine(folder, "Linked.GenIA"));
+            User.SaveAs(Path.Combine(folder, "Linked.GenIA"));
 
-            OpenFile(Path.Combine(folder, "Linked.GenIA"));
+            User.OpenFile(Path.Combine(folder, "Linked.GenIA"));
 
             Assert.Equal(Project.Status.Open, Project.CurrentStatus);
             panel = main.CtnSrcFlowcharts.CurrentFlowchart.PnlControls;
@@ -180,14 +168,21 @@ public class ProjectTests
             // A project of a later GenIA: its info says so.
             main.CurrentProject.Version = new Version(GeneralHelper.AppVersion.Major + 1, 0, 0);
             Project.UpdateProjectInfoInTempFolder(main.CurrentProject);
-            SaveAs(Path.Combine(folder, "Newer.GenIA"), "StpBtnSaveProjectCopy");
+            User.SaveAs(Path.Combine(folder, "Newer.GenIA"), "StpBtnSaveProjectCopy");
             string refusal = null;
             Ui.AnswerGenie("BtnContinue", m => refusal = m);
-            OpenFile(Path.Combine(folder, "Newer.GenIA"));
+            User.OpenFile(Path.Combine(folder, "Newer.GenIA"));
 
             Assert.StartsWith(MessageStrings.Project_Open_NewerVersion, refusal);
             Assert.Null(main.CurrentProject);
             Assert.Equal(Project.Status.Closed, Project.CurrentStatus);
+
+            // A control line that cannot be read stops the opening, which leaves a new project
+            // possible.
+            var broken = User.ChangeControls(Path.Combine(folder, "Linked.GenIA"), "Broken.GenIA", lines => lines.Append("{SrcVariable:{\"Name\":}}"));
+            Assert.ThrowsAny<Exception>(() => User.OpenFile(broken));
+            User.NewProject();
+            Assert.Equal(Project.Status.New, Project.CurrentStatus);
             User.NewProject();
         });
     }
@@ -200,10 +195,13 @@ public class ProjectTests
             var main = Ui.Main;
             User.NewProject();
             var file = Path.Combine(User.NewFolder(), "Auto.GenIA");
-            SaveAs(file);
+            User.SaveAs(file);
             var saved = File.GetLastWriteTimeUtc(file);
             bool autoSave = SettingsHelper.General_AutoSave;
+            bool crossThreadChecked = Control.CheckForIllegalCrossThreadCalls;
             SettingsHelper.General_AutoSave = true;
+            // The autosave touches the main window, so it must run on the window's thread.
+            Control.CheckForIllegalCrossThreadCalls = true;
             typeof(Project).GetField("_autoSaveCounter", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
             try
             {
@@ -219,6 +217,7 @@ public class ProjectTests
             finally
             {
                 SettingsHelper.General_AutoSave = autoSave;
+                Control.CheckForIllegalCrossThreadCalls = crossThreadChecked;
             }
 
             User.NewProject();

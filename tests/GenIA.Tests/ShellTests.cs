@@ -98,6 +98,12 @@ public class ShellTests
             Assert.Equal(Project.Status.Editing, Project.CurrentStatus);
             Assert.Same(firstFlowchart, main.CtnSrcFlowcharts.CurrentFlowchart);
 
+            // Yes, then the save dialog cancelled: the edits stay.
+            Ui.AnswerGenie("BtnYes");
+            Assert.True(User.CancelFileDialogs(() => Item(main, "StpBtnNewProject").PerformClick()));
+            Assert.Equal(Project.Status.Editing, Project.CurrentStatus);
+            Assert.Same(firstFlowchart, main.CtnSrcFlowcharts.CurrentFlowchart);
+
             Ui.AnswerGenie("BtnNo");
             Item(main, "StpBtnNewProject").PerformClick();
             Assert.Equal(Project.Status.New, Project.CurrentStatus);

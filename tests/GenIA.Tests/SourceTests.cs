@@ -1,5 +1,6 @@
 using System.IO;
 using GenIA.GFormControls;
+using GenIA.Helpers;
 using GenIA.Localization;
 using GenIA.ML;
 
@@ -262,6 +263,7 @@ public class SourceTests
             User.MouseClick(User.Find<Button>(main.CtnSrcAvatars, "BtnAddSrcAvatar"));
             var avatar = SrcActAvatar.SrcActAvatars.Single();
             Assert.False(avatar.HasValidImage);
+            bool imageDeleted = false, linkOffered = false;
             User.Script(() =>
             {
                 var costumes = User.Open<FrmCostumes>();
@@ -269,18 +271,47 @@ public class SourceTests
                     return false;
                 User.ChooseFile(png);
                 User.MouseClick(User.Find<Button>(costumes, "BtnAddCostume"));
-                User.Item(User.Find<ToolStrip>(costumes, "StpCostumes"), "StpBtnOK").PerformClick();
+                // Its image deleted, the costume offers to link one again: the image is linked back.
+                var copy = User.Find<FlowLayoutPanel>(costumes, "FlwCostumes").Controls.OfType<Costume>().Single();
+                Ui.AnswerGenie("BtnYes");
+                User.MouseClick(User.Find<Button>(copy.CostumeImage, "BtnDelete"));
+                imageDeleted = copy.CostumeImage == null;
+                var link = copy.Controls.Find("BtnLinkMedImage", true).SingleOrDefault();
+                linkOffered = link?.Visible == true;
+                User.Script(() =>
+                {
+                    var browser = User.Open<FrmMediaBrowser>();
+                    if (browser == null)
+                        return false;
+                    var green = User.Find<Control>(browser, "FlwMiniatures").Controls.OfType<MediaMiniature>().Single();
+                    User.Raise(green, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                    User.Item(User.Find<ToolStrip>(browser, "ToolStripOKCancel"), "StpBtnOK").PerformClick();
+                    return true;
+                });
+                if (linkOffered)
+                    User.MouseClick(link);
+                User.Item(User.Find<ToolStrip>(costumes, "StpCostumes"), linkOffered ? "StpBtnOK" : "StpBtnCancel").PerformClick();
                 return true;
             });
 
             User.MouseClick(User.Find<Button>(avatar, "BtnCostumesChange"));
 
+            Assert.True(imageDeleted && linkOffered);
             Assert.Single(avatar.Costumes);
             Assert.True(avatar.HasValidImage);
             Assert.Equal(new Size(30, 50), avatar.StgImage.Size);
             Assert.True(main.MainStage.FindActor(avatar).HitTest(Canvas(main.MainStage, 0, 0)));
             Assert.Equal(Project.Status.Editing, Project.CurrentStatus);
+
+            // A project whose costume names an avatar that it does not hold: the costume still
+            // goes with the project.
+            main.CurrentProject.Language = SettingsHelper.General_Language;
+            var file = Path.Combine(User.NewFolder(), "Dressed.GenIA");
+            User.SaveAs(file);
+            User.OpenFile(User.ChangeControls(file, "Orphan.GenIA", lines => lines.Where(x => !x.StartsWith("{SrcActAvatar:"))));
+            Assert.Null(Assert.Single(Costume.Costumes).OwnerSrcActAvatar);
             User.NewProject();
+            Assert.Empty(Costume.Costumes);
         });
     }
 

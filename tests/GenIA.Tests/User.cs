@@ -89,6 +89,52 @@ internal static class User
     }
 
     /// <summary>
+    /// Runs the action, pressing Cancel in every file dialog that it opens; whether one opened.
+    /// </summary>
+    public static bool CancelFileDialogs(Action action)
+    {
+        bool opened = false;
+        using var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f.GetType().Name == "DialogForm");
+            if (dialog == null)
+                return;
+            opened = true;
+            dialog.Controls.OfType<Button>().First(b => b.Visible && b.Text == "Cancel").PerformClick();
+        };
+        timer.Start();
+        action();
+        return opened;
+    }
+
+    public static void SaveAs(string path, string button = "StpBtnSaveProject")
+    {
+        ChooseFile(path);
+        MainItem(button).PerformClick();
+    }
+
+    public static void OpenFile(string path)
+    {
+        ChooseFile(path);
+        MainItem("StpBtnOpenProject").PerformClick();
+    }
+
+    /// <summary>
+    /// A copy of a project file, named name, with its control lines changed.
+    /// </summary>
+    public static string ChangeControls(string file, string name, Func<string[], IEnumerable<string>> change)
+    {
+        var folder = System.IO.Path.Combine(NewFolder(), "unzipped");
+        System.IO.Compression.ZipFile.ExtractToDirectory(file, folder);
+        var controls = System.IO.Path.Combine(folder, "progcontrols.json");
+        System.IO.File.WriteAllLines(controls, change(System.IO.File.ReadAllLines(controls)));
+        var copy = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file), name);
+        System.IO.Compression.ZipFile.CreateFromDirectory(folder, copy);
+        return copy;
+    }
+
+    /// <summary>
     /// Drops a source (dragged out of its container) into an input, and waits for its mirror.
     /// </summary>
     public static OpnMirror Drop(SourceControl source, GPanelOperand input)
