@@ -452,6 +452,14 @@ namespace GenIA
                     CtnSrcFlowcharts.SelectStart();
                     Project.SetCurrentStatus(Project.Status.Open);
                 }
+                else
+                {
+                    // Controls that could not be loaded leave the workspace closed, as a refused
+                    // file does; Opening would refuse every later status.
+                    CurrentProject = null;
+                    Project.SetCurrentStatus(Project.Status.Closed, true);
+                    WorkspaceEnable(false);
+                }
             }
         }
 

@@ -177,6 +177,14 @@ public class ProjectTests
             Assert.Null(main.CurrentProject);
             Assert.Equal(Project.Status.Closed, Project.CurrentStatus);
 
+            // A project file without its controls is refused with a message; the workspace stays
+            // closed.
+            string missing = null;
+            Ui.AnswerGenie("BtnContinue", m => missing = m);
+            User.OpenFile(User.ChangeControls(Path.Combine(folder, "Linked.GenIA"), "Empty.GenIA", lines => null));
+            Assert.Equal(MessageStrings.Project_Open_MainFlowchartNotFound, missing);
+            Assert.Equal(Project.Status.Closed, Project.CurrentStatus);
+
             // A control line that cannot be read stops the opening, which leaves a new project
             // possible.
             var broken = User.ChangeControls(Path.Combine(folder, "Linked.GenIA"), "Broken.GenIA", lines => lines.Append("{SrcVariable:{\"Name\":}}"));

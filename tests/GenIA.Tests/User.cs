@@ -121,14 +121,18 @@ internal static class User
     }
 
     /// <summary>
-    /// A copy of a project file, named name, with its control lines changed.
+    /// A copy of a project file, named name, with its control lines changed (null: no controls file).
     /// </summary>
     public static string ChangeControls(string file, string name, Func<string[], IEnumerable<string>> change)
     {
         var folder = System.IO.Path.Combine(NewFolder(), "unzipped");
         System.IO.Compression.ZipFile.ExtractToDirectory(file, folder);
         var controls = System.IO.Path.Combine(folder, "progcontrols.json");
-        System.IO.File.WriteAllLines(controls, change(System.IO.File.ReadAllLines(controls)));
+        var lines = change(System.IO.File.ReadAllLines(controls));
+        if (lines == null)
+            System.IO.File.Delete(controls);
+        else
+            System.IO.File.WriteAllLines(controls, lines);
         var copy = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file), name);
         System.IO.Compression.ZipFile.CreateFromDirectory(folder, copy);
         return copy;
