@@ -191,7 +191,6 @@ public class ProjectTests
             Assert.ThrowsAny<Exception>(() => User.OpenFile(broken));
             User.NewProject();
             Assert.Equal(Project.Status.New, Project.CurrentStatus);
-            User.NewProject();
         });
     }
 

@@ -71,7 +71,7 @@ internal static class User
     {
         Script(() =>
         {
-            var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f.GetType().Name == "DialogForm");
+            var dialog = OpenMonoDialog();
             if (dialog == null)
                 return false;
             act(dialog);
@@ -79,6 +79,8 @@ internal static class User
             return true;
         });
     }
+
+    private static Form OpenMonoDialog() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f.GetType().Name == "DialogForm");
 
     /// <summary>
     /// Chooses a file in the next open or save file dialog, typing its full path.
@@ -97,7 +99,7 @@ internal static class User
         using var timer = new System.Windows.Forms.Timer { Interval = 50 };
         timer.Tick += (s, e) =>
         {
-            var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f.GetType().Name == "DialogForm");
+            var dialog = OpenMonoDialog();
             if (dialog == null)
                 return;
             opened = true;
