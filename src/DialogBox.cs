@@ -1,6 +1,5 @@
 using GenIA.GFormControls;
 using GenIA.Helpers;
-using static GenIA.HCSConversions;
 using static GenIA.Helpers.GraphicsHelper;
 using static GenIA.Helpers.SettingsHelper;
 using System.ComponentModel;

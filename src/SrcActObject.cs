@@ -2,7 +2,6 @@ using System.ComponentModel;
 using GenIA.Helpers;
 using GenIA.Localization;
 using GenIA.Serials;
-using static GenIA.GlobalVars;
 using static ProgControl;
 
 namespace GenIA;
