@@ -2,7 +2,6 @@ using GenIA.GFormControls;
 using GenIA.Helpers;
 using GenIA.Icons;
 using GenIA.Localization;
-using Results = System.Windows.Forms.DialogResult;
 
 namespace GenIA;
 
@@ -38,13 +37,13 @@ public partial class FrmStageSettings : Form
     {
         // The buttons carry no DialogResult (Mono closes a modal form as soon as one is applied,
         // before this handler runs), so the result is set here; None keeps the dialog open.
-        if (SettingsChanged() && FrmGenie.Show(MessageStrings.Dialog_DiscardChangesQuestion, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Exclamation) == Results.No)
+        if (SettingsChanged() && FrmGenie.Show(MessageStrings.Dialog_DiscardChangesQuestion, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Exclamation) == DialogResult.No)
         {
-            DialogResult = Results.None;
+            DialogResult = DialogResult.None;
         }
         else
         {
-            DialogResult = Results.Cancel;
+            DialogResult = DialogResult.Cancel;
         }
     }
 
@@ -53,19 +52,19 @@ public partial class FrmStageSettings : Form
         // With nothing changed the dialog closes as OK without asking and without writing.
         if (!SettingsChanged())
         {
-            DialogResult = Results.OK;
+            DialogResult = DialogResult.OK;
             return;
         }
 
-        if (FrmGenie.Show(MessageStrings.Dialog_ConfirmChangesQuestion, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Exclamation) == Results.Yes)
+        if (FrmGenie.Show(MessageStrings.Dialog_ConfirmChangesQuestion, FrmGenie.DialogButtons.YesNo, FrmGenie.DialogIcons.Exclamation) == DialogResult.Yes)
         {
             SettingsHelper.Stage_Fps = _fps;
             SettingsHelper.Stage_GraphicsQuality = _graphicsQuality;
-            DialogResult = Results.OK;
+            DialogResult = DialogResult.OK;
         }
         else
         {
-            DialogResult = Results.None;
+            DialogResult = DialogResult.None;
         }
     }
 
