@@ -37,7 +37,7 @@ namespace GenIA
             Hide();
         }
 
-        private void FrmStageBackdropChange_Shown(object sender, EventArgs e)
+        private void FrmStageBackdropChange_VisibleChanged(object sender, EventArgs e)
         {
             if (!Visible)
                 return;
@@ -131,7 +131,7 @@ namespace GenIA
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmStageBackdropChange_FormClosing);
             // Shown is raised only the first time a form is shown; the dialog is hidden and shown
             // again, and must take the block back each time.
-            this.VisibleChanged += new System.EventHandler(this.FrmStageBackdropChange_Shown);
+            this.VisibleChanged += new System.EventHandler(this.FrmStageBackdropChange_VisibleChanged);
             this.ResumeLayout(false);
         }
     }
