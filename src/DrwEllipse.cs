@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 
 namespace GenIA
@@ -19,11 +18,11 @@ namespace GenIA
 
             // The origin of an ellipse is at its center, but GDI requires the upper left corner. So we subtract the width and the height here.
 
-            this.Location = new PointF(Convert.ToSingle(location.X - size.Width), Convert.ToSingle(location.Y - size.Height));
+            this.Location = new PointF(location.X - size.Width, location.Y - size.Height);
 
             // Multiply width and height by two to set the correct size.
 
-            this.Size = new SizeF(Convert.ToSingle(size.Width * 2), Convert.ToSingle(size.Height * 2));
+            this.Size = new SizeF(size.Width * 2, size.Height * 2);
         }
     }
 }

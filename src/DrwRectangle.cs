@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 
 namespace GenIA
@@ -16,8 +15,8 @@ namespace GenIA
 
             // The origin of a rectangle is at its lower left corner, but GDI requires the upper left corner. So we subtract the height here.
 
-            this.Location = new PointF(Convert.ToSingle(location.X), Convert.ToSingle(location.Y - size.Height));
-            this.Size = new SizeF(Convert.ToSingle(size.Width), Convert.ToSingle(size.Height));
+            this.Location = new PointF(location.X, location.Y - size.Height);
+            this.Size = new SizeF(size.Width, size.Height);
         }
     }
 }
