@@ -199,13 +199,13 @@ public class GComboBox : ComboBox
     public GComboBox() {
         BackColor = Color.White;
         FormattingEnabled = true;
-        TextChanged += GTextBox_TextChanged;
+        TextChanged += GComboBox_TextChanged;
     }
 
     /// <summary>
     /// Any text change, typed or set in code, calls Project.SetEditing(false).
     /// </summary>
-    private void GTextBox_TextChanged(object? sender, EventArgs e) {
+    private void GComboBox_TextChanged(object? sender, EventArgs e) {
         Project.SetEditing(false);
     }
 
@@ -322,14 +322,14 @@ public class GPanelContainer : GPanel
         bool removedSeq = false;
         List<ProgControl> children = new();
         foreach (Control control in Controls) {
-            if (control is ProgControl controlPG) {
-                if (!selectedByUser || (selectedByUser && controlPG.IsSelected)) {
+            if (control is ProgControl progControl) {
+                if (!selectedByUser || (selectedByUser && progControl.IsSelected)) {
                     // Selection is cleared even for the SeqStart/SeqEnd controls that are kept.
-                    controlPG.IsSelected = false;
+                    progControl.IsSelected = false;
                     if (selectedByUser && (control is SeqStart || control is SeqEnd)) {
                         removedSeq = true;
                     } else {
-                        children.Add(controlPG);
+                        children.Add(progControl);
                     }
                 }
             }
@@ -351,8 +351,8 @@ public class GPanelContainer : GPanel
     /// </summary>
     public void UnselectAll(ProgControl? exceptControl = null) {
         foreach (Control control in Controls) {
-            if (control != exceptControl && control is ProgControl controlGPB) {
-                controlGPB.IsSelected = false;
+            if (control != exceptControl && control is ProgControl progControl) {
+                progControl.IsSelected = false;
             }
         }
     }
