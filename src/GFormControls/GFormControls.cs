@@ -36,7 +36,7 @@ public class GButton : Button
     /// Edit modes whose numeric value is 5 or higher count as editable, so this depends on the
     /// order of EditModes.
     /// </summary>
-    public bool IsEditable { get => (int)_editMode >= 5; }
+    public bool IsEditable { get => _editMode >= ProgControl.EditModes.Edit; }
     public bool IsSetVisible { get => GeneralHelper.IsSetVisible(this); }
     public float ScaleFactor { get { return _scaleFactor != -1 ? _scaleFactor : 1f; } }
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -59,7 +59,7 @@ public class GButton : Button
 
     public void DoEditMode(ProgControl.EditModes editMode) {
         _editMode = editMode;
-        Enabled = (int)_editMode >= 5;
+        Enabled = _editMode >= ProgControl.EditModes.Edit;
     }
 
     public void DoScale(float scaleFactor) {
@@ -154,7 +154,7 @@ public class GCheckBox : CheckBox
     protected Size _unscaledSize;
     private Font _unscaledFont = new("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point);
     public ProgControl.EditModes EditMode { get => _editMode; }
-    public bool IsEditable { get => (int)_editMode >= 5; }
+    public bool IsEditable { get => _editMode >= ProgControl.EditModes.Edit; }
     public bool IsSetVisible { get => GeneralHelper.IsSetVisible(this); }
     public float ScaleFactor { get { return _scaleFactor != -1 ? _scaleFactor : 1f; } }
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -166,7 +166,7 @@ public class GCheckBox : CheckBox
 
     public void DoEditMode(ProgControl.EditModes editMode) {
         _editMode = editMode;
-        Enabled = (int)_editMode >= 5;
+        Enabled = _editMode >= ProgControl.EditModes.Edit;
     }
 
     /// <summary>
@@ -191,7 +191,7 @@ public class GComboBox : ComboBox
     protected Size _unscaledSize;
     private Font _unscaledFont = new("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point);
     public ProgControl.EditModes EditMode { get => _editMode; }
-    public bool IsEditable { get => (int)_editMode >= 5; }
+    public bool IsEditable { get => _editMode >= ProgControl.EditModes.Edit; }
     public bool IsSetVisible { get => GeneralHelper.IsSetVisible(this); }
     public float ScaleFactor { get { return _scaleFactor != -1 ? _scaleFactor : 1f; } }
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -211,7 +211,7 @@ public class GComboBox : ComboBox
 
     public void DoEditMode(ProgControl.EditModes editMode) {
         _editMode = editMode;
-        Enabled = (int)_editMode >= 5;
+        Enabled = _editMode >= ProgControl.EditModes.Edit;
     }
 
     public void DoScale(float scaleFactor) {
@@ -235,7 +235,7 @@ public class GLabel : Label
     protected Size _unscaledSize;
     private Font _unscaledFont = new("Segoe UI", 9f, FontStyle.Regular, GraphicsUnit.Point);
     public ProgControl.EditModes EditMode { get => _editMode; }
-    public bool IsEditable { get => (int)_editMode >= 5; }
+    public bool IsEditable { get => _editMode >= ProgControl.EditModes.Edit; }
     public bool IsSetVisible { get => GeneralHelper.IsSetVisible(this); }
     public float ScaleFactor { get { return _scaleFactor != -1 ? _scaleFactor : 1f; } }
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -284,7 +284,7 @@ public class GPanel : Panel
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public virtual ProgControl.EditModes EditMode { get => _editMode; set { _editMode = value; } }
-    public bool IsEditable { get => (int)_editMode >= 5; }
+    public bool IsEditable { get => _editMode >= ProgControl.EditModes.Edit; }
     public bool IsSetVisible { get => GeneralHelper.IsSetVisible(this); }
     public float ScaleFactor { get { return _scaleFactor != -1 ? _scaleFactor : 1f; } }
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
