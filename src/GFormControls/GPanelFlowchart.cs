@@ -305,9 +305,9 @@ public class GPanelFlowchart : GPanelContainer
 
         // ResumeDrawing is paired only with a successful SuspendDrawing, shown by a non-null
         // return.
-        var currentCursor = LayoutHelper.SuspendDrawing(this);
+        var form = LayoutHelper.SuspendDrawing(this);
         ProgControl.ManageDrop(_currentDragging);
-        if (currentCursor != null)
+        if (form != null)
         {
             LayoutHelper.ResumeDrawing(this);
         }
@@ -489,7 +489,7 @@ public class GPanelFlowchart : GPanelContainer
     public void AlignControls(SrcFlowchart.FlowchartAlignments alignment)
     {
         CursorsHelper.SetWait(true, Parent);
-        var currentCursor = LayoutHelper.SuspendDrawing(this);
+        var form = LayoutHelper.SuspendDrawing(this);
 
         ProgControl? controlMinimumLeft = null;
         // The search starts at the panel width, so only ProgControls left of that bound count. The
@@ -549,7 +549,7 @@ public class GPanelFlowchart : GPanelContainer
 
         Maximize();
 
-        if (currentCursor != null)
+        if (form != null)
         {
             LayoutHelper.ResumeDrawing(this);
         }
@@ -858,7 +858,7 @@ public class GPanelFlowchart : GPanelContainer
             return null;
         }
 
-        List<FlowArrow> portals = [];
+        List<FlowArrow> arrows = [];
 
         foreach (var child in Controls)
         {
@@ -875,7 +875,7 @@ public class GPanelFlowchart : GPanelContainer
                     var flowArrow = GetFlowArrow(flwSeq, flwSeq.NextFlowControl, FlowControl.FlowDirections.Next, includeNotVisible);
                     if (flowArrow != null)
                     {
-                        portals.Add(flowArrow);
+                        arrows.Add(flowArrow);
                     }
                 }
 
@@ -884,7 +884,7 @@ public class GPanelFlowchart : GPanelContainer
                     var flowArrow = GetFlowArrow(repeat, repeat.RepeatFlowControl, FlowControl.FlowDirections.Repeat, includeNotVisible);
                     if (flowArrow != null)
                     {
-                        portals.Add(flowArrow);
+                        arrows.Add(flowArrow);
                     }
                 }
             }
@@ -896,7 +896,7 @@ public class GPanelFlowchart : GPanelContainer
                     var flowArrow = GetFlowArrow(flwDec, flwDec.FalseFlowControl, FlowControl.FlowDirections.False, includeNotVisible);
                     if (flowArrow != null)
                     {
-                        portals.Add(flowArrow);
+                        arrows.Add(flowArrow);
                     }
                 }
 
@@ -905,13 +905,13 @@ public class GPanelFlowchart : GPanelContainer
                     var flowArrow = GetFlowArrow(flwDec, flwDec.TrueFlowControl, FlowControl.FlowDirections.True, includeNotVisible);
                     if (flowArrow != null)
                     {
-                        portals.Add(flowArrow);
+                        arrows.Add(flowArrow);
                     }
                 }
             }
         }
 
-        return portals;
+        return arrows;
     }
 
     /// <remarks> 2024-12-19. </remarks>
