@@ -189,7 +189,7 @@ public class FlowControl : ProgControl
     /// Where a link that points here goes when this block leaves the chain: its first target, or
     /// the block itself when it has none.
     /// </summary>
-    public FlowControl GetBaypassTarget()
+    public FlowControl GetBypassTarget()
     {
         return GetTargetFlowControls().FirstOrDefault() ?? this;
     }

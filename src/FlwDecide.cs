@@ -188,7 +188,7 @@ public class FlwDecide : FlowControl
     /// </summary>
     public override void Bypass(FlowControl bypassFlowControl)
     {
-        var bypassTarget = bypassFlowControl.GetBaypassTarget();
+        var bypassTarget = bypassFlowControl.GetBypassTarget();
 
         if (bypassTarget == bypassFlowControl)
             bypassTarget = null;

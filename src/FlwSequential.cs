@@ -344,7 +344,7 @@ namespace GenIA
         {
             FlowControl bypassTarget;
 
-            bypassTarget = bypassFlowControl.GetBaypassTarget();
+            bypassTarget = bypassFlowControl.GetBypassTarget();
 
             if(bypassTarget == bypassFlowControl) 
                 bypassTarget = null;
