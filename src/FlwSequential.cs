@@ -355,11 +355,11 @@ namespace GenIA
                 bypassTarget?.AddSourceFlowControl(this);
             }
 
-            if(this is SeqLogicRepeat re)
+            if(this is SeqLogicRepeat repeat)
             {
-                if(re.RepeatFlowControl == bypassFlowControl)
+                if(repeat.RepeatFlowControl == bypassFlowControl)
                 {
-                    re.RepeatFlowControl = bypassTarget;
+                    repeat.RepeatFlowControl = bypassTarget;
                     bypassTarget?.AddSourceFlowControl(this);
                 }
             }
@@ -499,10 +499,9 @@ namespace GenIA
                 // found, so a name that resolves to null is cleared.
                 flw.NextFlowControl = FlowControl.Find(flw.NextFlowControlName);
                     
-                if(flw is SeqLogicRepeat)
+                if(flw is SeqLogicRepeat repeat)
                 {
-                    SeqLogicRepeat re = (SeqLogicRepeat)flw;
-                    re.RepeatFlowControl = FlowControl.Find(re.RepeatFlowControlName);               
+                    repeat.RepeatFlowControl = FlowControl.Find(repeat.RepeatFlowControlName);               
                 }
   
                 item++;
@@ -522,10 +521,10 @@ namespace GenIA
             NextFlowControl?.RemoveSourceFlowControl(this);
             NextFlowControl = null;
 
-            if (this is SeqLogicRepeat re)
+            if (this is SeqLogicRepeat repeat)
             {
-                re.RepeatFlowControl?.RemoveSourceFlowControl(this);
-                re.RepeatFlowControl = null;
+                repeat.RepeatFlowControl?.RemoveSourceFlowControl(this);
+                repeat.RepeatFlowControl = null;
             }
         }
 
