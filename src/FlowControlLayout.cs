@@ -213,7 +213,7 @@ internal static class FlowControlLayout
         foreach (var group in groups)
         {
             if (group != null)
-                group.Enabled = (int)editMode >= (int)ProgControl.EditModes.Edit;
+                group.Enabled = editMode >= ProgControl.EditModes.Edit;
         }
     }
 
