@@ -17,12 +17,12 @@ public class SeqStart : FlwSequential
     }
 
     /// <summary>
-    /// flowControl is the block that follows the start, the flowchart's SeqEnd when it is new.
+    /// nextFlowControl is the block that follows the start, the flowchart's SeqEnd when it is new.
     /// </summary>
-    public SeqStart(string name, float scaleFactor, Point location, Control parent, EditModes editMode, FlowControl flowControl)
-        : base(name, scaleFactor, location, parent, editMode, false, true, null, flowControl)
+    public SeqStart(string name, float scaleFactor, Point location, Control parent, EditModes editMode, FlowControl nextFlowControl)
+        : base(name, scaleFactor, location, parent, editMode, false, true, null, nextFlowControl)
     {
-        flowControl?.AddSourceFlowControl(this);
+        nextFlowControl?.AddSourceFlowControl(this);
     }
 
     [JsonConstructor]

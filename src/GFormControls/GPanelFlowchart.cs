@@ -163,7 +163,7 @@ public class GPanelFlowchart : GPanelContainer
             Parent.Height - SystemInformation.HorizontalScrollBarHeight - (int)(30 * _scaleFactor) - controlGap -
             seqEnd.Height);
 
-        var seqStart = new SeqStart(ProgControl.GetNewAutoName(), _scaleFactor, new Point(0, 0), this, ProgControl.EditModes.Full, flowControl: seqEnd);
+        var seqStart = new SeqStart(ProgControl.GetNewAutoName(), _scaleFactor, new Point(0, 0), this, ProgControl.EditModes.Full, nextFlowControl: seqEnd);
         seqStart.DoVisuals(false);
         seqStart.DoVisualsPost(false);
         seqStart.Location = new Point(
