@@ -25,7 +25,7 @@ namespace GenIA {
             // going during the switch.
             Application.DoEvents();
             // Drawing is resumed only if this returned a form, so suspend and resume stay paired.
-            Form parentFrmEditorTemp = LayoutHelper.SuspendDrawing(null);
+            Form suspendedForm = LayoutHelper.SuspendDrawing(null);
 
             if (embedded) {
                 _frmStage.Hide();
@@ -45,7 +45,7 @@ namespace GenIA {
             // The setting is saved only after the move has finished.
             SettingsHelper.Stage_IsEmbedded = embedded;
 
-            if (parentFrmEditorTemp != null)
+            if (suspendedForm != null)
                 LayoutHelper.ResumeDrawing(null);
         }
 
@@ -152,9 +152,9 @@ namespace GenIA {
             }
 
             // Only the second operands page holds function buttons that get this styling.
-            TabPage tabPageRef = TabOperands.TabPages[1];
-            tabPageRef.BackColor = ProgControl.UnselectedFunctionControlBackColor;
-            foreach (Control control in tabPageRef.Controls) {
+            TabPage functionsPage = TabOperands.TabPages[1];
+            functionsPage.BackColor = ProgControl.UnselectedFunctionControlBackColor;
+            foreach (Control control in functionsPage.Controls) {
                 GButton gButton = control as GButton;
                 if (gButton != null) {
                     gButton.Placeholder = ProgControl.CreateInstance(gButton);
@@ -162,7 +162,7 @@ namespace GenIA {
                     gButton.FlatAppearance.MouseOverBackColor = ProgControl.HoverFunctionControlColor;
 
                     TooltipHelper.SetToolTip(gButton, gButton.Placeholder.ToolTip);
-                    tabPageRef.Controls["Lbl" + gButton.Name[3..]].Text = gButton.Placeholder.Label; // Uses LIA system of placing the exact same string "GBtn[description, etc.]" in the name field as the label text initially and then replacing it runtime to make sure it has the right name for the particular language
+                    functionsPage.Controls["Lbl" + gButton.Name[3..]].Text = gButton.Placeholder.Label; // Uses LIA system of placing the exact same string "GBtn[description, etc.]" in the name field as the label text initially and then replacing it runtime to make sure it has the right name for the particular language
                 }
             }
         }
