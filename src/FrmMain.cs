@@ -315,15 +315,15 @@ namespace GenIA
 
         private void BtnProgControl_MouseDown(object sender, MouseEventArgs e)
         {
-            var miBtnProgControl = (GButton)sender;
+            var btnProgControl = (GButton)sender;
             // A drag from the toolbox starts at Point.Empty and carries the button's placeholder.
-            var miDragging = new Dragging(Dragging.SourceTypes.Toolbox, Point.Empty, e.Location, miBtnProgControl.Placeholder);
+            var dragging = new Dragging(Dragging.SourceTypes.Toolbox, Point.Empty, e.Location, btnProgControl.Placeholder);
 
-            CursorsHelper.DragCursor = CursorsHelper.CreateCursorFromToolboxButton(miBtnProgControl, e.Location);
+            CursorsHelper.DragCursor = CursorsHelper.CreateCursorFromToolboxButton(btnProgControl, e.Location);
             // Both drag cursors start as the same image built from the button.
             CursorsHelper.DragCursorOK = CursorsHelper.DragCursor;
 
-            miBtnProgControl.DoDragDrop(miDragging, DragDropEffects.Move);
+            btnProgControl.DoDragDrop(dragging, DragDropEffects.Move);
         }
 
         private void BtnProgControl_GiveFeedback(object sender, GiveFeedbackEventArgs e)
@@ -489,10 +489,10 @@ namespace GenIA
 
         private void StpBtnProjectInfo_Click(object sender, EventArgs e)
         {
-            using var miFrmProjectInfo = new FrmProjectInfo();
+            using var frmProjectInfo = new FrmProjectInfo();
 
             // The editing flag is cleared only when the dialog returns OK.
-            if (miFrmProjectInfo.ShowDialog(this) == DialogResult.OK)
+            if (frmProjectInfo.ShowDialog(this) == DialogResult.OK)
             {
                 Project.SetEditing(false);
             }
@@ -519,10 +519,10 @@ namespace GenIA
 
         private void StpBtnGeneralSettings_Click(object sender, EventArgs e)
         {
-            var locationStpBtnTools = ToolStripMain.PointToScreen(Point.Empty);
+            var locationToolStripMain = ToolStripMain.PointToScreen(Point.Empty);
             var x = 0;
             var y = 0;
-            using var miFrmGeneralSettings = new FrmGeneralSettings();
+            using var frmGeneralSettings = new FrmGeneralSettings();
 
             // The dialog is placed under the General Settings menu entry. x is the summed width of
             // the tool strip items before Tools plus the strip's screen X. For example, three 40
@@ -537,7 +537,7 @@ namespace GenIA
                 x += btnControl.Width;
             }
 
-            x += locationStpBtnTools.X;
+            x += locationToolStripMain.X;
 
             // y adds up the heights of the dropdown entries above General Settings, then the
             // strip's screen Y and its height.
@@ -551,10 +551,10 @@ namespace GenIA
                 y += btnControl.Height;
             }
 
-            y += locationStpBtnTools.Y + ToolStripMain.Height;
-            miFrmGeneralSettings.Location = new Point(x, y);
+            y += locationToolStripMain.Y + ToolStripMain.Height;
+            frmGeneralSettings.Location = new Point(x, y);
 
-            miFrmGeneralSettings.ShowDialog();
+            frmGeneralSettings.ShowDialog();
         }
 
         private void StpBtnAbout_Click(object sender, EventArgs e)
