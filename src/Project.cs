@@ -327,7 +327,7 @@ namespace GenIA
         {
             Helpers.CursorsHelper.SetWait(true);
             SetCurrentStatus(Status.Closing);
-            var sender = Helpers.LayoutHelper.SuspendDrawing();
+            var suspendedForm = Helpers.LayoutHelper.SuspendDrawing();
             if (!silent)
                 Helpers.GeneralHelper.ShowActivityMessage(Localization.MessageStrings.Project_Status_Closing);
 
@@ -345,7 +345,7 @@ namespace GenIA
 
             Helpers.CursorsHelper.SetWait(false);
             SetCurrentStatus(Status.Closed);
-            if (sender != null)
+            if (suspendedForm != null)
                 Helpers.LayoutHelper.ResumeDrawing(null);
             return true;
         }
@@ -456,12 +456,12 @@ namespace GenIA
 
         public static bool LoadProgControls()
         {
-            var sender = Helpers.LayoutHelper.SuspendDrawing();
+            var suspendedForm = Helpers.LayoutHelper.SuspendDrawing();
             // Open ProgControls File
             var filePath = TempPath + JSON_PROGCONTROLS_FILE_NAME;
             if (!File.Exists(filePath))
             {
-                if (sender != null) Helpers.LayoutHelper.ResumeDrawing(null);
+                if (suspendedForm != null) Helpers.LayoutHelper.ResumeDrawing(null);
                 Helpers.GeneralHelper.ShowActivityMessage();
                 Helpers.CursorsHelper.SetWait(false);
                 Helpers.GeneralHelper.AlertMessage(Localization.MessageStrings.Project_Open_MainFlowchartNotFound);
@@ -509,7 +509,7 @@ namespace GenIA
                     // The reflection wrapper is removed so callers see the exception thrown inside
                     // FromJson. Drawing is resumed and the status freed first, so later statuses
                     // (Closing, New) are not refused.
-                    if (sender != null) Helpers.LayoutHelper.ResumeDrawing(null);
+                    if (suspendedForm != null) Helpers.LayoutHelper.ResumeDrawing(null);
                     SetCurrentStatus(Status.None, true);
                     throw tiex.InnerException ?? tiex;
                 }
@@ -569,7 +569,7 @@ namespace GenIA
 
             Program.TheFrmGenie.SetProgressBar(0);
             Helpers.GeneralHelper.ShowActivityMessage();
-            if (sender != null)
+            if (suspendedForm != null)
                 Helpers.LayoutHelper.ResumeDrawing(null);
             SetCurrentStatus(Status.Open);
             Application.UseWaitCursor = false;
@@ -602,21 +602,21 @@ namespace GenIA
 
         public static Project Open()
         {
-            using var ofdF = new OpenFileDialog()
+            using var openFileDialog = new OpenFileDialog()
             {
                 Title                   = Localization.LabelStrings.Dialog_OpenProject_Title,
                 InitialDirectory        = GenIA.Helpers.SettingsHelper.General_LastDialogDirectory,
                 Filter                  = Localization.LabelStrings.Dialog_SaveProject_FilterGenIAFiles + GENIA_FILTER_FILES
             };
             GenIA.Helpers.GeneralHelper.ForceCenterDialog();
-            if (ofdF.ShowDialog() != DialogResult.OK)
+            if (openFileDialog.ShowDialog() != DialogResult.OK)
                 return null;
             // The current project is closed only after a file was chosen, so cancelling the dialog
             // leaves it open. Close always returns true.
             if (!Close(false)) //Closes the current project
                 return null;
             Application.UseWaitCursor = true;
-            var file = ofdF.FileName;
+            var file = openFileDialog.FileName;
             GenIA.Helpers.SettingsHelper.General_LastDialogDirectory = System.IO.Path.GetDirectoryName(file);
             Program.TheFrmMain.WorkspaceEnable(true);
             Application.DoEvents();
@@ -743,15 +743,15 @@ namespace GenIA
             // Ask for path and filename
             if (FileName == null || copy)
             {
-                using var sfdF = new SaveFileDialog()
+                using var saveFileDialog = new SaveFileDialog()
                 {
                     Title                   = Localization.LabelStrings.Dialog_SaveProject_Title,
                     InitialDirectory        = GenIA.Helpers.SettingsHelper.General_LastDialogDirectory,
                     Filter                  = Localization.LabelStrings.Dialog_SaveProject_FilterGenIAFiles + GENIA_FILTER_FILES
                 };
                 GenIA.Helpers.GeneralHelper.ForceCenterDialog();
-                if (sfdF.ShowDialog(Program.TheFrmMain) == DialogResult.OK)
-                    projectPathAndName = sfdF.FileName;
+                if (saveFileDialog.ShowDialog(Program.TheFrmMain) == DialogResult.OK)
+                    projectPathAndName = saveFileDialog.FileName;
             }
             else if (projectPathAndName == null)
                 projectPathAndName = Path + "\\" + FileName + Project.GENIA_EXTENSION;
