@@ -187,7 +187,7 @@ namespace GenIA
                     continue;
                 // Internal media are never written, because they are recreated by
                 // CreateInternalMedia and kept across workspace clears.
-                if (pc is SrcMedia && ((SrcMedia)(object)pc).IsInternalMedia)
+                if (pc is SrcMedia srcMedia && srcMedia.IsInternalMedia)
                     continue;
 
                 // Flow controls and operands with no parent are left out of undo snapshots, though
@@ -478,7 +478,7 @@ namespace GenIA
             Program.TheFrmGenie.SetProgressBar(maxValue);
             // Updates the message about ten times: 250 lines gives every 25th line, and fewer than
             // 10 lines gives every line.
-            int everyCounter = Math.Max(1, (int)(maxValue / 10));
+            int everyCounter = Math.Max(1, maxValue / 10);
             var dictCache = new Dictionary<string, Type>();
             var dictMethod = new Dictionary<string, MethodInfo>();
             var projectAssembly = Assembly.GetExecutingAssembly().GetName().Name;
@@ -724,7 +724,7 @@ namespace GenIA
             {
                 if (pc.IsTemporary)
                     continue;
-                if (pc is SrcMedia && ((SrcMedia)(object)pc).IsInternalMedia)
+                if (pc is SrcMedia srcMedia && srcMedia.IsInternalMedia)
                     continue;
 
                 string json = pc.ToJson();

@@ -36,9 +36,9 @@ namespace GenIA.Helpers {
             // The rate range is -10 to 10: pt-BR speaks at 3 and every other language at 1. The
             // voice is picked from the thread's current UI culture, not from General_Language.
             // Call this again after the culture changes.
-            _genieSynth.Rate = SettingsHelper.General_Language == "pt-BR" ? (int)3 : (int)1;
+            _genieSynth.Rate = SettingsHelper.General_Language == "pt-BR" ? 3 : 1;
             _genieSynth.SelectVoiceByHints(VoiceGender.Female, VoiceAge.Adult, 0, Thread.CurrentThread.CurrentUICulture);
-            _avatarSynth.Rate = SettingsHelper.General_Language == "pt-BR" ? (int)3 : (int)1;
+            _avatarSynth.Rate = SettingsHelper.General_Language == "pt-BR" ? 3 : 1;
             _avatarSynth.SelectVoiceByHints(VoiceGender.Female, VoiceAge.Adult, 0, Thread.CurrentThread.CurrentUICulture);
         }
 
