@@ -44,7 +44,7 @@ namespace GenIA.Helpers {
 
         public static void Speak(string text, Voices voice) {
             // Line breaks become spaces so multi-line text is read as one continuous sentence.
-            string text2 = System.Text.RegularExpressions.Regex.Replace(text, "\r\n|[\r\n\f\u0085\u2028\u2029]", " ");
+            string spokenText = System.Text.RegularExpressions.Regex.Replace(text, "\r\n|[\r\n\f\u0085\u2028\u2029]", " ");
             var synth = voice == Voices.Genie ? _genieSynth : _avatarSynth;
 
             // Stops current and queued speech on this voice, so the new text replaces it instead
@@ -52,7 +52,7 @@ namespace GenIA.Helpers {
             if (synth.State == SynthesizerState.Speaking) {
                 synth.SpeakAsyncCancelAll();
             }
-            synth.SpeakAsync(text2);
+            synth.SpeakAsync(spokenText);
         }
 
         #endregion Class Methods
