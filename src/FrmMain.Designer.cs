@@ -258,7 +258,7 @@ namespace GenIA
             Size cell = page == TabFunctions ? new Size(80, 80) : new Size(60, 66);
             int left = 2 + column * cell.Width;
             int top = 4 + row * cell.Height;
-            AddButton(page, button, "Btn" + name, image, left + (cell.Width - 48) / 2, top);
+            AddButton(page, button, "Btn" + name, image, left + (cell.Width - ProgControl.ControlsSizeLarge.Width) / 2, top);
             label.AutoEllipsis = true;
             label.Font = new Font("Segoe UI", 7F);
             label.Location = new Point(left, top + 50);
