@@ -110,7 +110,7 @@ namespace GenIA
             _balloonImage = CreateBalloonImage(_balloonRectangle, BalloonTipSize, DialogType, BalloonTipPosition, Stage_GraphicsQuality);
         }
 
-        public static Image CreateBalloonImage(Rectangle balloonRectangle, Size balloonTipSize, DialogTypes dialogType, BalloonTipPositions balloonTipPosition, GraphicsQuailties graphicsQuality)
+        public static Image CreateBalloonImage(Rectangle balloonRectangle, Size balloonTipSize, DialogTypes dialogType, BalloonTipPositions balloonTipPosition, GraphicsQualities graphicsQuality)
         {
             // Measured from the control's origin, the bitmap spans the body width plus the tip
             // width plus 5 pixels, so the body's offset and the tip both fit. For the example body

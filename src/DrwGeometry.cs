@@ -15,7 +15,7 @@ namespace GenIA
         /// Draws onto backdropImage in place and returns that same instance. Geometry types not
         /// matched below draw nothing.
         /// </summary>
-        public static Image GetGeometryImage(Image backdropImage, DrwTransform drwTransform, DrwGeometry drwGeometry, GraphicsHelper.GraphicsQuailties graphicsQuailty)
+        public static Image GetGeometryImage(Image backdropImage, DrwTransform drwTransform, DrwGeometry drwGeometry, GraphicsHelper.GraphicsQualities graphicsQuailty)
         {
             Graphics graphics = Graphics.FromImage(backdropImage);
 

@@ -293,7 +293,7 @@ internal static class FlowControlLayout
 
         using (var g = Graphics.FromImage(image))
         {
-            GraphicsHelper.SetGraphicsQualityForText(g, GraphicsHelper.GraphicsQuailties.None, false);
+            GraphicsHelper.SetGraphicsQualityForText(g, GraphicsHelper.GraphicsQualities.None, false);
             SizeF size = g.MeasureString(text, font);
             g.DrawString(text, font, Brushes.Black, (image.Width - size.Width) / 2, top ?? (image.Height - size.Height) / 2);
         }

@@ -576,7 +576,7 @@ namespace GenIA
             Image image = new Bitmap(LargeIcons.SeqTerminator);
 
             var g = Graphics.FromImage(image);
-            GraphicsHelper.SetGraphicsQualityForText(g, GraphicsHelper.GraphicsQuailties.None, false);
+            GraphicsHelper.SetGraphicsQualityForText(g, GraphicsHelper.GraphicsQualities.None, false);
 
             SizeF size = g.MeasureString(text, _terminatorLabelFont);
 

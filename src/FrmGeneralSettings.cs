@@ -9,7 +9,7 @@ namespace GenIA
 		/// <summary>
 		/// These are working copies, written to SettingsHelper only when the user confirms OK.
 		/// </summary>
-		private GraphicsHelper.GraphicsQuailties _graphicsQuality;
+		private GraphicsHelper.GraphicsQualities _graphicsQuality;
 		private bool _autoSave;
 		private bool _textToSpeech;
 
@@ -84,19 +84,19 @@ namespace GenIA
 		{
 			if (RdbGraphicsQualityLow.Checked)
 			{
-				_graphicsQuality = GraphicsHelper.GraphicsQuailties.Low;
+				_graphicsQuality = GraphicsHelper.GraphicsQualities.Low;
 			}
 			else if (RdbGraphicsQualityMedium.Checked)
 			{
-				_graphicsQuality = GraphicsHelper.GraphicsQuailties.Medium;
+				_graphicsQuality = GraphicsHelper.GraphicsQualities.Medium;
 			}
 			else if (RdbGraphicsQualityHigh.Checked)
 			{
-				_graphicsQuality = GraphicsHelper.GraphicsQuailties.High;
+				_graphicsQuality = GraphicsHelper.GraphicsQualities.High;
 			}
 			else
 			{
-				_graphicsQuality = GraphicsHelper.GraphicsQuailties.Ultra;
+				_graphicsQuality = GraphicsHelper.GraphicsQualities.Ultra;
 			}
 		}
 
@@ -162,19 +162,19 @@ namespace GenIA
 			// the field keeps the stored value.
 			switch (_graphicsQuality)
 			{
-				case GraphicsHelper.GraphicsQuailties.Low:
+				case GraphicsHelper.GraphicsQualities.Low:
 					RdbGraphicsQualityLow.Checked = true;
 					break;
 
-				case GraphicsHelper.GraphicsQuailties.Medium:
+				case GraphicsHelper.GraphicsQualities.Medium:
 					RdbGraphicsQualityMedium.Checked = true;
 					break;
 
-				case GraphicsHelper.GraphicsQuailties.High:
+				case GraphicsHelper.GraphicsQualities.High:
 					RdbGraphicsQualityHigh.Checked = true;
 					break;
 
-				case GraphicsHelper.GraphicsQuailties.Ultra:
+				case GraphicsHelper.GraphicsQualities.Ultra:
 					RdbGraphicsQualityUltra.Checked = true;
 					break;
 			}

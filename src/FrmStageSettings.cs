@@ -7,7 +7,7 @@ namespace GenIA;
 
 public partial class FrmStageSettings : Form
 {
-    private GraphicsHelper.GraphicsQuailties _graphicsQuality;
+    private GraphicsHelper.GraphicsQualities _graphicsQuality;
     private int _fps;
 
     private readonly Stage _invokerStage;
@@ -96,19 +96,19 @@ public partial class FrmStageSettings : Form
     {
         if (RdbGraphicsQualityLow.Checked)
         {
-            _graphicsQuality = GraphicsHelper.GraphicsQuailties.Low;
+            _graphicsQuality = GraphicsHelper.GraphicsQualities.Low;
         }
         else if (RdbGraphicsQualityMedium.Checked)
         {
-            _graphicsQuality = GraphicsHelper.GraphicsQuailties.Medium;
+            _graphicsQuality = GraphicsHelper.GraphicsQualities.Medium;
         }
         else if (RdbGraphicsQualityHigh.Checked)
         {
-            _graphicsQuality = GraphicsHelper.GraphicsQuailties.High;
+            _graphicsQuality = GraphicsHelper.GraphicsQualities.High;
         }
         else
         {
-            _graphicsQuality = GraphicsHelper.GraphicsQuailties.Ultra;
+            _graphicsQuality = GraphicsHelper.GraphicsQualities.Ultra;
         }
     }
 
@@ -211,19 +211,19 @@ public partial class FrmStageSettings : Form
         _graphicsQuality = SettingsHelper.Stage_GraphicsQuality;
         switch (_graphicsQuality)
         {
-            case GraphicsHelper.GraphicsQuailties.Low:
+            case GraphicsHelper.GraphicsQualities.Low:
                 RdbGraphicsQualityLow.Checked = true;
                 break;
 
-            case GraphicsHelper.GraphicsQuailties.Medium:
+            case GraphicsHelper.GraphicsQualities.Medium:
                 RdbGraphicsQualityMedium.Checked = true;
                 break;
 
-            case GraphicsHelper.GraphicsQuailties.High:
+            case GraphicsHelper.GraphicsQualities.High:
                 RdbGraphicsQualityHigh.Checked = true;
                 break;
 
-            case GraphicsHelper.GraphicsQuailties.Ultra:
+            case GraphicsHelper.GraphicsQualities.Ultra:
                 RdbGraphicsQualityUltra.Checked = true;
                 break;
         }

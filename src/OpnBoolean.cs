@@ -131,7 +131,7 @@ public class OpnBoolean : Operand
         var image = new Bitmap(MediumIcons.Boolean);
         using (var g = Graphics.FromImage(image))
         {
-            GraphicsHelper.SetGraphicsQualityForText(g, GraphicsHelper.GraphicsQuailties.None, false);
+            GraphicsHelper.SetGraphicsQualityForText(g, GraphicsHelper.GraphicsQualities.None, false);
             string initial = _value ? LabelStrings.OpnBoolean_TrueInitial : LabelStrings.OpnBoolean_FalseInitial;
             SizeF size = g.MeasureString(initial, _initialFont);
             g.DrawString(initial, _initialFont, _value ? Brushes.DarkGreen : Brushes.DarkRed, (image.Width - size.Width) / 2, (image.Height - size.Height) / 2);

@@ -51,7 +51,7 @@ public class OpnOperator : Operand
         string text = Localization.LabelStrings.ResourceManager.GetString(typeName + "_PicControlLabel", Localization.LabelStrings.Culture);
 
         using var g = Graphics.FromImage(image);
-        Helpers.GraphicsHelper.SetGraphicsQualityForText(g, Helpers.GraphicsHelper.GraphicsQuailties.None, false);
+        Helpers.GraphicsHelper.SetGraphicsQualityForText(g, Helpers.GraphicsHelper.GraphicsQualities.None, false);
         SizeF size = g.MeasureString(text, _operatorLabelFont);
         g.DrawString(text, _operatorLabelFont, Brushes.Black, (image.Width - size.Width) / 2, (image.Height - size.Height) / 2);
 

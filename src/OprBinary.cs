@@ -188,7 +188,7 @@ public abstract class OprBinary : OpnOperator
         if (IsBlank(image, typeName))
         {
             using var g = Graphics.FromImage(image);
-            GraphicsHelper.SetGraphicsQualityForText(g, GraphicsHelper.GraphicsQuailties.High, false);
+            GraphicsHelper.SetGraphicsQualityForText(g, GraphicsHelper.GraphicsQualities.High, false);
             SizeF size = g.MeasureString(oprBinary.Symbol, _symbolFont);
             g.DrawString(oprBinary.Symbol, _symbolFont, Brushes.Black, (image.Width - size.Width) / 2, (image.Height - size.Height) / 2);
         }

@@ -373,7 +373,7 @@ public class SeqBackdrop : FlwSequential
     /// backdrop (scale Stage.DRAWING_SCALE) or a smaller preview, where widths and fonts shrink
     /// in the same proportion.
     /// </summary>
-    public static void DrawBackdrop(Image target, DrwTransform transform, BackdropLook look, GraphicsHelper.GraphicsQuailties graphicsQuality)
+    public static void DrawBackdrop(Image target, DrwTransform transform, BackdropLook look, GraphicsHelper.GraphicsQualities graphicsQuality)
     {
         using var g = Graphics.FromImage(target);
         GraphicsHelper.SetGraphicsQualityForImage(g, graphicsQuality);

@@ -64,7 +64,7 @@ public class Stage : UserControl
     private Bitmap _backdropImage;
     private bool _isPaintRequested;
     private int _fps;
-    private GraphicsHelper.GraphicsQuailties _graphicsQuality = GraphicsHelper.GraphicsQuailties.Medium;
+    private GraphicsHelper.GraphicsQualities _graphicsQuality = GraphicsHelper.GraphicsQualities.Medium;
 
     #endregion
 
@@ -126,7 +126,7 @@ public class Stage : UserControl
     /// <summary>
     /// The quality the stage draws with (SettingsHelper.Stage_GraphicsQuality when last applied).
     /// </summary>
-    public GraphicsHelper.GraphicsQuailties GraphicsQuality => _graphicsQuality;
+    public GraphicsHelper.GraphicsQualities GraphicsQuality => _graphicsQuality;
 
     /// <summary>
     /// The control the canvas is shown on; balloons and other overlays go on it.

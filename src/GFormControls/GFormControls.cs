@@ -104,7 +104,7 @@ public class GButton : Button
         // ArgumentException. Subclasses set the size in their constructors.
         Bitmap bmp = new((int)(_unscaledSize.Width * ScaleFactor), (int)(_unscaledSize.Height * ScaleFactor));
         Graphics graph = Graphics.FromImage(bmp);
-        GraphicsHelper.SetGraphicsQualityForText(graph, GraphicsHelper.GraphicsQuailties.None, false);
+        GraphicsHelper.SetGraphicsQualityForText(graph, GraphicsHelper.GraphicsQualities.None, false);
 
         // A 3-pixel margin from the top-left corner, scaled with everything else.
         graph.DrawString(_imageText, scaledFont, Brushes.Black, 3 * ScaleFactor, 3 * ScaleFactor);

@@ -331,7 +331,7 @@ public class GPanelFlowchart : GPanelContainer
     {
         // Arrows are painted on the panel itself, below the child controls. The selection
         // rectangle is painted after them.
-        e.Graphics.SetGraphicsQualityForImage(GraphicsHelper.GraphicsQuailties.None);
+        e.Graphics.SetGraphicsQualityForImage(GraphicsHelper.GraphicsQualities.None);
 
         DrawFlow(e.Graphics);
 

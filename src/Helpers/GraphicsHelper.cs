@@ -12,7 +12,7 @@ namespace GenIA.Helpers {
         /// <summary>
         /// Stored in the settings as a number, so the order of the values is kept.
         /// </summary>
-        public enum GraphicsQuailties { None, Low, Medium, High, Ultra }
+        public enum GraphicsQualities { None, Low, Medium, High, Ultra }
 
         #endregion Enums
 
@@ -21,11 +21,11 @@ namespace GenIA.Helpers {
         /// <summary>
         /// The image settings of each level above None.
         /// </summary>
-        private static readonly Dictionary<GraphicsQuailties, (SmoothingMode Smoothing, InterpolationMode Interpolation, PixelOffsetMode PixelOffset, CompositingQuality Compositing)> _imageQualities = new() {
-            [GraphicsQuailties.Low] = (SmoothingMode.HighSpeed, InterpolationMode.NearestNeighbor, PixelOffsetMode.HighSpeed, CompositingQuality.HighSpeed),
-            [GraphicsQuailties.Medium] = (SmoothingMode.AntiAlias, InterpolationMode.Bilinear, PixelOffsetMode.Default, CompositingQuality.Default),
-            [GraphicsQuailties.High] = (SmoothingMode.AntiAlias, InterpolationMode.HighQualityBilinear, PixelOffsetMode.HighQuality, CompositingQuality.HighQuality),
-            [GraphicsQuailties.Ultra] = (SmoothingMode.HighQuality, InterpolationMode.HighQualityBicubic, PixelOffsetMode.HighQuality, CompositingQuality.HighQuality)
+        private static readonly Dictionary<GraphicsQualities, (SmoothingMode Smoothing, InterpolationMode Interpolation, PixelOffsetMode PixelOffset, CompositingQuality Compositing)> _imageQualities = new() {
+            [GraphicsQualities.Low] = (SmoothingMode.HighSpeed, InterpolationMode.NearestNeighbor, PixelOffsetMode.HighSpeed, CompositingQuality.HighSpeed),
+            [GraphicsQualities.Medium] = (SmoothingMode.AntiAlias, InterpolationMode.Bilinear, PixelOffsetMode.Default, CompositingQuality.Default),
+            [GraphicsQualities.High] = (SmoothingMode.AntiAlias, InterpolationMode.HighQualityBilinear, PixelOffsetMode.HighQuality, CompositingQuality.HighQuality),
+            [GraphicsQualities.Ultra] = (SmoothingMode.HighQuality, InterpolationMode.HighQualityBicubic, PixelOffsetMode.HighQuality, CompositingQuality.HighQuality)
         };
 
         #endregion Class Fields
@@ -35,7 +35,7 @@ namespace GenIA.Helpers {
         /// <summary>
         /// None leaves the defaults; each level above it smooths more, Ultra the most.
         /// </summary>
-        public static void SetGraphicsQualityForImage(Graphics graphics, GraphicsQuailties graphicsQuality) {
+        public static void SetGraphicsQualityForImage(Graphics graphics, GraphicsQualities graphicsQuality) {
             if (!_imageQualities.TryGetValue(graphicsQuality, out var quality)) {
                 return;
             }
@@ -49,10 +49,10 @@ namespace GenIA.Helpers {
         /// <summary>
         /// gridFit fits the glyphs to the pixel grid, for text that must stay crisp at any level.
         /// </summary>
-        public static void SetGraphicsQualityForText(Graphics graphics, GraphicsQuailties graphicsQuality, bool gridFit) {
+        public static void SetGraphicsQualityForText(Graphics graphics, GraphicsQualities graphicsQuality, bool gridFit) {
             graphics.TextRenderingHint = graphicsQuality switch {
-                GraphicsQuailties.None => gridFit ? TextRenderingHint.AntiAliasGridFit : TextRenderingHint.AntiAlias,
-                GraphicsQuailties.Low => gridFit ? TextRenderingHint.SingleBitPerPixelGridFit : TextRenderingHint.SingleBitPerPixel,
+                GraphicsQualities.None => gridFit ? TextRenderingHint.AntiAliasGridFit : TextRenderingHint.AntiAlias,
+                GraphicsQualities.Low => gridFit ? TextRenderingHint.SingleBitPerPixelGridFit : TextRenderingHint.SingleBitPerPixel,
                 _ => gridFit ? TextRenderingHint.AntiAliasGridFit : TextRenderingHint.AntiAlias
             };
         }
@@ -63,7 +63,7 @@ namespace GenIA.Helpers {
         public static Image ResizeImage(Image image, Size size) {
             var bitmap = new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height), PixelFormat.Format32bppArgb);
             using var graphics = Graphics.FromImage(bitmap);
-            SetGraphicsQualityForImage(graphics, GraphicsQuailties.High);
+            SetGraphicsQualityForImage(graphics, GraphicsQualities.High);
             graphics.DrawImage(image, new Rectangle(Point.Empty, bitmap.Size));
             return bitmap;
         }
@@ -81,7 +81,7 @@ namespace GenIA.Helpers {
             double cos = Math.Abs(Math.Cos(radians)), sin = Math.Abs(Math.Sin(radians));
             var bitmap = new Bitmap(Math.Max(1, (int)Math.Ceiling(image.Width * cos + image.Height * sin)), Math.Max(1, (int)Math.Ceiling(image.Width * sin + image.Height * cos)), PixelFormat.Format32bppArgb);
             using var graphics = Graphics.FromImage(bitmap);
-            SetGraphicsQualityForImage(graphics, GraphicsQuailties.High);
+            SetGraphicsQualityForImage(graphics, GraphicsQualities.High);
             graphics.TranslateTransform(bitmap.Width / 2f, bitmap.Height / 2f);
             graphics.RotateTransform(angle);
             graphics.DrawImage(image, -image.Width / 2f, -image.Height / 2f, image.Width, image.Height);
@@ -123,7 +123,7 @@ namespace GenIA.Helpers {
     /// plain one, which callers reach by simple name through "using static".
     /// </summary>
     public static class GraphicsExtensions {
-        public static void SetGraphicsQualityForImage(this Graphics graphics, GraphicsHelper.GraphicsQuailties graphicsQuality) {
+        public static void SetGraphicsQualityForImage(this Graphics graphics, GraphicsHelper.GraphicsQualities graphicsQuality) {
             GraphicsHelper.SetGraphicsQualityForImage(graphics, graphicsQuality);
         }
     }

@@ -37,13 +37,13 @@ namespace GenIA.Helpers {
         /// <summary>
         /// Stored as ushort, like the window states, and cast back without validation.
         /// </summary>
-        private static GraphicsHelper.GraphicsQuailties _General_GraphicsQuality = (GraphicsHelper.GraphicsQuailties)GenIA.Properties.Settings.Default.General_GraphicsQuality;
+        private static GraphicsHelper.GraphicsQualities _General_GraphicsQuality = (GraphicsHelper.GraphicsQualities)GenIA.Properties.Settings.Default.General_GraphicsQuality;
         private static string _General_Language = GenIA.Properties.Settings.Default.General_Language;
         private static string _General_LastDialogDirectory = GenIA.Properties.Settings.Default.General_LastDialogDirectory;
         private static bool _General_TextToSpeech = GenIA.Properties.Settings.Default.General_TextToSpeech;
         private static bool _Stage_IsEmbedded = GenIA.Properties.Settings.Default.Stage_IsEmbedded;
         private static int _Stage_Fps = GenIA.Properties.Settings.Default.Stage_Fps;
-        private static GraphicsHelper.GraphicsQuailties _Stage_GraphicsQuality = (GraphicsHelper.GraphicsQuailties)GenIA.Properties.Settings.Default.Stage_GraphicsQuality;
+        private static GraphicsHelper.GraphicsQualities _Stage_GraphicsQuality = (GraphicsHelper.GraphicsQualities)GenIA.Properties.Settings.Default.Stage_GraphicsQuality;
 
         #endregion Class Fields
 
@@ -159,7 +159,7 @@ namespace GenIA.Helpers {
             }
         }
 
-        public static GraphicsHelper.GraphicsQuailties General_GraphicsQuality {
+        public static GraphicsHelper.GraphicsQualities General_GraphicsQuality {
             get {
                 return _General_GraphicsQuality;
             }
@@ -239,7 +239,7 @@ namespace GenIA.Helpers {
             }
         }
 
-        public static GraphicsHelper.GraphicsQuailties Stage_GraphicsQuality {
+        public static GraphicsHelper.GraphicsQualities Stage_GraphicsQuality {
             get {
                 return _Stage_GraphicsQuality;
             }
@@ -270,9 +270,9 @@ namespace GenIA.Helpers {
             FrmStage_Location = new Point((Screen.PrimaryScreen.Bounds.Width / 2) - (DEFAULT_NORMAL_WINDOWS_SIZE.Width / 2), (Screen.PrimaryScreen.Bounds.Height / 2) - (DEFAULT_NORMAL_WINDOWS_SIZE.Height / 2));
             FrmStage_IsFirstTime = true;
             Stage_Fps = 30;
-            Stage_GraphicsQuality = GraphicsHelper.GraphicsQuailties.Medium;
+            Stage_GraphicsQuality = GraphicsHelper.GraphicsQualities.Medium;
             General_AutoSave = true;
-            General_GraphicsQuality = GraphicsHelper.GraphicsQuailties.Medium;
+            General_GraphicsQuality = GraphicsHelper.GraphicsQualities.Medium;
             General_Language = "pt-BR";
             // Stores null; the getter then returns My Documents until a real directory is set.
             General_LastDialogDirectory = null;

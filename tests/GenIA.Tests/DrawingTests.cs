@@ -51,7 +51,7 @@ public class DrawingTests
     {
         var image = new Bitmap(200, 200, PixelFormat.Format32bppArgb);
 
-        var result = (Bitmap)DrwGeometry.GetGeometryImage(image, Transform(10, 200, 200), geometry, GraphicsHelper.GraphicsQuailties.None);
+        var result = (Bitmap)DrwGeometry.GetGeometryImage(image, Transform(10, 200, 200), geometry, GraphicsHelper.GraphicsQualities.None);
 
         Assert.Same(image, result);
         Assert.Equal(Color.Red.ToArgb(), result.GetPixel(painted.X, painted.Y).ToArgb());
@@ -63,7 +63,7 @@ public class DrawingTests
     {
         var image = new Bitmap(200, 200, PixelFormat.Format32bppArgb);
 
-        DrwGeometry.GetGeometryImage(image, Transform(10, 200, 200), new DrwLine(null, new PointF(-5, 0), new PointF(5, 0)), GraphicsHelper.GraphicsQuailties.None);
+        DrwGeometry.GetGeometryImage(image, Transform(10, 200, 200), new DrwLine(null, new PointF(-5, 0), new PointF(5, 0)), GraphicsHelper.GraphicsQualities.None);
 
         // A width of 0 is one pixel wide whatever the scale.
         Assert.Equal(1, Enumerable.Range(95, 10).Count(y => image.GetPixel(100, y).A != 0));

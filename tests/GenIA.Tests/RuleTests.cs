@@ -60,7 +60,7 @@ public class RuleTests
     public void BalloonImageHoldsBodyAndTipInsideATransparentBitmap()
     {
         var image = (Bitmap)DialogBox.CreateBalloonImage(new Rectangle(21, 1, 118, 58), new Size(20, 15), DialogBox.DialogTypes.Speak,
-            DialogBox.BalloonTipPositions.LeftMiddle, GraphicsHelper.GraphicsQuailties.None);
+            DialogBox.BalloonTipPositions.LeftMiddle, GraphicsHelper.GraphicsQualities.None);
 
         Assert.Equal(new Size(143, 78), image.Size);
         Assert.Equal(Color.Ivory.ToArgb(), image.GetPixel(80, 30).ToArgb());
