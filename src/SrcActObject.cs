@@ -123,7 +123,7 @@ public class SrcActObject : SrcActor
         , float stgRotationAngle
         , float stgScaleFactor)
     {
-        var newPv = new SrcActObject(name: name
+        var newObject = new SrcActObject(name: name
             , scaleFactor: scaleFactor
             , location: location
             , parent: parent
@@ -138,11 +138,11 @@ public class SrcActObject : SrcActor
 
         // DoVisuals runs before DoVisualsPost. Layers are adjusted only once the new actor is
         // fully set up.
-        newPv.DoVisuals();
-        newPv.DoVisualsPost();
-        SrcActor.AdjustExistingActorsLayers(newPv);
+        newObject.DoVisuals();
+        newObject.DoVisualsPost();
+        SrcActor.AdjustExistingActorsLayers(newObject);
 
-        return newPv;
+        return newObject;
     }
 
     public override string ToJson()
@@ -174,7 +174,7 @@ public class SrcActObject : SrcActor
     /// Wired to both ControlAdded and ControlRemoved, so dropping or clearing the item rebuilds the
     /// stage picture.
     /// </summary>
-    private void PanelOperand_ControlAddedOrRemoved(object sender, ControlEventArgs e)
+    private void PnlObject_ControlAddedOrRemoved(object sender, ControlEventArgs e)
     {
         UpdateStgImage();
     }
@@ -261,9 +261,9 @@ public class SrcActObject : SrcActor
 
     public override void UpdateMirrorsVisuals()
     {
-        foreach (var mirPv in MirObjects)
+        foreach (var mirror in MirObjects)
         {
-            mirPv.UpdateFromSource();
+            mirror.UpdateFromSource();
         }
     }
 
@@ -371,7 +371,7 @@ public class SrcActObject : SrcActor
     {
         int newNumber = 0;
 
-        string freindlyName = LabelStrings.SrcActObject_FriendlyNamePrefix;
+        string friendlyNamePrefix = LabelStrings.SrcActObject_FriendlyNamePrefix;
 
         if (SrcActObjects.Count > 0)
         {
@@ -379,18 +379,18 @@ public class SrcActObject : SrcActor
             {
                 // The length test keeps the slice in range and skips a bare "prefix_" with no
                 // suffix.
-                if (item.FriendlyName.Length > freindlyName.Length + 1
-                    && item.FriendlyName[0..(freindlyName.Length + 1)] == freindlyName + "_")
+                if (item.FriendlyName.Length > friendlyNamePrefix.Length + 1
+                    && item.FriendlyName[0..(friendlyNamePrefix.Length + 1)] == friendlyNamePrefix + "_")
                 {
-                    int strNewNumber = GetNumericIdFromFriendlyName(item.FriendlyName);
+                    int itemNumber = GetNumericIdFromFriendlyName(item.FriendlyName);
 
-                    if (strNewNumber > newNumber)
-                        newNumber = strNewNumber;
+                    if (itemNumber > newNumber)
+                        newNumber = itemNumber;
                 }
             }
         }
 
-        return freindlyName + "_" + (newNumber + 1).ToString();
+        return friendlyNamePrefix + "_" + (newNumber + 1).ToString();
     }
 
     #endregion
@@ -453,8 +453,8 @@ public class SrcActObject : SrcActor
         PnlObject.Size = new Size(40, 40);
         PnlObject.TabIndex = 37;
         PnlObject.Text = null;
-        PnlObject.ControlAdded += PanelOperand_ControlAddedOrRemoved;
-        PnlObject.ControlRemoved += PanelOperand_ControlAddedOrRemoved;
+        PnlObject.ControlAdded += PnlObject_ControlAddedOrRemoved;
+        PnlObject.ControlRemoved += PnlObject_ControlAddedOrRemoved;
         // 
         // SrcActObject
         // 
