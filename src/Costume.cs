@@ -24,9 +24,9 @@ namespace GenIA
 
         private readonly FrmCostumes _frmCostumes;
 
-        private int _CostumeIndex;
-        private string _CostumeImageName;
-        private MirMedImage _CostumeImage;
+        private int _costumeIndex;
+        private string _costumeImageName;
+        private MirMedImage _costumeImage;
 
         private GButtonSmall BtnMoveLeft;
         private GButtonSmall BtnMoveRight;
@@ -48,12 +48,12 @@ namespace GenIA
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public int CostumeIndex
         {
-            get { return _CostumeIndex; }
+            get { return _costumeIndex; }
             set
             {
                 // Repaints at once while visible so the stamped number (CostumeIndex + 1) follows
                 // the new index.
-                _CostumeIndex = value;
+                _costumeIndex = value;
                 if (Visible)
                 {
                     PicControl.Invalidate();
@@ -67,14 +67,14 @@ namespace GenIA
         {
             get
             {
-                return _CostumeImageName;
+                return _costumeImageName;
             }
             set
             {
-                _CostumeImageName = value;
+                _costumeImageName = value;
                 // If the lookup finds nothing, the given name is kept, so BindToOwner(true) can
                 // retry the lookup later.
-                CostumeImage = MirMedImage.Find(_CostumeImageName);
+                CostumeImage = MirMedImage.Find(_costumeImageName);
             }
         }
 
@@ -83,27 +83,27 @@ namespace GenIA
         {
             get
             {
-                return _CostumeImage;
+                return _costumeImage;
             }
             set
             {
-                _CostumeImage = value;
+                _costumeImage = value;
 
                 // When an image is found, the stored name is taken from it and the image moves
                 // into PnlImage. When no image is found, IsInternalCostume keeps its previous
                 // value.
-                if (_CostumeImage is object)
+                if (_costumeImage is object)
                 {
-                    _CostumeImageName = _CostumeImage.Name;
-                    _CostumeImage.Parent = PnlImage;
-                    IsInternalCostume = _CostumeImage.IsInternalMedia;
+                    _costumeImageName = _costumeImage.Name;
+                    _costumeImage.Parent = PnlImage;
+                    IsInternalCostume = _costumeImage.IsInternalMedia;
                 }
                 // Only temporary copies resize the panel and toggle the link and import buttons.
                 // Those buttons show only when there is no image and the mode is Full.
                 if (IsTemporary)
                 {
-                    PnlImage.ClientSize = _CostumeImage is object ? _CostumeImage.ClientSize : MiniatureSizeTiny;
-                    BtnLinkMedImage.Visible = BtnImportMedImage.Visible = _CostumeImage is null && EditMode == EditModes.Full;
+                    PnlImage.ClientSize = _costumeImage is object ? _costumeImage.ClientSize : MiniatureSizeTiny;
+                    BtnLinkMedImage.Visible = BtnImportMedImage.Visible = _costumeImage is null && EditMode == EditModes.Full;
                 }
             }
         }
@@ -185,14 +185,14 @@ namespace GenIA
         /// </summary>
         public Costume Clone(bool isTemporary = false, FrmCostumes frmCostumes = null)
         {
-            var c = new Costume(Name, ScaleFactor, Location,
+            var clone = new Costume(Name, ScaleFactor, Location,
                 isTemporary ? Parent : null, EditMode, isTemporary,
                 CostumeIndex, isTemporary ? null : OwnerSrcActAvatar, CostumeImageName, frmCostumes);
 
             // Copied explicitly because the image setter updates this flag only when the image
             // name resolves.
-            c.IsInternalCostume = IsInternalCostume;
-            return c;
+            clone.IsInternalCostume = IsInternalCostume;
+            return clone;
         }
 
         #region Json
@@ -292,13 +292,13 @@ namespace GenIA
 
         #region PanelsImage
 
-        private void PnlCostume_SizeChanged(object sender, EventArgs e)
+        private void PnlImage_SizeChanged(object sender, EventArgs e)
         {
             DoResize();
             Parent?.Invalidate(); // needed for erasing remainings when size changes
         }
 
-        private void PnlCostume_ControlAdded(object sender, ControlEventArgs e)
+        private void PnlImage_ControlAdded(object sender, ControlEventArgs e)
         {
             PnlImage.BackColor = Color.White;
         }
@@ -308,11 +308,11 @@ namespace GenIA
         /// and re-evaluates errors now that the image may be gone. An image deleted in the editor
         /// (it has left ProgControls) leaves the copy without one.
         /// </summary>
-        private void PnlCostume_ControlRemoved(object sender, ControlEventArgs e)
+        private void PnlImage_ControlRemoved(object sender, ControlEventArgs e)
         {
             PnlImage.BackColor = GPanelOperand.EmptyBackColor;
             BtnLinkMedImage.Visible = BtnImportMedImage.Visible = EditMode == EditModes.Full;
-            if (IsTemporary && e.Control == _CostumeImage && !ProgControls.Contains(_CostumeImage))
+            if (IsTemporary && e.Control == _costumeImage && !ProgControls.Contains(_costumeImage))
                 CostumeImage = null;
             HasErrors = CheckHasErrors();
         }
@@ -595,7 +595,7 @@ namespace GenIA
         public static List<Costume> CreateSinglePiInstance(
             Control parent, EditModes editMode, FrmCostumes frmCostumes)
         {
-            var l = new List<Costume>();
+            var piCostumes = new List<Costume>();
 
             var srcMedImage = SrcMedImage.Find("SrcImg_SinglePi", false);
 
@@ -616,15 +616,15 @@ namespace GenIA
             costume.DoVisuals(true);
             costume.DoVisualsPost(true);
 
-            l.Add(costume);
+            piCostumes.Add(costume);
 
-            return l;
+            return piCostumes;
         }
 
         public static List<Costume> CreatePiSequenceInstances(
             Control parent, EditModes editMode, FrmCostumes frmCostumes)
         {
-            var l = new List<Costume>();
+            var piCostumes = new List<Costume>();
 
             for (int i = 0; i < 8; i++)
             {
@@ -648,10 +648,10 @@ namespace GenIA
                 costume.DoVisuals(true);
                 costume.DoVisualsPost(true);
 
-                l.Add(costume);
+                piCostumes.Add(costume);
             }
 
-            return l;
+            return piCostumes;
         }
 
 
@@ -704,9 +704,9 @@ namespace GenIA
             PnlImage.Name = "PnlImage";
             PnlImage.Size = new Size(80, 80);
             PnlImage.TabIndex = 23;
-            PnlImage.SizeChanged += PnlCostume_SizeChanged;
-            PnlImage.ControlAdded += PnlCostume_ControlAdded;
-            PnlImage.ControlRemoved += PnlCostume_ControlRemoved;
+            PnlImage.SizeChanged += PnlImage_SizeChanged;
+            PnlImage.ControlAdded += PnlImage_ControlAdded;
+            PnlImage.ControlRemoved += PnlImage_ControlRemoved;
             // 
             // BtnImportMedImage
             // 
