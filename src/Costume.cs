@@ -597,7 +597,7 @@ namespace GenIA
         {
             var piCostumes = new List<Costume>();
 
-            var srcMedImage = SrcMedImage.Find("SrcImg_SinglePi", false);
+            var srcMedImage = SrcMedImage.Find(SrcMedImage.SINGLE_PI_NAME, false);
 
             var piImage = MirMedImage.CreateInstance(
                 Point.Empty, null, EditModes.Select, false, true, srcMedImage, "MirImg_SinglePi");
@@ -626,10 +626,10 @@ namespace GenIA
         {
             var piCostumes = new List<Costume>();
 
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < SrcMedImage.PI_SEQUENCE_COUNT; i++)
             {
                 // Builds eight costumes with indices 0–7 and names numbered 1–8.
-                var srcMedImage = SrcMedImage.Find($"SrcImg_PiSequence{i + 1}", false);
+                var srcMedImage = SrcMedImage.Find($"{SrcMedImage.PI_SEQUENCE_NAME_PREFIX}{i + 1}", false);
 
                 var piImage = MirMedImage.CreateInstance(
                     Point.Empty, null, EditModes.Select, false, true, srcMedImage, $"MirImg_PiSequence{i + 1}");
@@ -638,7 +638,7 @@ namespace GenIA
 
                 var costume = new Costume($"{Costume.PREFIX}_PiSequence{i + 1}", 1f, Point.Empty,
                     parent, editMode,
-                    true, i, null, $"SrcImg_PiSequence{i + 1}", frmCostumes);
+                    true, i, null, $"{SrcMedImage.PI_SEQUENCE_NAME_PREFIX}{i + 1}", frmCostumes);
 
                 piImage.Parent = costume.PnlImage;
                 piImage.DoVisuals(true);
