@@ -199,8 +199,7 @@ namespace GenIA
 
         public override string ToJson()
         {
-            var srlCostume = new SrlCostume(this);
-            return srlCostume.ToJson();
+            return new SrlCostume(this).ToJson();
         }
 
         public static Costume FromJson(string jsonString)

@@ -147,9 +147,7 @@ public class SrcActObject : SrcActor
 
     public override string ToJson()
     {
-        var serial = new SrlSrcActor(this);
-
-        return serial.ToJson();
+        return new SrlSrcActor(this).ToJson();
     }
 
     public static SrcActObject FromJson(string jsonString)
