@@ -104,7 +104,7 @@ public class ProgControl : UserControl
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public bool IsTemporary { get; set; }
 
-    public bool IsEditable => (int)_editMode >= 5;
+    public bool IsEditable => _editMode >= EditModes.Edit;
 
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public bool IsSelected
