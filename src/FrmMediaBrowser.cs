@@ -154,7 +154,7 @@ namespace GenIA
          {
             // The cast expects every control in the panel to be a MediaMiniature; any other
             // control type throws InvalidCastException.
-            if (((MediaMiniature)miniature).CurrentScrMedia == srcMedia)
+            if (((MediaMiniature)miniature).CurrentSrcMedia == srcMedia)
                ((MediaMiniature)miniature).UpdateMiniature(srcMedia);
          }
       }
@@ -172,7 +172,7 @@ namespace GenIA
          }
 
          // The selection stored here is only kept if OK is clicked before the form closes.
-         SelectedSrcMedia = mediaMiniature.CurrentScrMedia;
+         SelectedSrcMedia = mediaMiniature.CurrentSrcMedia;
       }
 
       #endregion

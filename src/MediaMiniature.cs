@@ -20,7 +20,7 @@ public class MediaMiniature : UserControl
     /// <summary>
     /// The media this miniature shows.
     /// </summary>
-    public SrcMedia CurrentScrMedia { get; private set; }
+    public SrcMedia CurrentSrcMedia { get; private set; }
 
     public MediaMiniature(SrcMedia srcMedia, FrmMediaBrowser frmMediaBrowser)
     {
@@ -43,7 +43,7 @@ public class MediaMiniature : UserControl
     /// </summary>
     public void UpdateMiniature(SrcMedia srcMedia)
     {
-        CurrentScrMedia = srcMedia;
+        CurrentSrcMedia = srcMedia;
 
         PicMiniature.Image = srcMedia switch
         {

@@ -550,7 +550,7 @@ public class BlockTests
                 return true;
             });
             Assert.Same(audio, ((OpnMirror)DropOperand<MirMedAudio>(Input(sound, "PnlAudio"))).Source);
-            Assert.Same(audio, Assert.Single(listed).CurrentScrMedia);
+            Assert.Same(audio, Assert.Single(listed).CurrentSrcMedia);
             DropSource(audio, Input(music, "PnlAudio"));
             var clock = Stopwatch.StartNew();
 
