@@ -150,12 +150,12 @@ namespace GenIA
        **/
       public void UpdateMiniature(SrcMedia srcMedia)
       {
-         foreach (Control miniature in FlwMiniatures.Controls)
+         foreach (MediaMiniature miniature in FlwMiniatures.Controls)
          {
             // The cast expects every control in the panel to be a MediaMiniature; any other
             // control type throws InvalidCastException.
-            if (((MediaMiniature)miniature).CurrentSrcMedia == srcMedia)
-               ((MediaMiniature)miniature).UpdateMiniature(srcMedia);
+            if (miniature.CurrentSrcMedia == srcMedia)
+               miniature.UpdateMiniature(srcMedia);
          }
       }
 
@@ -166,9 +166,9 @@ namespace GenIA
       {
          // Passing false to every other miniature clears the earlier highlight, so at most one
          // stays selected.
-         foreach (Control miniature in FlwMiniatures.Controls)
+         foreach (MediaMiniature miniature in FlwMiniatures.Controls)
          {
-            ((MediaMiniature)miniature).SelectMiniature(miniature == mediaMiniature);
+            miniature.SelectMiniature(miniature == mediaMiniature);
          }
 
          // The selection stored here is only kept if OK is clicked before the form closes.
