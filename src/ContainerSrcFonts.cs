@@ -45,11 +45,11 @@ namespace GenIA
 		{
 			CursorsHelper.SetWait(true, this);
 
-			Form? control = LayoutHelper.SuspendDrawing(this);
+			Form? form = LayoutHelper.SuspendDrawing(this);
 
 			SrcFont.CreateInstance(); 
 
-			if (control != null) LayoutHelper.ResumeDrawing(this);
+			if (form != null) LayoutHelper.ResumeDrawing(this);
 
 			CursorsHelper.SetWait(false, this);
 		}

@@ -61,19 +61,19 @@ namespace GenIA
 		{
 			CursorsHelper.SetWait(true, this);
 
-			Form? control = LayoutHelper.SuspendDrawing(this);
+			Form? form = LayoutHelper.SuspendDrawing(this);
 			
 			SrcMedAudio.CreateInstance(false);
 
 			// Resume only when SuspendDrawing returned a form.
-			if (control != null) LayoutHelper.ResumeDrawing(this);
+			if (form != null) LayoutHelper.ResumeDrawing(this);
 
 			CursorsHelper.SetWait(false, this);
 		}
 		
 		private void ShowInternal(bool showInternal)
 		{
-			Form? control = LayoutHelper.SuspendDrawing(this);
+			Form? form = LayoutHelper.SuspendDrawing(this);
 
 			foreach (SrcMedAudio srcAudio in SrcMedAudio.SrcMedAudios)
 			{
@@ -81,7 +81,7 @@ namespace GenIA
 				if (srcAudio.IsInternalMedia) srcAudio.Visible = showInternal;
 			}
 
-			if (control != null) LayoutHelper.ResumeDrawing(this);
+			if (form != null) LayoutHelper.ResumeDrawing(this);
 		}
 	}
 }
