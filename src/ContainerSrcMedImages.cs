@@ -9,7 +9,7 @@ namespace GenIA;
 public partial class ContainerSrcMedImages : ContainerSourceControls
 {
     /// <summary>
-    /// Gets the current miniature creation scale factor, based on the selected thumbnail size.
+    /// Gets the current miniature size in percent, based on the selected thumbnail size.
     /// </summary>
     /// <remarks>It returns:
     /// <list type="bullet">
@@ -19,7 +19,7 @@ public partial class ContainerSrcMedImages : ContainerSourceControls
     /// <item><description>150 (large size)</description></item>
     /// </list>
     /// Used to determine the scale factor for miniature creation.</remarks>
-    public float CurrentMiniatureScaleFactor => _currentMiniatureScaleSize * 50;
+    public float CurrentMiniaturePercent => _currentMiniatureScaleSize * 50;
 
     /// <summary>
     /// The current miniature creation scale factor.
@@ -124,7 +124,7 @@ public partial class ContainerSrcMedImages : ContainerSourceControls
         // guard makes the repeat a no-op, so the thumbnails are not rebuilt twice.
         if (selectedSize != _currentMiniatureScaleSize)
         {
-            // CurrentMiniatureScaleFactor derives from this value: Small stores 1, giving 50;
+            // CurrentMiniaturePercent derives from this value: Small stores 1, giving 50;
             // Large stores 3, giving 150.
             _currentMiniatureScaleSize = selectedSize;
             UpdateSrcMedImagesMiniatures();

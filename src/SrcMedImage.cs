@@ -292,7 +292,7 @@ public class SrcMedImage : SrcMedia
     /// </summary>
     public void UpdateMedImageMiniature()
     {
-        float percent = GetMiniatureScaleFactor();
+        float percent = GetMiniaturePercent();
         var image = Image;
 
         if (percent <= 0 || image == null)
@@ -312,15 +312,15 @@ public class SrcMedImage : SrcMedia
         DoResize();
     }
 
-    private float GetMiniatureScaleFactor()
+    private float GetMiniaturePercent()
     {
         for (var control = Parent; control != null; control = control.Parent)
         {
             if (control is ContainerSrcMedImages container)
-                return container.CurrentMiniatureScaleFactor;
+                return container.CurrentMiniaturePercent;
         }
 
-        return Program.TheFrmMain?.CtnSrcMedImages?.CurrentMiniatureScaleFactor ?? 100f;
+        return Program.TheFrmMain?.CtnSrcMedImages?.CurrentMiniaturePercent ?? 100f;
     }
 
     #endregion
