@@ -15,15 +15,15 @@ namespace GenIA
         /// Draws onto backdropImage in place and returns that same instance. Geometry types not
         /// matched below draw nothing.
         /// </summary>
-        public static Image GetGeometryImage(Image backdropImage, DrwTransform drwTransform, DrwGeometry drwGeometry, GraphicsHelper.GraphicsQualities graphicsQuailty)
+        public static Image GetGeometryImage(Image backdropImage, DrwTransform drwTransform, DrwGeometry drwGeometry, GraphicsHelper.GraphicsQualities graphicsQuality)
         {
             Graphics graphics = Graphics.FromImage(backdropImage);
 
             graphics.Transform = drwTransform.Transform;
 
-            GraphicsHelper.SetGraphicsQualityForImage(graphics, graphicsQuailty);
+            GraphicsHelper.SetGraphicsQualityForImage(graphics, graphicsQuality);
 
-            GraphicsHelper.SetGraphicsQualityForText(graphics, graphicsQuailty, true);
+            GraphicsHelper.SetGraphicsQualityForText(graphics, graphicsQuality, true);
 
             Pen currentPen;
 
